@@ -1,0 +1,60 @@
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+using UnityEngine.Serialization;
+using UnityEngine.UI;
+
+namespace Assets.DravonexFramework.Scripts.UI.Widgets.Buttons
+{
+    class PressButton : MonoBehaviour
+    {
+        private bool pressed;
+
+        [FormerlySerializedAs("onPress")]
+        [SerializeField]
+        private UnityEvent m_OnPress = new UnityEvent();
+
+        public UnityEvent onPress
+        {
+            get { return this.m_OnPress; }
+            set { this.m_OnPress = value; }
+        }
+
+        /// <summary>
+        /// Fires once on press-down, then every frame from Update until release.
+        /// </summary>
+        protected virtual void OnPress(bool isDown)
+        {
+            if (isDown)
+            {
+                if (!enabled || !gameObject.activeInHierarchy)
+                {
+                    return;
+                }
+
+                m_OnPress.Invoke();
+                // Set after the invoke; a press while disabled or inactive never starts repeating.
+                pressed = true;
+            }
+            else
+            {
+                pressed = false;
+            }
+        }
+
+        private void Update()
+        {
+            if (pressed)
+            {
+                // Repeating pauses while disabled or inactive but resumes if re-enabled before
+                // release.
+                if (!enabled || !gameObject.activeInHierarchy)
+                {
+                    return;
+                }
+
+                m_OnPress.Invoke();
+            }
+        }
+    }
+}

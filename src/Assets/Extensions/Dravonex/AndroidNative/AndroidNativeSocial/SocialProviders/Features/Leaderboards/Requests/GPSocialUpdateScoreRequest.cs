@@ -1,0 +1,38 @@
+using UnityEngine.SocialPlatforms;
+using ArgoFramework;
+using GooglePlayGames.BasicApi.SavedGame;
+
+using Assets.PriteLor.Scripts.Core.SocialPlatforms;
+using Assets.PriteLor.Scripts.Core.SocialPlatforms.Features.Leaderboards;
+using Assets.PriteLor.Scripts.Core.SocialPlatforms.Features.Leaderboards.Requests;
+
+namespace Assets.Extensions.Dravonex.AndroidNative.AndroidNativeSocial.SocialProviders.Features.Leaderboards.Requests
+{
+    /// <summary>
+    /// Sends a score to Google Play and only logs the result.
+    /// </summary>
+    public class GPSocialUpdateScoreRequest :
+        SocialUpdateScoreRequest<GPSocialLeaderboardProvider, GooglePlaySocialPlatformProvider, IGooglePlaySocialSettings>
+    {
+        public GPSocialUpdateScoreRequest(string leaderboardID, long value, GPSocialLeaderboardProvider provider)
+        : base (provider)
+        {
+            if (IsAuthorized == false)
+            {
+                DebugController.Log("#gp.sc Fail! GPSocialUpdateScoreRequest.Constructor() - GooglePlay not authorized");
+                Complete(false);
+			    return;
+            }
+
+		    DebugController.Log("#gp.sc GPSocialUpdateScoreRequest.Constructor() - request");
+
+            // No Complete call follows on the authorized path, so the request never finishes
+            // through this code.
+            UnityEngine.Social.ReportScore(value, leaderboardID, 
+                success => { DebugController.Log(string.Format(
+                    "#gp.sc GPSocialUpdateScoreRequest.Constructor(leaderboardID = {0}, value = {1}) - response: {2}", 
+                    leaderboardID, value, success)); }
+                );
+        }
+    }
+}

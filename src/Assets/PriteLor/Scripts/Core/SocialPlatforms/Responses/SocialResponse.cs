@@ -1,0 +1,30 @@
+namespace Assets.PriteLor.Scripts.Core.SocialPlatforms.Responses
+{
+    using SyncCodes.Requests;
+
+    /// <summary>
+    /// Outcome of a platform call, tagged with the platform it came from.
+    /// </summary>
+    public class SocialResponse : IResponse
+    {
+        private readonly bool isSuccess;
+
+        private readonly SocialPlatformType platformType;
+
+        public SocialResponse(bool isSuccess, SocialPlatformType platformType)
+        {
+            this.isSuccess = isSuccess;
+            this.platformType = platformType;
+        }
+
+        public bool IsSuccess
+        {
+            get { return isSuccess; }
+        }
+
+        public SocialPlatformType PlatformType
+        {
+            get { return platformType; }
+        }
+    }
+}

@@ -1,0 +1,44 @@
+using System;
+using UnityEngine;
+using ArgoFramework;
+using Assets.PriteLor.Scripts.Core.Events.Core;
+using Assets.PriteLor.Scripts.Core.Events.Impl;
+
+namespace Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario.Implementations
+{
+	/// <summary>
+	/// Runs its action once, synchronously, inside Play. Stop marks it complete without running the
+	/// action.
+	/// </summary>
+	public class ActionScenarioItem : ISyncScenarioItem
+	{
+		private readonly Action action;
+		private bool complete;
+
+		public ActionScenarioItem(Action action)
+		{
+			this.action = action;
+		}
+
+		public bool IsComplete()
+		{
+			return complete;
+		}
+
+		public void Play()
+		{
+			action();
+			complete = true;
+		}
+
+		public void Stop()
+		{
+			complete = true;
+		}
+
+		public void Pause()
+		{
+
+		}
+	}
+}

@@ -1,0 +1,72 @@
+namespace Assets.Scripts.Common.Skins
+{
+    /// <summary>
+    /// Implicitly numbered, so inserting a skin shifts every later value; append new skins at the
+    /// end.
+    /// </summary>
+    public enum SkinType
+    {
+		Undefined = 0,
+        /// <summary>
+        /// Bebop through Weedle are in the same order as the skin products 13 to 69 in ProductType,
+        /// so SkinType value plus 12 gives the product.
+        /// </summary>
+        Bebop,
+        Bellsprout,
+        Bomber,
+        Bubble,
+        Bulbasaur,
+        Caterpie,
+        Cave,
+        Charmander,
+        Chubaka,
+        CinnamonBun,
+        Coolpit,
+        Crang,
+        Critter,
+        Diglett,
+        Domo,
+        Don,
+        Ekans,
+        Evok,
+        Fin,
+        FootNinja,
+        Indi,
+        Jake,
+        Jigglypuff,
+        Joemy,
+        Kin,
+        Kirby,
+        Leo,
+        Link,
+        Luige,
+        LumpyPrincess,
+        Mankey,
+        Mario,
+        MeatBoy,
+        MGSnake,
+        Mike,
+        MincraftBoy,
+        ObiWan,
+        Oddish,
+        Panda,
+        PeppermintButler,
+        Pika,
+        Poliwhirl,
+        Psyduck,
+        Pulk,
+        R2d2,
+        Raf,
+        Rocksteady,
+        Samus,
+        Shreder,
+        Splinter,
+        Squirtle,
+        Stormtrooper,
+        Toad,
+        Venomoth,
+        Waluigi,
+        Wario,
+        Weedle,
+    }
+}

@@ -1,0 +1,11 @@
+using Assets.PriteLor.Scripts.Core.Configuration;
+using Assets.Extensions.Dravonex.ChartboostAds.AdsProviders;
+
+namespace Assets.Scripts.CommonImpl.Ads.Types.Chartboost {
+  /// <summary>
+  /// Declares no members, so an instance carries no per-network values.
+  /// </summary>
+  public class CreepCAdsSettings {
+   
+  }
+}

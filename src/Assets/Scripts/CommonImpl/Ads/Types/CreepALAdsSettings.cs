@@ -1,0 +1,12 @@
+using Assets.PriteLor.Scripts.Core.Singletons;
+using Assets.Scripts.Common.Datas.Files;
+using Assets.PriteLor.Scripts.Core.Configuration;
+using Assets.PriteLor.Scripts.Core.Ads.AdsProviders;
+
+namespace Assets.Scripts.CommonImpl.Ads.Types {
+    /// <summary>
+    /// Declares no members, so an instance carries no per-network values.
+    /// </summary>
+    public class CreepALAdsSettings {
+    }
+}

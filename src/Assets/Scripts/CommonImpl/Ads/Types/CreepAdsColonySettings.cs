@@ -1,0 +1,12 @@
+using Assets.PriteLor.Scripts.Core.Ads.AdsProviders;
+using Assets.PriteLor.Scripts.Core.Configuration;
+using Assets.Extensions.Dravonex.AdsColony;
+
+namespace Assets.Scripts.CommonImpl.Ads.Types {
+  /// <summary>
+  /// Declares no members, so an instance carries no per-network values.
+  /// </summary>
+  public class CreepAdsColonySettings {
+   
+  }
+}

@@ -1,0 +1,10 @@
+using Assets.PriteLor.Scripts.Core.Configuration;
+using Assets.Extensions.Dravonex.TapdaqAds.AdsProviders;
+
+namespace Assets.Scripts.CommonImpl.Ads.Types {
+    /// <summary>
+    /// Declares no members, so an instance carries no per-network values.
+    /// </summary>
+    public class CreepTDAdsSettings {
+    }
+}

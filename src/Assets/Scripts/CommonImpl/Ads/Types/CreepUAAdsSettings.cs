@@ -1,0 +1,11 @@
+using Assets.PriteLor.Scripts.Core.Configuration;
+using Assets.Extensions.Dravonex.UnityAds.AdsProviders;
+
+namespace Assets.Scripts.CommonImpl.Ads.Types {
+	/// <summary>
+	/// Declares no members, so an instance carries no per-network values.
+	/// </summary>
+	public class CreepUAAdsSettings {
+
+	}
+}

@@ -1,0 +1,23 @@
+namespace Assets.Scripts.Scenes.MainScene.Screens.MissionScreen {
+	using Assets.Scripts.Common.Metas.Achievements;
+	using System;
+
+	/// <summary>
+	/// Context for the mission popup: a close callback plus a flag to show only the daily word.
+	/// </summary>
+	public class MissionScreenContext {
+		public MissionScreenContext(Action сallback) {
+			ClosePopupCallback = сallback;
+			// The one-argument constructor shows the full mission screen, not just the daily word.
+			DailyWordOnly = false;
+		}
+
+		public MissionScreenContext(Action сallback, bool dailyWordOnly) {
+			ClosePopupCallback = сallback;
+			DailyWordOnly = dailyWordOnly;
+		}
+
+		public Action ClosePopupCallback { get; protected set; }
+		public bool DailyWordOnly { get; protected set; }
+	}
+}

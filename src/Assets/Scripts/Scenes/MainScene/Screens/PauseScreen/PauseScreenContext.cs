@@ -1,0 +1,28 @@
+using Assets.PriteLor.Scripts.Core.Singletons;
+using System;
+
+namespace Assets.Scripts.Scenes.MainScene.Screens.PauseScreen
+{
+	/// <summary>
+	/// Carries the callback to run when the pause popup closes.
+	/// </summary>
+	public class PauseScreenContext
+	{
+		public PauseScreenContext(Action сallback)
+		{
+			ClosePopupCallback = сallback;
+		}
+
+		public Action ClosePopupCallback
+		{
+			get;
+			protected set;
+		}
+
+		public bool GameOver
+		{
+			get;
+			set;
+		}
+	}
+}

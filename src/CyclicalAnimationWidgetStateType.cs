@@ -1,0 +1,7 @@
+/// <summary>
+/// ACTIVE is 0 and so the default.
+/// </summary>
+public enum CyclicalAnimationWidgetStateType
+{
+    ACTIVE, INACTIVE
+}

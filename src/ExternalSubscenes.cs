@@ -1,0 +1,4 @@
+/// <summary>
+/// Empty type with no members.
+/// </summary>
+public class ExternalSubscenes { }

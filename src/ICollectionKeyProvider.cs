@@ -1,0 +1,7 @@
+/// <summary>
+/// Read-only key.
+/// </summary>
+public interface ICollectionKeyProvider<TKey>
+{
+    TKey CollectionKey { get; }
+}

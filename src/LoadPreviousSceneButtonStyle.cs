@@ -1,0 +1,7 @@
+/// <summary>
+/// Shape styles for the back button.
+/// </summary>
+public enum LoadPreviousSceneButtonStyle
+{
+    CIRCLE, QUADRATE
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Phases of a scroll gesture.
+/// </summary>
+public enum ScrollAreaEventType
+{
+    START,
+    PROGRESS,
+    END
+}

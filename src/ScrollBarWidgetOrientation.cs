@@ -1,0 +1,8 @@
+/// <summary>
+/// The member HIRIZONTAL is spelled this way and must be used as written.
+/// </summary>
+public enum ScrollBarWidgetOrientation
+{
+    HIRIZONTAL,
+    VERTICAL
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Whether a shift-and-fade widget starts active or inactive.
+/// </summary>
+public enum ShiftAndFadeWidgetStateType
+{
+    ACTIVE, INACTIVE
+}

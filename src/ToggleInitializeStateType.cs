@@ -1,0 +1,7 @@
+/// <summary>
+/// Initial state of a toggle.
+/// </summary>
+public enum ToggleInitializeStateType
+{
+    ENABLE, DISABLE
+}
