@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ArgoFramework;
-using Assets.PriteLor.Scripts.Core.Collections;
+using DravonexFramework;
+using Assets.DravonexFramework.Scripts.Core.Collections;
 using UnityEngine;
 
 /// <summary>

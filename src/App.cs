@@ -1,5 +1,5 @@
 using System;
-using Assets.PriteLor.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
 using UnityEngine;
 
 public class App : Singleton<App> 
@@ -50,7 +50,7 @@ public class App : Singleton<App>
 
     public void iOSMemoryWarningReceiver(string msg)
     {
-        ArgoFramework.DebugController.LogError(msg);
+        DravonexFramework.DebugController.LogError(msg);
         GC.Collect();
         Resources.UnloadUnusedAssets();
         GC.Collect();

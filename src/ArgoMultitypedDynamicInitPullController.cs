@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
-using Assets.PriteLor.Scripts.Core.Collections;
-using ArgoFramework;
+using Assets.DravonexFramework.Scripts.Core.Collections;
+using DravonexFramework;
 using UnityEngine;
 
 

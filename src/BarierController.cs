@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Assets.Scripts.Common.Skins;
 using Assets.Scripts.Scenes.MainScene.Gameplay;
 using UnityEngine;
+using Assets.Scripts.Scenes.MainScene.Creeps;
 
 public class BarierController :MonoBehaviour
 {

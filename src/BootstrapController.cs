@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Assets.DravonexFramework.Scripts.Core.Configuration;
+using Assets.PriteLor.Scripts.Core.Configuration;
 using Assets.DravonexFramework.Scripts.Core.IoC;
 using System.Linq;
 using Assets.DravonexFramework.Scripts.Core.PlatformConfigurations;

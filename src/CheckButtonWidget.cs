@@ -3,7 +3,7 @@ using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario;
 using Assets.DravonexFramework.Scripts.Core.Tween;
 using Assets.DravonexFramework.Scripts.Core.Tween.TweenObjects;
 using Assets.DravonexFramework.Scripts.Core.Tween.TweenObjects.GenericTweenObjects;
-using Assets.DravonexFramework.Scripts.UI.Widgets.AnimatedWidgets;
+using Assets.PriteLor.Scripts.UI.Widgets.AnimatedWidgets;
 using UnityEngine;
 
 public abstract class CheckButtonWidget : AnimatedWidgetBase

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using Assets.DravonexFramework.Scripts.Core;
 using Assets.DravonexFramework.Scripts.Core.Singletons;
 using Assets.DravonexFramework.Scripts.Core.SyncCodes;
-using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario.Implementations;
+using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario.Implementations;
 using Assets.DravonexFramework.Scripts.Core.Tween.TweenObjects;
 using Assets.DravonexFramework.Scripts.Core.Tween.TweenObjects.GenericTweenObjects;
 using UnityEngine;

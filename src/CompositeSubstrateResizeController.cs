@@ -4,10 +4,10 @@ public class CompositeSubstrateResizeController : MonoBehaviour
 {
     public int DeltaHeigth = 14;
     public int DeltaWidth = 22;
-    public DravonexSprite Background;
-    public DravonexSprite Foreground;
-    public DravonexSprite ForegroundLine;
-    public DravonexSprite Frame;
+    public ArgoSprite Background;
+    public ArgoSprite Foreground;
+    public ArgoSprite ForegroundLine;
+    public ArgoSprite Frame;
     public int StartWidth;
     private float ForegroundScale;
     private int Width;

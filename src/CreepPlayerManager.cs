@@ -1,18 +1,18 @@
-using ArgoFramework;
-using Assets.PriteLor.Scripts.Core.Analytics;
-using Assets.PriteLor.Scripts.Core.AOP;
+using DravonexFramework;
+using Assets.DravonexFramework.Scripts.Core.Analytics;
+using Assets.DravonexFramework.Scripts.Core.AOP;
 using Assets.PriteLor.Scripts.Core.Configuration;
 using Assets.PriteLor.Scripts.Core.Helpers;
-using Assets.PriteLor.Scripts.Core.Players;
-using Assets.PriteLor.Scripts.Core.Singletons;
-using Assets.PriteLor.Scripts.Core.SocialPlatforms;
+using Assets.DravonexFramework.Scripts.Core.Players;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core.SocialPlatforms;
 using Assets.Scripts.CommonImpl.AOP;
 using Assets.Scripts.CommonImpl.Players;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Assets.PriteLor.Scripts.Core.Players.Cloud;
+using Assets.DravonexFramework.Scripts.Core.Players.Cloud;
 
 public class CreepPlayerManager : PlayerManager<CreepPlayerManager, Player, PlayerMetaData>
 {

@@ -1,18 +1,19 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using ArgoFramework;
-using Assets.PriteLor.Scripts.Core.IoC;
+using DravonexFramework;
+using Assets.DravonexFramework.Scripts.Core.IoC;
 using Assets.PriteLor.Scripts.Core.SocialPlatforms;
-using Assets.PriteLor.Scripts.Core.SocialPlatforms.Features.Leaderboards;
+using Assets.DravonexFramework.Scripts.Core.SocialPlatforms;
+using Assets.DravonexFramework.Scripts.Core.SocialPlatforms.Features.Leaderboards;
 using Assets.PriteLor.Scripts.Core.SocialPlatforms.Features.Users;
 using Assets.PriteLor.Scripts.Core.SocialPlatforms.Responses;
-using Assets.PriteLor.Scripts.Core.SyncCodes;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes;
 using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario.Implementations;
 using Assets.Scripts.CommonImpl.SocialPlatforms;
 using Assets.Scripts.CommonImpl.SocialPlatforms.Platforms.GameCenter;
 using UnityEngine;
-using Assets.PriteLor.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
 
 using Assets.Scripts.Scenes;
 using Assets.Scripts.CommonImpl.SocialPlatforms.Platforms;

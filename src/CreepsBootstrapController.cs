@@ -1,11 +1,11 @@
-using Assets.PriteLor.Scripts.Core.AOP;
+using Assets.DravonexFramework.Scripts.Core.AOP;
 using Assets.PriteLor.Scripts.Core.Configuration;
-using Assets.PriteLor.Scripts.Core.IoC;
-using Assets.PriteLor.Scripts.Core.PlatformConfigurations;
-using Assets.PriteLor.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core.IoC;
+using Assets.DravonexFramework.Scripts.Core.PlatformConfigurations;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
 using Assets.Scripts.CommonImpl.AOP;
-using Assets.PriteLor.Scripts.Core.Analytics;
-using Assets.PriteLor.Scripts.Core.Audio;
+using Assets.DravonexFramework.Scripts.Core.Analytics;
+using Assets.DravonexFramework.Scripts.Core.Audio;
 using Assets.Scripts.CommonImpl.Ads;
 using Assets.Scripts.CommonImpl.Configuration;
 using Assets.Scripts.CommonImpl.Audio;
@@ -34,7 +34,7 @@ public class CreepsBootstrapController : BootstrapController
 
         // Sounds are registered before the music service is exposed through the container.
         AudioProvider.RegisterSounds();
-        IoCContainer.Register<IArgoMusicAudio>(PrefabSingleton<CreepsMusicAudio, CreepsMusicAudio.DpAudioSingletonPrefabPath>.Instance); 
+        IoCContainer.Register<IDravonexMusicAudio>(PrefabSingleton<CreepsMusicAudio, CreepsMusicAudio.DpAudioSingletonPrefabPath>.Instance); 
 
         Singleton<AnalyticsManager>.Instance.TryNothing();        
         Singleton<CreepAdsManager>.Instance.TryNothing();

@@ -1,7 +1,7 @@
 using System.Collections;
-using Assets.PriteLor.Scripts.Core.Singletons;
-using Assets.PriteLor.Scripts.Core.SyncCodes;
-using Assets.PriteLor.Scripts.Core.Tween;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes;
+using Assets.DravonexFramework.Scripts.Core.Tween;
 using UnityEngine;
 
 public class CreepsLoadingWidget : MonoBehaviour, ILoadingWidget

@@ -1,12 +1,10 @@
-using Assets.PriteLor.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
 using System.Collections;
 using System.Collections.Generic;
-using ArgoImplementation.Localization;
 using UnityEngine;
 using System;
-using Assets.PriteLor.Scripts.Core.Localizator;
-using Assets.PriteLor.Scripts.Core;
-using Assets.PriteLor.Scripts.Core.Tween;
+using Assets.DravonexFramework.Scripts.Core;
+using Assets.DravonexFramework.Scripts.Core.Tween;
 
 /// <summary>
 /// Implementing overlie controller for creeps.

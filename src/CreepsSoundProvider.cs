@@ -1,5 +1,5 @@
-using Assets.PriteLor.Scripts.Core.Audio;
-using Assets.PriteLor.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core.Audio;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
 using UnityEngine;
 
 /// <summary>

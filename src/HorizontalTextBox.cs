@@ -1,9 +1,8 @@
-using Assets.DravonexFramework.Scripts.Core.Timers;
 using UnityEngine;
 
 public class HorizontalTextBox : MonoBehaviour
 {
-    public DravonexSprite Background;
+    public ArgoSprite Background;
 
     public UILabel Text;
 

@@ -1,10 +1,10 @@
 using System.Collections.Generic;
-using Assets.PriteLor.Scripts.Core.Audio;
-using Assets.PriteLor.Scripts.Core.ArgoMath;
-using Assets.PriteLor.Scripts.Core.ConstantsContainers;
-using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario;
-using Assets.PriteLor.Scripts.Core.Tween.TweenObjects;
-using Assets.PriteLor.Scripts.Core.Tween.TweenSimulators;
+using Assets.DravonexFramework.Scripts.Core.Audio;
+using Assets.DravonexFramework.Scripts.Core.DravonexMath;
+using Assets.DravonexFramework.Scripts.Core.ConstantsContainers;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario;
+using Assets.DravonexFramework.Scripts.Core.Tween.TweenObjects;
+using Assets.DravonexFramework.Scripts.Core.Tween.TweenSimulators;
 using UnityEngine;
 
 /// <summary>
@@ -89,7 +89,7 @@ public abstract class ItemsCarouselScrollController<T> : ItemsScrollController<T
     /// Only one scale tween runs per item: the old one is stopped before the new one starts, so two
     /// tweens never fight over the same transform.
     /// </summary>
-    private void setNewScenarioForCurrentItem(Vector3 scale, float scaleTime, SimulateFunctions.ISimulateFunction simulateFunction)
+    private void setNewScenarioForCurrentItem(Vector3 scale, float scaleTime, Assets.DravonexFramework.Scripts.Core.Tween.TweenSimulators.SimulateFunctions.ISimulateFunction simulateFunction)
     {
         if (scaleScenarioItems[CurrentIndex] != null)
         {

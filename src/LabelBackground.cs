@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class LabelBackground : MonoBehaviour
 {
-    public DravonexSprite Background;
+    public ArgoSprite Background;
     public float BackgroundEmptyWidth = 110;
     public float BackgroundMinWidth = 110;
     public float BackgroundMaxWidth = 550;

@@ -1,14 +1,12 @@
 using System.Collections;
 using System.Collections.Generic;
-using Assets.PriteLor.Scripts.Core.Audio;
+using Assets.DravonexFramework.Scripts.Core.Audio;
 using Assets.PriteLor.Scripts.Core.Collections;
 using Assets.PriteLor.Scripts.Core.Helpers;
-using Assets.PriteLor.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
 using Assets.Scripts.CommonImpl.Audio;
 using Assets.Scripts.Scenes.MainScene.Screens;
 using Assets.Scripts.Scenes.MainScene.Screens.GameOverScreen;
-using Assets.Scripts.Scenes.MainScene.Screens.ScreensAbstract;
-using Assets.Scripts.Scenes.TransitionScene;
 using UnityEngine;
 public class MainSceneSubscenes
 {

@@ -2,12 +2,11 @@ using System.Collections;
 using System.Collections.Generic;
 using Assets.DravonexFramework.Scripts.Core;
 using Assets.DravonexFramework.Scripts.Core.Audio;
-using Assets.DravonexFramework.Scripts.Core.ServerAssets.Updaters.Ads;
+using Assets.PriteLor.Scripts.Core.ServerAssets.Updaters.Ads;
 using Assets.DravonexFramework.Scripts.Core.Singletons;
 using Assets.DravonexFramework.Scripts.Core.SyncCodes;
 using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario;
-using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario.Implementations;
-using Assets.DravonexFramework.Scripts.Core.Timers;
+using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario.Implementations;
 using Assets.DravonexFramework.Scripts.Core.Tween.TweenObjects;
 using UnityEngine;
 

@@ -1,11 +1,11 @@
 using System.Collections;
 using System.Collections.Generic;
-using Assets.PriteLor.Scripts.Core;
-using Assets.PriteLor.Scripts.Core.Audio;
-using Assets.PriteLor.Scripts.Core.Events.Impl.GlobalEvents;
+using Assets.DravonexFramework.Scripts.Core;
+using Assets.DravonexFramework.Scripts.Core.Audio;
+using Assets.DravonexFramework.Scripts.Core.Events.Impl.GlobalEvents;
 using Assets.PriteLor.Scripts.Core.Helpers;
-using Assets.PriteLor.Scripts.Core.Singletons;
-using Assets.PriteLor.Scripts.Core.SyncCodes;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes;
 using UnityEngine;
 
 public class PopupManager : PrefabSingleton<PopupManager, PopupManager.PopupManagerPrefabPath>
@@ -169,7 +169,7 @@ public class PopupManager : PrefabSingleton<PopupManager, PopupManager.PopupMana
 		// The callback runs even when the type is unknown and nothing was closed.
 		if (callback != null)
 		{
-			callback();
+			callback.Invoke();
 		}
 	}
 
@@ -185,7 +185,7 @@ public class PopupManager : PrefabSingleton<PopupManager, PopupManager.PopupMana
 
 		if (callback != null)
 		{
-			callback();
+			callback.Invoke();
 		}
 
 		yield return null;

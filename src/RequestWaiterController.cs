@@ -1,8 +1,8 @@
 using System.Collections;
 using System.Collections.Generic;
-using Assets.PriteLor.Scripts.Core.Singletons;
-using Assets.PriteLor.Scripts.Core.SyncCodes;
-using Assets.PriteLor.Scripts.Core.Tween;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes;
+using Assets.DravonexFramework.Scripts.Core.Tween;
 using UnityEngine;
 
 public class RequestWaiterController : MonoBehaviour

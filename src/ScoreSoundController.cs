@@ -1,6 +1,7 @@
 using System.Collections.Generic;
-using Assets.PriteLor.Scripts.Core;
+using Assets.DravonexFramework.Scripts.Core;
 using UnityEngine;
+using Assets.Scripts.Scenes.MainScene.Creeps;
 
 public class ScoreSoundController : MonoBehaviour
 {

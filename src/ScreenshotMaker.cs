@@ -1,6 +1,6 @@
 using System;
 using System.Collections;
-using Assets.PriteLor.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
 using UnityEngine;
 
 public class ScreenshotMaker : Singleton<ScreenshotMaker>

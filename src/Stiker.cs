@@ -1,8 +1,8 @@
 using System.Collections;
 using System.Collections.Generic;
-using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario;
 using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario.Implementations;
-using Assets.PriteLor.Scripts.Core.Tween;
+using Assets.DravonexFramework.Scripts.Core.Tween;
 using Assets.Scripts.CommonUI.AnimatedWidgets;
 using UnityEngine;
 

@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using Assets.DravonexFramework.Scripts.Core.Helpers;
+using Assets.PriteLor.Scripts.Core.Helpers;
 using Assets.DravonexFramework.Scripts.Core.SyncCodes;
 using UnityEngine;
 

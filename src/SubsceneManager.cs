@@ -263,7 +263,7 @@ public class SubsceneManager : Singleton<SubsceneManager>
 
         if (callback != null)
         {
-            callback();
+            callback.Invoke();
         }
     }
 

@@ -3,7 +3,7 @@ using System.Text;
 
 using UnityEngine;
 
-using ArgoFramework;
+using DravonexFramework;
 
 /// <summary>
 /// Shows a countdown on an NGUI label, choosing which of days, hours, minutes and seconds to print

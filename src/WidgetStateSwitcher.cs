@@ -24,7 +24,7 @@ public class SpriteState
     {
         if (Sprite == null)
         {
-			ArgoFramework.DebugController.LogError("SpriteState ArgoSprite with name " + SpriteName + " is NULL");
+			DravonexFramework.DebugController.LogError("SpriteState ArgoSprite with name " + SpriteName + " is NULL");
             return;
         }
         Sprite.SpriteName = SpriteName;

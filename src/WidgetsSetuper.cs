@@ -25,7 +25,7 @@ public class WidgetsSetuper : MonoBehaviour
         }
     }
 
-    public static void SetSprite(DravonexSprite target, string spriteName)
+    public static void SetSprite(ArgoSprite target, string spriteName)
     {
         if (null != target)
         {
@@ -42,7 +42,7 @@ public class WidgetsSetuper : MonoBehaviour
         }
     }
 
-    public static void SetAlpha(DravonexSprite target, float value)
+    public static void SetAlpha(ArgoSprite target, float value)
     {
         if (null != target)
         {
@@ -94,7 +94,7 @@ public class WidgetsSetuper : MonoBehaviour
         }
     }
 
-    public static void SetColor(DravonexSprite target, Color color)
+    public static void SetColor(ArgoSprite target, Color color)
     {
         if (null != target)
         {
@@ -113,7 +113,7 @@ public class WidgetsSetuper : MonoBehaviour
         }
     }
 
-    public static void SetFillAmount(DravonexSprite target, float value)
+    public static void SetFillAmount(ArgoSprite target, float value)
     {
         if (null != target)
         {

@@ -1,9 +1,9 @@
-using Assets.PriteLor.Scripts.Core.Billing;
-using Assets.PriteLor.Scripts.Core.Billing.Items;
-using Assets.PriteLor.Scripts.Core.Singletons;
-using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario;
-using Assets.PriteLor.Scripts.Core.Tween;
-using Assets.PriteLor.Scripts.Core.Tween.TweenObjects;
+using Assets.DravonexFramework.Scripts.Core.Billing;
+using Assets.DravonexFramework.Scripts.Core.Billing.Items;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario;
+using Assets.DravonexFramework.Scripts.Core.Tween;
+using Assets.DravonexFramework.Scripts.Core.Tween.TweenObjects;
 using Assets.Extensions.Dravonex;
 using Assets.Scripts.CommonImpl.Ads;
 using Assets.Scripts.CommonImpl.Billing;
@@ -73,7 +73,7 @@ namespace Assets.Scripts.CommonUI
             // The banner setting comes from the server-side monetization config. The singleton
             // must be available by Awake.
             var adsSelectionStrategyConfig =
-                ArgoVarServer.ServerVarSingleton<MonetizationServerVarSingleton, MonetizationConfig>.Instance
+                Assets.Extensions.Dravonex.ArgoVarServer.ServerVarSingleton<MonetizationServerVarSingleton, MonetizationConfig>.Instance
                     .MonetizationConfig.SelectionStrategyConfig;
 
             // With banners enabled, the ads manager decides between the two positions. The move

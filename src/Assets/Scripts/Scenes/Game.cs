@@ -1,8 +1,8 @@
 using System;
-using Assets.PriteLor.Scripts.Core.Players;
-using Assets.PriteLor.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core.Players;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
 using Assets.Scripts.CommonImpl.Players;
-using ArgoFramework;
+using DravonexFramework;
 using UnityEngine;
 
 namespace Assets.Scripts.Scenes

@@ -1,6 +1,6 @@
-using Assets.PriteLor.Scripts.Core.Ads;
-using Assets.PriteLor.Scripts.Core.Ads.AdsProviders;
-using Assets.PriteLor.Scripts.Core.Plugins;
+using Assets.DravonexFramework.Scripts.Core.Ads;
+using Assets.DravonexFramework.Scripts.Core.Ads.AdsProviders;
+using Assets.DravonexFramework.Scripts.Core.Plugins;
 using Assets.Extensions.Dravonex.AppodealAds.AdsProviders;
 
 namespace Assets.Extensions.Dravonex.AppodealAds

@@ -1,5 +1,5 @@
 using Assets.Extensions.Dravonex.ArgoVarServer.ServerVars;
-using Assets.Extensions.Dravonex.ArgoVarServer.ServerVars.Format;
+using Assets.Extensions.Dravonex.DravonexVarServer.ServerVars.Format;
 
 namespace Assets.Extensions.Dravonex.ArgoVarServer
 {

@@ -1,7 +1,7 @@
-using Assets.PriteLor.Scripts.Core.PlatformConfigurations;
-using Assets.PriteLor.Scripts.Core.Plugins;
-using Assets.PriteLor.Scripts.Core.Singletons;
-using Assets.Extensions.Dravonex.ArgoVarServer.ServerVars;
+using Assets.DravonexFramework.Scripts.Core.PlatformConfigurations;
+using Assets.DravonexFramework.Scripts.Core.Plugins;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
+using Assets.Extensions.Dravonex.DravonexVarServer.ServerVars;
 using System;
 using System.Collections.Generic;
 

@@ -1,4 +1,4 @@
-using Assets.PriteLor.Scripts.Core.Plugins;
+using Assets.DravonexFramework.Scripts.Core.Plugins;
 namespace Assets.Extensions.Dravonex.AzureService
 {
     /// <summary>

@@ -1,7 +1,6 @@
-using Assets.PriteLor.Scripts.Core.Events.Core;
-using Assets.PriteLor.Scripts.Core.Events.Core.GameEventCollection;
-using Assets.PriteLor.Scripts.Core.Events.EventsModels;
-using Assets.PriteLor.Scripts.Core.Events.Impl.GlobalEvents;
+using Assets.DravonexFramework.Scripts.Core.Events.Core;
+using Assets.DravonexFramework.Scripts.Core.Events.EventsModels;
+using Assets.DravonexFramework.Scripts.Core.Events.Impl.GlobalEvents;
 using Assets.Scripts.Scenes.MainScene.UI;
 
 namespace Assets.Scripts.Common.ArgoHandler

@@ -1,7 +1,7 @@
-using Assets.PriteLor.Scripts.Core.Events.Core;
-using Assets.PriteLor.Scripts.Core.Events.EventsModels;
-using Assets.PriteLor.Scripts.Core.Events.Impl;
-using Assets.PriteLor.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core.Events.Core;
+using Assets.DravonexFramework.Scripts.Core.Events.EventsModels;
+using Assets.DravonexFramework.Scripts.Core.Events.Impl;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
 
 namespace Assets.Scripts.Common.ArgoHandler
 {

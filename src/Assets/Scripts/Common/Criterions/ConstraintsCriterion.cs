@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using ArgoFramework;
+using DravonexFramework;
 using UnityEngine;
 
 namespace Assets.Scripts.Common.Criterions

@@ -1,6 +1,6 @@
-using Assets.PriteLor.Scripts.Core;
+using Assets.DravonexFramework.Scripts.Core;
 using Assets.PriteLor.Scripts.Core.Helpers;
-using Assets.PriteLor.Scripts.Core.Serialization;
+using Assets.DravonexFramework.Scripts.Core.Helpers;
 using Assets.Extensions.Dravonex;
 using Assets.Scripts.Common.ServerVarSingletones;
 using Assets.Scripts.Common.ServerVarSingletones.GameConfigs;

@@ -1,8 +1,7 @@
 using System;
 using System.Collections.Generic;
-using Assets.PriteLor.Scripts.Core;
+using Assets.DravonexFramework.Scripts.Core;
 using Assets.PriteLor.Scripts.Core.Helpers;
-using Assets.PriteLor.Scripts.Core.Serialization;
 using Newtonsoft.Json;
 
 namespace Assets.Scripts.Common.Roulette

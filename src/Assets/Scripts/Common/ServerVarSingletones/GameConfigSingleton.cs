@@ -1,11 +1,12 @@
 using System;
-using ArgoFramework;
+using DravonexFramework;
 using Assets.PriteLor.Scripts.Core.Configuration;
-using Assets.PriteLor.Scripts.Core.Configuration.JSONSerialization;
-using Assets.PriteLor.Scripts.Core.ArgoMath;
-using Assets.PriteLor.Scripts.Core.ArgoMath.Functions;
+using Assets.DravonexFramework.Scripts.Core.Configuration.JSONSerialization;
+using Assets.DravonexFramework.Scripts.Core.DravonexMath;
+using Assets.DravonexFramework.Scripts.Core.DravonexMath.Functions;
 using Assets.Extensions.Dravonex.ArgoVarServer;
 using Assets.Extensions.Dravonex.ArgoVarServer.ServerVars.Format;
+using Assets.Extensions.Dravonex.DravonexVarServer.ServerVars.Format;
 using System.Collections.Generic;
 using Assets.Scripts.Common.Models.PlayerDayAward;
 using Assets.Scripts.Common.Roulette;

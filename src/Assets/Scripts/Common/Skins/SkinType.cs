@@ -68,5 +68,6 @@ namespace Assets.Scripts.Common.Skins
         Waluigi,
         Wario,
         Weedle,
+        Default,
     }
 }

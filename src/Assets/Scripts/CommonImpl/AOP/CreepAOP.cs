@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using Assets.Scripts.Scenes.MainScene;
 using Assets.Scripts.Scenes.MainScene.Screens;
 using UnityEngine;
-using Assets.PriteLor.Scripts.Core.AOP;
-using Assets.PriteLor.Scripts.Core.Ads;
-using Assets.PriteLor.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core.AOP;
+using Assets.DravonexFramework.Scripts.Core.Ads;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
 using Assets.Scripts.CommonImpl.AOP.Aspects.Impl;
 using Assets.Scripts.CommonImpl.AOP.Aspects.Impl.Analytics.Impl;
 using Assets.Scripts.CommonImpl.AOP.Aspects.Impl.InterstitialAds;
@@ -13,7 +13,7 @@ using Assets.Scripts.CommonImpl.Billing;
 using Assets.Scripts.Common.Skins;
 using Assets.Scripts.Common.Datas.ServerVars.MonetizationConfigs.Ads;
 using Assets.Scripts.Scenes.MainScene.Gameplay.Presetup.Model;
-using Assets.PriteLor.Scripts.Core.AOP.Impl;
+using Assets.DravonexFramework.Scripts.Core.AOP.Impl;
 
 namespace Assets.Scripts.CommonImpl.AOP {
 	/// <summary>

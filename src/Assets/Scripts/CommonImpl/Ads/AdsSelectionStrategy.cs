@@ -1,6 +1,6 @@
 using System.Collections.Generic;
-using ArgoFramework;
-using Assets.PriteLor.Scripts.Core.AOP;
+using DravonexFramework;
+using Assets.DravonexFramework.Scripts.Core.AOP;
 using Assets.PriteLor.Scripts.Core.Configuration;
 using Assets.PriteLor.Scripts.Core.Helpers;
 using Assets.Extensions.Dravonex;
@@ -8,8 +8,8 @@ using Assets.Scripts.Common.Datas.ServerVars;
 using Assets.Scripts.Common.Datas.ServerVars.MonetizationConfigs.Ads.SelectionItems;
 using Assets.Scripts.Common.Datas.Files;
 using Assets.Scripts.Common.Datas.ServerVars.MonetizationConfigs;
-using Assets.PriteLor.Scripts.Core.Ads;
-using Assets.PriteLor.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core.Ads;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
 
 namespace Assets.Scripts.CommonImpl.Ads {
     /// <summary>
@@ -51,7 +51,7 @@ namespace Assets.Scripts.CommonImpl.Ads {
             // Read from the server config on every access, so an updated config applies on the
             // next call without recreating this object.
             get {
-                return ArgoVarServer.ServerVarSingleton<MonetizationServerVarSingleton, MonetizationConfig>.Instance.
+                return Assets.Extensions.Dravonex.ArgoVarServer.ServerVarSingleton<MonetizationServerVarSingleton, MonetizationConfig>.Instance.
                     MonetizationConfig.SelectionStrategyConfig.Interstitial;
             }
         }
@@ -69,7 +69,7 @@ namespace Assets.Scripts.CommonImpl.Ads {
         }
         private bool ShouldSaveInterstitial {
             get {
-                return ArgoVarServer.ServerVarSingleton<MonetizationServerVarSingleton, MonetizationConfig>.Instance.
+                return Assets.Extensions.Dravonex.ArgoVarServer.ServerVarSingleton<MonetizationServerVarSingleton, MonetizationConfig>.Instance.
                     MonetizationConfig.SelectionStrategyConfig.ShouldSaveInterstitial;
             }
         }
@@ -77,7 +77,7 @@ namespace Assets.Scripts.CommonImpl.Ads {
         //AppLunchInterstitial
         private List<AdsSelectionItem> AppLunchInterstitial {
             get {
-                return ArgoVarServer.ServerVarSingleton<MonetizationServerVarSingleton, MonetizationConfig>.Instance.
+                return Assets.Extensions.Dravonex.ArgoVarServer.ServerVarSingleton<MonetizationServerVarSingleton, MonetizationConfig>.Instance.
                     MonetizationConfig.SelectionStrategyConfig.AppLunchInterstitial;
             }
         }
@@ -91,7 +91,7 @@ namespace Assets.Scripts.CommonImpl.Ads {
         }
         private bool ShouldSaveAppLunchInterstitial {
             get {
-                return ArgoVarServer.ServerVarSingleton<MonetizationServerVarSingleton, MonetizationConfig>.Instance.
+                return Assets.Extensions.Dravonex.ArgoVarServer.ServerVarSingleton<MonetizationServerVarSingleton, MonetizationConfig>.Instance.
                     MonetizationConfig.SelectionStrategyConfig.ShouldSaveAppLunchInterstitial;
             }
         }
@@ -99,7 +99,7 @@ namespace Assets.Scripts.CommonImpl.Ads {
         //Rewarded
         private List<AdsSelectionItem> Rewarded {
             get {
-                return ArgoVarServer.ServerVarSingleton<MonetizationServerVarSingleton, MonetizationConfig>.Instance.
+                return Assets.Extensions.Dravonex.ArgoVarServer.ServerVarSingleton<MonetizationServerVarSingleton, MonetizationConfig>.Instance.
                     MonetizationConfig.SelectionStrategyConfig.Rewarded;
             }
         }
@@ -113,7 +113,7 @@ namespace Assets.Scripts.CommonImpl.Ads {
         }
         private bool ShouldSaveRewarded {
             get {
-                return ArgoVarServer.ServerVarSingleton<MonetizationServerVarSingleton, MonetizationConfig>.Instance.
+                return Assets.Extensions.Dravonex.ArgoVarServer.ServerVarSingleton<MonetizationServerVarSingleton, MonetizationConfig>.Instance.
                     MonetizationConfig.SelectionStrategyConfig.ShouldSaveRewarded;
             }
         }
@@ -121,7 +121,7 @@ namespace Assets.Scripts.CommonImpl.Ads {
         // Banner property
         private List<AdsSelectionItem> Banner {
             get {
-                return ArgoVarServer.ServerVarSingleton<MonetizationServerVarSingleton, MonetizationConfig>.Instance.
+                return Assets.Extensions.Dravonex.ArgoVarServer.ServerVarSingleton<MonetizationServerVarSingleton, MonetizationConfig>.Instance.
                     MonetizationConfig.SelectionStrategyConfig.Banner;
             }
         }
@@ -135,7 +135,7 @@ namespace Assets.Scripts.CommonImpl.Ads {
         }
         private bool ShouldSaveBanner {
             get {
-                return ArgoVarServer.ServerVarSingleton<MonetizationServerVarSingleton, MonetizationConfig>.Instance.
+                return Assets.Extensions.Dravonex.ArgoVarServer.ServerVarSingleton<MonetizationServerVarSingleton, MonetizationConfig>.Instance.
                     MonetizationConfig.SelectionStrategyConfig.ShouldSaveBanner;
             }
         }

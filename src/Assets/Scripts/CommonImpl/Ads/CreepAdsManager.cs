@@ -1,14 +1,14 @@
 using System;
-using ArgoFramework;
+using DravonexFramework;
 using Assets.Scripts.CommonImpl.Ads.AdsRequests;
 using Assets.Scripts.CommonImpl.Ads.AdsRequests.Impl;
-using Assets.PriteLor.Scripts.Core.Ads;
-using Assets.PriteLor.Scripts.Core.SyncCodes;
-using Assets.PriteLor.Scripts.Core.Singletons;
-using Assets.PriteLor.Scripts.Core.AOP;
+using Assets.DravonexFramework.Scripts.Core.Ads;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core.AOP;
 using Assets.Scripts.CommonImpl.AOP;
 using Assets.Scripts.CommonImpl.Players;
-using Assets.PriteLor.Scripts.Core.Events.Impl.GlobalEvents;
+using Assets.DravonexFramework.Scripts.Core.Events.Impl.GlobalEvents;
 
 namespace Assets.Scripts.CommonImpl.Ads {
     /// <summary>

@@ -1,6 +1,6 @@
 using Assets.PriteLor.Scripts.Core.Configuration;
 using Assets.Extensions.Dravonex.GameAnalytics.AnalyticsProvider;
-using Assets.PriteLor.Scripts.Core.Analytics;
+using Assets.DravonexFramework.Scripts.Core.Analytics;
 
 namespace Assets.Scripts.CommonImpl.Analytics {
     /// <summary>

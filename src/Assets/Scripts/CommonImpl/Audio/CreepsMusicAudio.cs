@@ -1,10 +1,11 @@
-using ArgoFramework;
-using Assets.PriteLor.Scripts.Core.Audio;
-using Assets.PriteLor.Scripts.Core.Singletons;
-using Assets.PriteLor.Scripts.Core.Tween;
-using Assets.PriteLor.Scripts.Core.Tween.TweenObjects;
+using DravonexFramework;
+using Assets.DravonexFramework.Scripts.Core.Audio;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core.Tween;
+using Assets.DravonexFramework.Scripts.Core.Tween.TweenObjects;
 using System.Collections.Generic;
 using UnityEngine;
+using Assets.DravonexFramework.Scripts.Core;
 
 namespace Assets.Scripts.CommonImpl.Audio
 {
@@ -12,7 +13,7 @@ namespace Assets.Scripts.CommonImpl.Audio
 	/// Looping music and ambience, one pooled source per playing clip name; a name is found in the
 	/// playing list before Clips is consulted, so a name never gets two sources.
 	/// </summary>
-	public class CreepsMusicAudio : PrefabSingleton<CreepsMusicAudio, CreepsMusicAudio.DpAudioSingletonPrefabPath>, IArgoMusicAudio
+	public class CreepsMusicAudio : PrefabSingleton<CreepsMusicAudio, CreepsMusicAudio.DpAudioSingletonPrefabPath>, IDravonexMusicAudio
 	{
 		public class DpAudioSingletonPrefabPath : IPrefabPath
 		{

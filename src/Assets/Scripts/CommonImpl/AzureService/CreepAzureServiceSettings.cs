@@ -7,13 +7,13 @@ namespace Assets.Scripts.CommonImpl.AzureService
 		#region IAzureServiceSettings implementation
 
 		/// <summary>
-		/// Base address for backend requests.
+		/// Base address for backend requests; the GAME_SERVICE_URL environment variable overrides it.
 		/// </summary>
 		public string AppUrl
 		{
 			get
 			{
-				return "https://game-service.example/";
+				return System.Environment.GetEnvironmentVariable("GAME_SERVICE_URL") ?? "https://game-service.example/";
 			}
 		}
 

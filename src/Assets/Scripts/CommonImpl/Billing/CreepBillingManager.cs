@@ -1,11 +1,7 @@
-using ArgoFramework.Constants;
-using Assets.PriteLor.Scripts.Core.AOP;
-using Assets.PriteLor.Scripts.Core.Billing;
-using Assets.PriteLor.Scripts.Core.Billing.Items;
-using Assets.PriteLor.Scripts.Core.Billing.Providers;
-using Assets.PriteLor.Scripts.Core.Billing.Vendors;
-using Assets.PriteLor.Scripts.Core.Singletons;
-using Assets.PriteLor.Scripts.Core.Utils;
+using Assets.DravonexFramework.Scripts.Core.AOP;
+using Assets.DravonexFramework.Scripts.Core.Billing;
+using Assets.DravonexFramework.Scripts.Core.Billing.Items;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
 using Assets.Scripts.CommonImpl.AOP;
 using System;
 using System.Collections.Generic;

@@ -1,9 +1,8 @@
 using System;
 using System.Collections.Generic;
-using Assets.PriteLor.Scripts.Core.Billing;
-using Assets.PriteLor.Scripts.Core.Billing.Items;
-using Assets.PriteLor.Scripts.Core.Singletons;
-using Assets.Scripts.CommonImpl.Measure;
+using Assets.DravonexFramework.Scripts.Core.Billing;
+using Assets.DravonexFramework.Scripts.Core.Billing.Items;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
 using Assets.Scripts.Common.Skins;
 using Assets.Scripts.Common.Models.Skins;
 using Assets.Scripts.CommonImpl.Ads;
@@ -256,7 +255,7 @@ namespace Assets.Scripts.CommonImpl.Billing
             // for the same key.
             if (this.DefaultProductMetadatas.ContainsKey(productId))
             {
-                global::ArgoFramework.DebugController.LogError("CreepBillingSettings.addProduct() - dublicate : productId = " + productId, null);
+                global::DravonexFramework.DebugController.LogError("CreepBillingSettings.addProduct() - dublicate : productId = " + productId, null);
             }
 
             // These four maps must stay key-aligned; a failed Add part way through leaves them out
@@ -281,7 +280,7 @@ namespace Assets.Scripts.CommonImpl.Billing
         /// Requires the type to be registered by addProduct first, otherwise the key is an empty
         /// string; adding the same type twice throws.
         /// </summary>
-        protected void addProductDefinition(ProductType productType, string storSpecificId, Assets.PriteLor.Scripts.Core.Billing.Items.ConsumptionType consumptionType)
+        protected void addProductDefinition(ProductType productType, string storSpecificId, Assets.DravonexFramework.Scripts.Core.Billing.Items.ConsumptionType consumptionType)
         {
             string productId = GetProductId(productType);
             this.ProductDefinitions.Add(

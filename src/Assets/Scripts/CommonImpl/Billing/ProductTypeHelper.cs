@@ -115,7 +115,7 @@ namespace Assets.Scripts.CommonImpl.Billing
             }
             catch (Exception)
             {
-                global::ArgoFramework.DebugController.Log("Warning! ProductTypeHelper.GetSkinProductType(skinType = " + skinType + ") - product not found ", null);
+                global::DravonexFramework.DebugController.Log("Warning! ProductTypeHelper.GetSkinProductType(skinType = " + skinType + ") - product not found ", null);
             }
 
             return ProductType.Undefined;
@@ -131,7 +131,7 @@ namespace Assets.Scripts.CommonImpl.Billing
             }
             catch (Exception)
             {
-                global::ArgoFramework.DebugController.Log("Warning! ProductTypeHelper.GetProductSkinType(productType = " + productType + ") - skin not found ", null);
+                global::DravonexFramework.DebugController.Log("Warning! ProductTypeHelper.GetProductSkinType(productType = " + productType + ") - skin not found ", null);
             }
 
             return SkinType.Undefined;

@@ -1,6 +1,5 @@
-using Assets.PriteLor.Scripts.Core.Logging;
-using Assets.PriteLor.Scripts.Core.PlatformConfigurations;
-using Assets.PriteLor.Scripts.Core.Plugins;
+using Assets.DravonexFramework.Scripts.Core.PlatformConfigurations;
+using Assets.DravonexFramework.Scripts.Core.Plugins;
 using Assets.Extensions.Dravonex.ArgoVarServer;
 using Assets.Extensions.Dravonex.ArgoVarServer.Settings;
 using Assets.Extensions.Dravonex.AndroidNative.AndroidCommon;
@@ -16,7 +15,6 @@ using Assets.Scripts.CommonImpl.AzureService;
 using Assets.Scripts.CommonImpl.Billing.Types;
 using Assets.Scripts.CommonImpl.SocialPlatforms.Types;
 using Assets.Scripts.Common.Datas.ServerVars;
-using Assets.Extensions.Dravonex.ArgoVarServer.Utils;
 using Assets.Scripts.Common.Datas.ServerVars.MonetizationConfigs;
 
 namespace Assets.Scripts.CommonImpl.PlatformConfigurations
@@ -43,10 +41,10 @@ namespace Assets.Scripts.CommonImpl.PlatformConfigurations
                     return new PlatformConfiguration(BUNDLE_ID, new IPlugin[]
                         {
                             new AndroindCommonPlugin(),
-                            new AndroidNativeSocialPlugin(new CreepGooglePlaySocialSettings(isDebug: false)),
-                            new UnityBillingPlugin(new CreepUnityAndroidBillingSettings(useFakeCrypro: true, isDebug: false)),
-                            new GameAnalyticsPlugin(new CreepAnalyticsSettings(isDebug: true)),
-                            new AppodealPlugin(new CreepAppodealSettings(useTest: false, confirmation: true, AppodealDisabledNetworks: ServerVarSingleton<MonetizationServerVarSingleton, MonetizationConfig>.Instance.MonetizationConfig.SelectionStrategyConfig.AppodealDisabledNetworks)),
+                            new AndroidNativeSocialPlugin(new CreepGooglePlaySocialSettings(saveResolvingError: false)),
+                            new UnityBillingPlugin(new CreepUnityAndroidBillingSettings(restorePurchasesOnLoadProducts: true, manuallyRestorePurchasesSupport: false)),
+                            new GameAnalyticsPlugin(new CreepAnalyticsSettings(enable: true)),
+                            new AppodealPlugin(new CreepAppodealSettings(testMode: false, logMode: true, disabledNetworks: ServerVarSingleton<MonetizationServerVarSingleton, MonetizationConfig>.Instance.MonetizationConfig.SelectionStrategyConfig.AppodealDisabledNetworks)),
                             new I2LocalizationPlugin(),
                             new VarServerPlugin(new CreepVarServerSettings()),
                             new AzureServicePlugin(new CreepAzureServiceSettings()),

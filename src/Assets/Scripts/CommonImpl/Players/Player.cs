@@ -1,4 +1,4 @@
-using ArgoFramework;
+using DravonexFramework;
 using Assets.Extensions.Dravonex.ArgoVarServer;
 using Assets.Scripts.Common.Models.Skins;
 using Assets.Scripts.Common.ServerVarSingletones;
@@ -8,10 +8,10 @@ using Assets.Scripts.CommonImpl.Audio;
 using Assets.Scripts.CommonImpl.Players.PlayerFieldsData;
 using Assets.Scripts.Scenes.MainScene.Gameplay.Presetup;
 using Assets.Scripts.Scenes.MainScene.Gameplay.Presetup.Model;
-using Assets.PriteLor.Scripts.Core.AOP;
-using Assets.PriteLor.Scripts.Core.Events.Impl.GlobalEvents;
+using Assets.DravonexFramework.Scripts.Core.AOP;
+using Assets.DravonexFramework.Scripts.Core.Events.Impl.GlobalEvents;
 using Assets.PriteLor.Scripts.Core.Helpers;
-using Assets.PriteLor.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -23,7 +23,7 @@ namespace Assets.Scripts.CommonImpl.Players
     /// Saved player profile serialized with Newtonsoft.Json under the short JSON keys below;
     /// renaming a key orphans that field in existing saves.
     /// </summary>
-    public class Player : ArgoFramework.Scripts.Core.Players.IPlayer
+    public class Player : Assets.DravonexFramework.Scripts.Core.Players.IPlayer
     {
         public Player()
         {

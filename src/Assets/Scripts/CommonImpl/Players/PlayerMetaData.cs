@@ -1,11 +1,11 @@
-using Assets.PriteLor.Scripts.Core.Players.Cloud;
-using Assets.PriteLor.Scripts.Core.SocialPlatforms;
+using Assets.DravonexFramework.Scripts.Core.Players.Cloud;
+using Assets.DravonexFramework.Scripts.Core.SocialPlatforms;
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
-using Assets.PriteLor.Scripts.Core.Configuration.BinarySerialization;
-using Assets.PriteLor.Scripts.Core.Players;
+using Assets.DravonexFramework.Scripts.Core.Configuration.BinarySerialization;
+using Assets.DravonexFramework.Scripts.Core.Players;
 
 namespace Assets.Scripts.CommonImpl.Players
 {

@@ -1,4 +1,4 @@
-using Assets.PriteLor.Scripts.Core.AOP;
+using Assets.DravonexFramework.Scripts.Core.AOP;
 using Assets.Extensions.Dravonex.ArgoVarServer.Manager;
 using Assets.Scripts.CommonImpl.AOP;
 

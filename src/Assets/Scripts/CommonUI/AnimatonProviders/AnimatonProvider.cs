@@ -1,5 +1,4 @@
-using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario;
-using Assets.PriteLor.Scripts.CoreUnited.Widgets;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario;
 
 using UnityEngine;
 

@@ -1,4 +1,4 @@
-using Assets.PriteLor.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
 
 using UnityEngine;
 

@@ -1,6 +1,6 @@
-using Assets.PriteLor.Scripts.Core.Billing;
-using Assets.PriteLor.Scripts.Core.Billing.Items;
-using Assets.PriteLor.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core.Billing;
+using Assets.DravonexFramework.Scripts.Core.Billing.Items;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
 using Assets.Scripts.CommonImpl.Ads;
 using Assets.Scripts.CommonImpl.Billing;
 using Assets.Scripts.CommonUI.Buttons.Base;

@@ -1,4 +1,4 @@
-using Assets.PriteLor.Scripts.Core.Billing;
+using Assets.DravonexFramework.Scripts.Core.Billing;
 using Assets.Scripts.CommonImpl.Billing;
 using Assets.Scripts.CommonUI.Buttons.Base;
 using UnityEngine;

@@ -1,7 +1,7 @@
-using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario;
 using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario.Implementations;
-using Assets.PriteLor.Scripts.Core.Tween;
-using Assets.PriteLor.Scripts.Core.Tween.TweenObjects;
+using Assets.DravonexFramework.Scripts.Core.Tween;
+using Assets.DravonexFramework.Scripts.Core.Tween.TweenObjects;
 
 using UnityEngine;
 

@@ -1,6 +1,6 @@
-using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario;
-using Assets.PriteLor.Scripts.Core.Tween;
-using Assets.PriteLor.Scripts.Core.Tween.TweenObjects;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario;
+using Assets.DravonexFramework.Scripts.Core.Tween;
+using Assets.DravonexFramework.Scripts.Core.Tween.TweenObjects;
 using Assets.Scripts.CommonUI.Widgets;
 using UnityEngine;
 

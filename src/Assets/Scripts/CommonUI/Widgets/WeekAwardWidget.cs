@@ -1,7 +1,7 @@
 using System.Collections.Generic;
-using Assets.PriteLor.Scripts.Core.AOP;
+using Assets.DravonexFramework.Scripts.Core.AOP;
 using Assets.PriteLor.Scripts.Core.Helpers;
-using Assets.PriteLor.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
 using Assets.Extensions.Dravonex.ArgoVarServer;
 using Assets.Scripts.Common.Models.GameScenarios;
 using Assets.Scripts.Common.Models.PlayerDayAward;

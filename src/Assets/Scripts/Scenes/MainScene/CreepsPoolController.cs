@@ -11,7 +11,7 @@ namespace Assets.Scripts.Scenes.MainScene
     /// Pools creeps and coins by type and keeps its own list of the creeps currently handed out, so
     /// they can be visited or released together.
     /// </summary>
-    public class CreepsPoolController : ArgoMultitypedListInitPoolController<Creep, CreepType>
+    public class CreepsPoolController : DravonexMultitypedListInitPoolController<Creep, CreepType>
     {
         public Vector3 StartSize = new Vector3(32, 32, 32);
         public Vector3 StartPosition = new Vector3(0, 5000, 0);

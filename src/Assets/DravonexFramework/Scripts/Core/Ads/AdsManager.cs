@@ -8,13 +8,14 @@ using Assets.DravonexFramework.Scripts.Core.Audio;
 using Assets.DravonexFramework.Scripts.Core.Events;
 using Assets.DravonexFramework.Scripts.Core.Events.Impl.GlobalEvents;
 using Assets.DravonexFramework.Scripts.Core.Helpers;
+using Assets.PriteLor.Scripts.Core.Helpers;
 using Assets.DravonexFramework.Scripts.Core.IoC;
 using Assets.DravonexFramework.Scripts.Core.PlatformConfigurations;
 using Assets.DravonexFramework.Scripts.Core.Plugins;
 using Assets.DravonexFramework.Scripts.Core.Singletons;
 using Assets.DravonexFramework.Scripts.Core.SyncCodes;
 using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario;
-using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario.Implementations;
+using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario.Implementations;
 using UnityEngine;
 
 namespace Assets.DravonexFramework.Scripts.Core.Ads

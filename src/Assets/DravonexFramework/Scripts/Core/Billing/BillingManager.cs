@@ -10,8 +10,7 @@ using Assets.DravonexFramework.Scripts.Core.Helpers;
 using Assets.DravonexFramework.Scripts.Core.Billing.Items;
 using Assets.DravonexFramework.Scripts.Core.SyncCodes;
 using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario;
-using Assets.DravonexFramework.Scripts.Core.SyncCodes.Interfaces;
-using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario.Implementations;
+using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario.Implementations;
 using Assets.DravonexFramework.Scripts.Core.Analytics;
 
 namespace Assets.DravonexFramework.Scripts.Core.Billing

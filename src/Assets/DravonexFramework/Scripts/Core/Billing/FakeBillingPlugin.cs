@@ -1,7 +1,6 @@
 using UnityEngine;
 using Assets.DravonexFramework.Scripts.Core.Plugins;
 using Assets.DravonexFramework.Scripts.Core.Billing.Items;
-using Assets.DravonexFramework.Scripts.Core.Extensions;
 using Assets.DravonexFramework.Scripts.Core.SyncCodes;
 
 namespace Assets.DravonexFramework.Scripts.Core.Billing

@@ -1,7 +1,7 @@
 using System;
 using Assets.DravonexFramework.Scripts.Core.Clouds.Requests;
 using Assets.DravonexFramework.Scripts.Core.SyncCodes.Requests;
-using Assets.DravonexFramework.Scripts.Core.Clouds.Datas;
+using Assets.PriteLor.Scripts.Core.Clouds.Datas;
 
 namespace Assets.DravonexFramework.Scripts.Core.Clouds
 {

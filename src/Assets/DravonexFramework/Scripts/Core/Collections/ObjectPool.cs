@@ -1,4 +1,5 @@
 using System;
+using Assets.PriteLor.Scripts.Core.Collections;
 
 namespace Assets.DravonexFramework.Scripts.Core.Collections {
     /// <summary>

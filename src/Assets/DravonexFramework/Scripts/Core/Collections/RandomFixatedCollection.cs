@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Assets.PriteLor.Scripts.Core.Collections;
 
 namespace Assets.DravonexFramework.Scripts.Core.Collections {
     public class RandomFixatedCollection<T> : FixatedCollection<T> {

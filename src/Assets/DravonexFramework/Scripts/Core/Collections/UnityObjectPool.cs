@@ -1,7 +1,9 @@
 using System;
 using Assets.DravonexFramework.Scripts.Core.Helpers;
+using Assets.PriteLor.Scripts.Core.Helpers;
 using DravonexFramework;
 using UnityEngine;
+using Assets.PriteLor.Scripts.Core.Collections;
 
 namespace Assets.DravonexFramework.Scripts.Core.Collections {
     /// <summary>

@@ -1,11 +1,12 @@
 using System.Collections.Generic;
 using UnityEngine;
+using Assets.PriteLor.Scripts.Core.Collections;
 
 namespace Assets.DravonexFramework.Scripts.Core.Collections {
     /// <summary>
     /// Pool controller that also tracks which slots are currently taken.
     /// </summary>
-    public abstract class WatchingDravonexPoolController<T> : DravonexPoolController<T> where T : MonoBehaviour {
+    public abstract class WatchingDravonexPoolController<T> : ArgoPoolController<T> where T : MonoBehaviour {
         protected List<T> takenSlots = new List<T>();
 
         protected WatchingDravonexPoolController(bool withoutChangeActive = false)

@@ -30,7 +30,7 @@ namespace Assets.DravonexFramework.Scripts.Core.Configuration {
             return deserializers.ContainsKey(type) && deserializers[type].ContainsKey(version) ? deserializers[type][version] : null;
         }
 
-        public void RegisterDeserializerFor<T>(Int32 version, BinarySerialization.VersionDeserializer<T> versionDeserializer) {
+        public void RegisterDeserializerFor<T>(Int32 version, Assets.PriteLor.Scripts.Core.Configuration.BinarySerialization.VersionDeserializer<T> versionDeserializer) {
             var type = typeof(T);
             if (!deserializers.ContainsKey(type)) {
                 deserializers[type] = new Dictionary<int, BinarySerialization.IVersionDeserializer>();

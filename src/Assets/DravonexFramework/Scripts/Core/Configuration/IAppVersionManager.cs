@@ -1,4 +1,5 @@
 using Assets.DravonexFramework.Scripts.Core.Configuration.BinarySerialization;
+using Assets.PriteLor.Scripts.Core.Configuration.BinarySerialization;
 
 namespace Assets.DravonexFramework.Scripts.Core.Configuration
 {

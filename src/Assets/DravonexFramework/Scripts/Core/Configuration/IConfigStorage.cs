@@ -1,3 +1,5 @@
+using Assets.PriteLor.Scripts.Core.Configuration;
+
 namespace Assets.DravonexFramework.Scripts.Core.Configuration
 {
     /// <summary>

@@ -1,5 +1,6 @@
 using DravonexFramework;
 using Assets.DravonexFramework.Scripts.Core.Helpers;
+using Assets.PriteLor.Scripts.Core.Helpers;
 using UnityEngine;
 
 namespace Assets.DravonexFramework.Scripts.Core.Singletons

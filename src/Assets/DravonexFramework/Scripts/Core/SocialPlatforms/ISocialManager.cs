@@ -1,4 +1,4 @@
-using Assets.DravonexFramework.Scripts.Core.SocialPlatforms.Features.Users;
+using Assets.PriteLor.Scripts.Core.SocialPlatforms.Features.Users;
 using System.Collections;
 
 namespace Assets.DravonexFramework.Scripts.Core.SocialPlatforms

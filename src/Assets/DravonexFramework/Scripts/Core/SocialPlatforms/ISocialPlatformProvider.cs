@@ -2,6 +2,7 @@ using Assets.DravonexFramework.Scripts.Core.SocialPlatforms.Features.Achievement
 using Assets.DravonexFramework.Scripts.Core.SocialPlatforms.Features.Leaderboards;
 using Assets.DravonexFramework.Scripts.Core.SocialPlatforms.Features.Posts;
 using Assets.DravonexFramework.Scripts.Core.SocialPlatforms.Features.Users;
+using Assets.PriteLor.Scripts.Core.SocialPlatforms.Features.Users;
 using Assets.DravonexFramework.Scripts.Core.SyncCodes.Requests;
 
 namespace Assets.DravonexFramework.Scripts.Core.SocialPlatforms

@@ -1,5 +1,5 @@
 using Assets.DravonexFramework.Scripts.Core.SocialPlatforms.Features.Leaderboards;
-using Assets.DravonexFramework.Scripts.Core.SocialPlatforms.Responses;
+using Assets.PriteLor.Scripts.Core.SocialPlatforms.Responses;
 using System;
 using System.Collections;
 

@@ -1,6 +1,6 @@
 using System;
-using Assets.DravonexFramework.Scripts.Core.SocialPlatforms.Features.Users;
-using Assets.DravonexFramework.Scripts.Core.SocialPlatforms.Responses;
+using Assets.PriteLor.Scripts.Core.SocialPlatforms.Features.Users;
+using Assets.PriteLor.Scripts.Core.SocialPlatforms.Responses;
 using System.Collections;
 
 namespace Assets.DravonexFramework.Scripts.Core.SocialPlatforms

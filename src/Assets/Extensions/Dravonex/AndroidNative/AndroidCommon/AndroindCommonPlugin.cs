@@ -1,7 +1,7 @@
 using UnityEngine;
-using ArgoFramework;
+using DravonexFramework;
 
-using Assets.PriteLor.Scripts.Core.Plugins;
+using Assets.DravonexFramework.Scripts.Core.Plugins;
 
 namespace Assets.Extensions.Dravonex.AndroidNative.AndroidCommon
 {

@@ -1,5 +1,5 @@
-using Assets.PriteLor.Scripts.Core.Plugins;
-using Assets.PriteLor.Scripts.Core.SocialPlatforms;
+using Assets.DravonexFramework.Scripts.Core.Plugins;
+using Assets.DravonexFramework.Scripts.Core.SocialPlatforms;
 using Assets.Extensions.Dravonex.AndroidNative.AndroidNativeSocial.SocialProviders;
 
 namespace Assets.Extensions.Dravonex.AndroidNative.AndroidNativeSocial

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
-using Assets.PriteLor.Scripts.Core.Ads.AdsProviders.DefaultImpl;
-using Assets.PriteLor.Scripts.Core.Ads.AdsProviders.DefaultImpl.AdsKindProviders;
+using Assets.DravonexFramework.Scripts.Core.Ads.AdsProviders.DefaultImpl;
+using Assets.DravonexFramework.Scripts.Core.Ads.AdsProviders.DefaultImpl.AdsKindProviders;
 using Assets.PriteLor.Scripts.Core.Helpers;
 using Assets.Extensions.Dravonex.AppodealAds.AdsProviders.AdsKindsProviders.Banner;
 using Assets.Extensions.Dravonex.AppodealAds.AdsProviders.AdsKindsProviders.Interstitial;
@@ -24,9 +24,9 @@ namespace Assets.Extensions.Dravonex.AppodealAds.AdsProviders
             initialize();
         }
 
-        public override ArgoFramework.Scripts.Core.Ads.AdsProviderType ProviderType
+        public override Assets.DravonexFramework.Scripts.Core.Ads.AdsProviderType ProviderType
         {
-            get { return ArgoFramework.Scripts.Core.Ads.AdsProviderType.Appodeal; }
+            get { return Assets.DravonexFramework.Scripts.Core.Ads.AdsProviderType.Appodeal; }
         }
 
         public IAppodealSettings Settings { get; protected set; }
@@ -62,7 +62,7 @@ namespace Assets.Extensions.Dravonex.AppodealAds.AdsProviders
         {
             if (!Initialized)
             {
-                global::ArgoFramework.DebugController.Log($"#ads #{ProviderType} AppodealProvider.initialize()");
+                global::DravonexFramework.DebugController.Log($"#ads #{ProviderType} AppodealProvider.initialize()");
 
                 // disable networks
                 if (Settings.DisabledNetworks != null && !ListHelper.IsEmpty(Settings.DisabledNetworks))

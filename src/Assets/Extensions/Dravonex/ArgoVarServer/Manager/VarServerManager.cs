@@ -5,15 +5,15 @@ using System.Collections.Generic;
 using UnityEngine;
 
 using Assets.PriteLor.Scripts.Core.GeoLocations;
-using Assets.PriteLor.Scripts.Core.Singletons;
-using Assets.PriteLor.Scripts.Core.SyncCodes;
-using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario;
 using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario.Implementations;
 
 using Assets.Extensions.Dravonex.AzureService.AzureServices.ScenarioItems;
 
-using ArgoFramework;
-using Assets.Extensions.Dravonex.ArgoVarServer.Manager.ServerVarLoaders;
+using DravonexFramework;
+using Assets.Extensions.Dravonex.DravonexVarServer.Manager.ServerVarLoaders;
 using Assets.PriteLor.Scripts.Core.Configuration;
 
 namespace Assets.Extensions.Dravonex.ArgoVarServer.Manager
@@ -47,9 +47,9 @@ namespace Assets.Extensions.Dravonex.ArgoVarServer.Manager
         /// </summary>
         protected override void Init(GameObject root)
         {
-            this.settings = Assets.PriteLor.Scripts.Core
+            this.settings = Assets.DravonexFramework.Scripts.Core
                 .Singletons
-                .SettingsSingleton<Assets.PriteLor.Scripts.Core.PlatformConfigurations.PlatformSettings, Assets.PriteLor.Scripts.Core.PlatformConfigurations.PlatformSettings.PathSettings>
+                .SettingsSingleton<Assets.DravonexFramework.Scripts.Core.PlatformConfigurations.PlatformSettings, Assets.DravonexFramework.Scripts.Core.PlatformConfigurations.PlatformSettings.PathSettings>
                 .Instance
                 .Configuration.GetPlugin<VarServerPlugin>().Settings;
 
@@ -134,9 +134,9 @@ namespace Assets.Extensions.Dravonex.ArgoVarServer.Manager
         {
             List<ISyncScenarioItem> loadScenarioItems = new List<ISyncScenarioItem>();
 
-            foreach (ServerVars.IServerVar serverVar in settings.ServerVars)
+            foreach (DravonexVarServer.ServerVars.IServerVar serverVar in settings.ServerVars)
             {
-                Assets.Extensions.Dravonex.ArgoVarServer.Manager.ServerVarLoaders.IServerVarLoader varLoader = null;
+                Assets.Extensions.Dravonex.DravonexVarServer.Manager.ServerVarLoaders.IServerVarLoader varLoader = null;
                 if (serverConfig.IsAbTestVar(serverVar.Name))
                 {
                     varLoader = new Assets.Extensions.Dravonex.ArgoVarServer.Manager.ServerVarLoaders.ABTestVar.ABTestVarLoader();

@@ -13,7 +13,7 @@ using Assets.Extensions.Dravonex.AzureService.AzureServices.ScenarioItems;
 using Assets.PriteLor.Scripts.Core.Helpers;
 using Assets.Extensions.Dravonex.ArgoVarServer.Manager;
 
-using ArgoFramework;
+using DravonexFramework;
 using Assets.Extensions.Dravonex.ArgoVarServer.Manager.ServerVarLoaders.ABTestVar;
 using Assets.Extensions.Dravonex.AzureService.AzureServices;
 using Assets.Extensions.Dravonex.AzureService.AzureServices.Request;

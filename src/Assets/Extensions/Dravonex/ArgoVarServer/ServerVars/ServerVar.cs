@@ -1,12 +1,14 @@
 using UnityEngine;
 
-using Assets.PriteLor.Scripts.Core.Configuration.JSONSerialization;
+using Assets.DravonexFramework.Scripts.Core.Configuration.JSONSerialization;
 
 using Assets.Extensions.Dravonex.ArgoVarServer.ServerVars.Format;
+using Assets.Extensions.Dravonex.DravonexVarServer.ServerVars.Format;
 using Assets.Extensions.Dravonex.ArgoVarServer.ServerVars;
+using Assets.Extensions.Dravonex.DravonexVarServer.ServerVars;
 using Assets.PriteLor.Scripts.Core.Configuration;
 
-using ArgoFramework;
+using DravonexFramework;
 using Assets.Extensions.Dravonex.ArgoVarServer.Manager;
 
 namespace Assets.Extensions.Dravonex.ArgoVarServer.ServerVars

@@ -1,12 +1,12 @@
 using Assets.PriteLor.Scripts.Core.Configuration;
-using Assets.Extensions.Dravonex.ArgoVarServer.ServerVars.Format;
+using Assets.Extensions.Dravonex.DravonexVarServer.ServerVars.Format;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using Assets.PriteLor.Scripts.Core.Helpers;
-using Assets.PriteLor.Scripts.Core.PlatformConfigurations;
-using Assets.PriteLor.Scripts.Core.Singletons;
-using ArgoFramework;
+using Assets.DravonexFramework.Scripts.Core.PlatformConfigurations;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
+using DravonexFramework;
 
 namespace Assets.Extensions.Dravonex.ArgoVarServer.ServerVars
 {

@@ -3,13 +3,13 @@ using System;
 using UnityEngine;
 
 using Assets.PriteLor.Scripts.Core.Configuration;
-using Assets.PriteLor.Scripts.Core.Configuration.JSONSerialization;
+using Assets.DravonexFramework.Scripts.Core.Configuration.JSONSerialization;
 using Assets.PriteLor.Scripts.Core.Helpers;
 
 using Assets.Extensions.Dravonex.ArgoVarServer.ServerVars;
 using Assets.Extensions.Dravonex.ArgoVarServer.ServerVars.Format;
 
-using ArgoFramework;
+using DravonexFramework;
 using Assets.Extensions.Dravonex.ArgoVarServer.Manager;
 
 namespace Assets.Extensions.Dravonex.ArgoVarServer.ServerVars

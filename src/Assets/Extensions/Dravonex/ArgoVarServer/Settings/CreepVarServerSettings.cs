@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Assets.Extensions.Dravonex.ArgoVarServer.ServerVars;
+using Assets.Extensions.Dravonex.DravonexVarServer.ServerVars;
 using Assets.Scripts.Common.Datas.ServerVars;
 using Assets.Scripts.Common.Datas.ServerVars.MonetizationConfigs;
 using Assets.Scripts.Common.ServerVarSingletones;
@@ -45,7 +46,7 @@ namespace Assets.Extensions.Dravonex.ArgoVarServer.Settings
             }
         }
 
-        public override string GetRootCatalogName(Assets.PriteLor.Scripts.Core.PlatformConfigurations.PlatformType platformType)
+        public override string GetRootCatalogName(Assets.DravonexFramework.Scripts.Core.PlatformConfigurations.PlatformType platformType)
         {
             // The same catalog is returned whatever platformType is passed in.
             return this.formatCatalogName("pixel-creeps", "android");

@@ -1,14 +1,14 @@
 namespace Assets.Extensions.Dravonex.AzureService.AzureServices
 {
     using Assets.Extensions.Dravonex.AzureService.AzureServices.Implimentations;
-    using Assets.PriteLor.Scripts.Core.PlatformConfigurations;
-    using Assets.PriteLor.Scripts.Core.Singletons;
-    using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario;
+    using Assets.DravonexFramework.Scripts.Core.PlatformConfigurations;
+    using Assets.DravonexFramework.Scripts.Core.Singletons;
+    using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario;
     using Assets.Extensions.Dravonex.AzureService.AzureServices.Request;
     using Assets.Extensions.Dravonex.AzureService.AzureServices.Results;
     using System;
     using UnityEngine;
-    using global::ArgoFramework;
+    using global::DravonexFramework;
 
     /// <summary>
     /// Single entry point for server API calls; requests are queued as scenarios and run once

@@ -1,17 +1,17 @@
-using Assets.PriteLor.Scripts.Core.Analytics;
+using Assets.DravonexFramework.Scripts.Core.Analytics;
 using Assets.PriteLor.Scripts.Core.Helpers;
-using Assets.PriteLor.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
 using GameAnalyticsSDK;
 using GameAnalyticsSDK.Events;
 using System;
-using ArgoFramework;
+using DravonexFramework;
 
 namespace Assets.Extensions.Dravonex.GameAnalytics.AnalyticsProvider
 {
     /// <summary>
     /// Sends design and business events to GameAnalytics when enabled in settings.
     /// </summary>
-    public class GAAnalyticsProvider : AnalyticsProvider<IGAAnalyticsSettings>
+    public class GAAnalyticsProvider : Assets.DravonexFramework.Scripts.Core.Analytics.AnalyticsProvider<IGAAnalyticsSettings>
     {
         private const int _ID_MAX_LENGH = 32;
         private const int _ID_MAX_SEGMENTS_COUNT = 5;

@@ -1,12 +1,13 @@
 using System;
 using Assets.PriteLor.Scripts.Core.Clouds.Datas;
-using Assets.PriteLor.Scripts.Core.Clouds.Requests;
+using Assets.DravonexFramework.Scripts.Core.Clouds.Requests;
 using Assets.PriteLor.Scripts.Core.Clouds.Responses;
-using Assets.PriteLor.Scripts.Core.PlatformConfigurations;
-using Assets.PriteLor.Scripts.Core.Singletons;
-using Assets.PriteLor.Scripts.Core.SyncCodes.Requests;
-using ArgoFramework;
+using Assets.DravonexFramework.Scripts.Core.PlatformConfigurations;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes.Requests;
+using DravonexFramework;
 using UnityEngine;
+using Assets.DravonexFramework.Scripts.Core.Clouds;
 
 namespace Assets.PriteLor.Scripts.Core.Clouds
 {

@@ -1,8 +1,9 @@
 using System;
-using ArgoFramework;
+using DravonexFramework;
 using Assets.PriteLor.Scripts.Core.Clouds.Datas;
-using Assets.PriteLor.Scripts.Core.Clouds.Requests;
-using Assets.PriteLor.Scripts.Core.SyncCodes.Requests;
+using Assets.DravonexFramework.Scripts.Core.Clouds.Requests;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes.Requests;
+using Assets.DravonexFramework.Scripts.Core.Clouds;
 
 namespace Assets.PriteLor.Scripts.Core.Clouds
 {

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using ArgoFramework;
+using DravonexFramework;
 
 namespace Assets.PriteLor.Scripts.Core.Collections
 {

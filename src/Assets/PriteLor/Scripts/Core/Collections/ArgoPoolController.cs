@@ -1,5 +1,6 @@
-using ArgoFramework;
+using DravonexFramework;
 using UnityEngine;
+using Assets.DravonexFramework.Scripts.Core.Collections;
 
 namespace Assets.PriteLor.Scripts.Core.Collections
 {

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using ArgoFramework;
+using DravonexFramework;
 using Assets.PriteLor.Scripts.Core.Helpers;
 using UnityEngine;
 

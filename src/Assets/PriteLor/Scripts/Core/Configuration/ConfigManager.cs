@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using Assets.DravonexFramework.Scripts.Core.Configuration;
 
 namespace Assets.PriteLor.Scripts.Core.Configuration
 {
@@ -36,7 +37,7 @@ namespace Assets.PriteLor.Scripts.Core.Configuration
             ConfigInfo configInfo;
             if (!configInfos.TryGetValue(configType, out configInfo))
             {
-                global::ArgoFramework.DebugController.LogWarning("There is no config path for " + configType);
+                global::DravonexFramework.DebugController.LogWarning("There is no config path for " + configType);
                 return;
             }
 
@@ -65,11 +66,11 @@ namespace Assets.PriteLor.Scripts.Core.Configuration
             ConfigInfo configInfo;
             if (!configInfos.TryGetValue(configType, out configInfo))
             {
-                global::ArgoFramework.DebugController.LogWarning("There is no config path for " + configType);
+                global::DravonexFramework.DebugController.LogWarning("There is no config path for " + configType);
                 return null;
             }
 
-            global::ArgoFramework.DebugController.LogWarning("Loading " + configType + " config file");
+            global::DravonexFramework.DebugController.LogWarning("Loading " + configType + " config file");
             return Load(configInfo);
         }
 
@@ -85,7 +86,7 @@ namespace Assets.PriteLor.Scripts.Core.Configuration
                     return storage.LoadConfig(configInfo);
             }
             else
-                global::ArgoFramework.DebugController.LogWarning(">>>>>>>>>>>>>>>>>>>>>>>>>No ConfigStorage for " + configInfo.Path + "!");
+                global::DravonexFramework.DebugController.LogWarning(">>>>>>>>>>>>>>>>>>>>>>>>>No ConfigStorage for " + configInfo.Path + "!");
 
             // Returns null when the format is unknown or the file does not exist, and callers then
             // fall back to defaults.

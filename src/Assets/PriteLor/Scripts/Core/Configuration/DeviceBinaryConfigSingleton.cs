@@ -1,9 +1,10 @@
 using Assets.PriteLor.Scripts.Core.Configuration.BinarySerialization;
-using Assets.PriteLor.Scripts.Core.Configuration.DictionarySerialization;
-using Assets.PriteLor.Scripts.Core.Configuration.DictionarySerialization.Fields;
+using Assets.DravonexFramework.Scripts.Core.Configuration.BinarySerialization;
+using Assets.DravonexFramework.Scripts.Core.Configuration.DictionarySerialization;
+using Assets.DravonexFramework.Scripts.Core.Configuration.DictionarySerialization.Fields;
 using Assets.PriteLor.Scripts.Core.Configuration.Storage;
 using Assets.PriteLor.Scripts.Core.Helpers;
-using Assets.PriteLor.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -17,7 +18,7 @@ namespace Assets.PriteLor.Scripts.Core.Configuration
     public abstract class DeviceBinaryConfigSingleton<T, TKey> : DicObject<TKey>, ISerializableObject where T : DeviceBinaryConfigSingleton<T, TKey>, new() where TKey: struct, IFormattable, IConvertible, IComparable
     {
         private static T instance;
-        protected DeviceBinaryConfigSingleton(List<IDicField<TKey>> fields) : base(fields)
+        protected DeviceBinaryConfigSingleton(List<IDicField> fields) : base(fields)
         {
             // Every instance subscribes to pause events, including the default instance that is
             // replaced by a loaded one.

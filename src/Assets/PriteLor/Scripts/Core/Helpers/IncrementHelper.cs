@@ -1,9 +1,9 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Assets.PriteLor.Scripts.Core.Audio;
-using Assets.PriteLor.Scripts.Core.ConstantsContainers;
-using Assets.PriteLor.Scripts.Core.TimeUtils;
+using Assets.DravonexFramework.Scripts.Core.Audio;
+using Assets.DravonexFramework.Scripts.Core.ConstantsContainers;
+using Assets.DravonexFramework.Scripts.Core.TimeUtils;
 using UnityEngine;
 
 namespace Assets.PriteLor.Scripts.Core.Helpers

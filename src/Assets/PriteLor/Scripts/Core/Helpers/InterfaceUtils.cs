@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
-using ArgoFramework;
+using DravonexFramework;
 using UnityEngine;
 
 namespace Assets.PriteLor.Scripts.Core.Helpers

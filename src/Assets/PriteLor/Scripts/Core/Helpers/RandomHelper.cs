@@ -1,13 +1,14 @@
 using System.Collections.Generic;
 using System.Linq;
-using ArgoFramework;
+using DravonexFramework;
 using UnityEngine;
+using Assets.DravonexFramework.Scripts.Core.Helpers;
 
 namespace Assets.PriteLor.Scripts.Core.Helpers
 {
 	public static class RandomHelper
 	{
-		public static List<T> ShuffleList<T>(List<T> list)
+		public static List<T> ShuffleList<T>(this List<T> list)
 		{
 			var result = new List<T>(list.Count);
 			ShuffleList(list, ref result);
@@ -92,7 +93,7 @@ namespace Assets.PriteLor.Scripts.Core.Helpers
 		/// <summary>
 		/// The picked element is removed from list; an empty list gives default(T).
 		/// </summary>
-		public static T TakeRandomElement<T>(IList<T> list)
+		public static T TakeRandomElement<T>(this IList<T> list)
 		{
 			var index = GetRandomElementIndex(list);
 			if (index > -1)

@@ -1,4 +1,4 @@
-using ArgoFramework;
+using DravonexFramework;
 using UnityEngine;
 
 namespace Assets.PriteLor.Scripts.Core.Helpers

@@ -1,11 +1,10 @@
-using Assets.PriteLor.Scripts.Core.PlatformConfigurations;
-using Assets.PriteLor.Scripts.Core.ServerAssets.Updaters;
+using Assets.DravonexFramework.Scripts.Core.PlatformConfigurations;
+using Assets.DravonexFramework.Scripts.Core.ServerAssets.Updaters;
 using Assets.PriteLor.Scripts.Core.ServerAssets.Updaters.Ads;
-using Assets.PriteLor.Scripts.Core.ServerAssets.Updaters.Update_States;
-using Assets.PriteLor.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
 using UnityEngine;
 using System.Collections;
-using ArgoFramework;
+using DravonexFramework;
 using System.Collections.Generic;
 using System.Threading;
 

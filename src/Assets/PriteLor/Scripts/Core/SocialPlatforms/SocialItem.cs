@@ -1,3 +1,5 @@
+using Assets.DravonexFramework.Scripts.Core.SocialPlatforms;
+
 namespace Assets.PriteLor.Scripts.Core.SocialPlatforms
 {
     /// <summary>

@@ -1,21 +1,23 @@
-using ArgoFramework;
-using Assets.PriteLor.Scripts.Core.SocialPlatforms.Features.Achievements;
-using Assets.PriteLor.Scripts.Core.SocialPlatforms.Features.Achievements.Requests;
-using Assets.PriteLor.Scripts.Core.SocialPlatforms.Features.Leaderboards;
-using Assets.PriteLor.Scripts.Core.SocialPlatforms.Features.Leaderboards.Requests;
+using DravonexFramework;
+using Assets.DravonexFramework.Scripts.Core.SocialPlatforms.Features.Achievements;
+using Assets.DravonexFramework.Scripts.Core.SocialPlatforms.Features.Achievements.Requests;
+using Assets.DravonexFramework.Scripts.Core.SocialPlatforms.Features.Leaderboards;
+using Assets.DravonexFramework.Scripts.Core.SocialPlatforms.Features.Leaderboards.Requests;
 using Assets.PriteLor.Scripts.Core.SocialPlatforms.Features.Posts;
-using Assets.PriteLor.Scripts.Core.SocialPlatforms.Features.Posts.Requests;
+using Assets.DravonexFramework.Scripts.Core.SocialPlatforms.Features.Posts;
+using Assets.DravonexFramework.Scripts.Core.SocialPlatforms.Features.Posts.Requests;
 using Assets.PriteLor.Scripts.Core.SocialPlatforms.Features.Users;
-using Assets.PriteLor.Scripts.Core.SocialPlatforms.Features.Users.Requests;
+using Assets.DravonexFramework.Scripts.Core.SocialPlatforms.Features.Users.Requests;
 using Assets.PriteLor.Scripts.Core.SocialPlatforms.Responses;
-using Assets.PriteLor.Scripts.Core.SyncCodes.Requests;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes.Requests;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using Object = UnityEngine.Object;
-using Assets.PriteLor.Scripts.Core.Singletons;
-using Assets.PriteLor.Scripts.Core.PlatformConfigurations;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core.PlatformConfigurations;
+using Assets.DravonexFramework.Scripts.Core.SocialPlatforms;
 
 namespace Assets.PriteLor.Scripts.Core.SocialPlatforms
 {

@@ -1,6 +1,7 @@
 namespace Assets.PriteLor.Scripts.Core.SocialPlatforms
 {
-    using SyncCodes.Requests;
+    using Assets.DravonexFramework.Scripts.Core.SyncCodes.Requests;
+    using Assets.DravonexFramework.Scripts.Core.SocialPlatforms;
 
     /// <summary>
     /// Request context naming which platform a manager call targets.

@@ -1,5 +1,5 @@
 using System;
-using ArgoFramework;
+using DravonexFramework;
 using UnityEngine;
 
 namespace Assets.Scripts.Common.Criterions.Constraints

@@ -1,5 +1,5 @@
-using ArgoFramework;
-using Assets.PriteLor.Scripts.Core.Singletons;
+using DravonexFramework;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
 using UnityEngine;
 
 namespace Assets.Scripts.Common.Datas.NonRetentive

@@ -1,16 +1,17 @@
 using System.Collections.Generic;
 using System.Linq;
-using Assets.PriteLor.Scripts.Core.Ads;
+using Assets.DravonexFramework.Scripts.Core.Ads;
 using Assets.PriteLor.Scripts.Core.Helpers;
 using Assets.Extensions.Dravonex.ArgoVarServer;
 using Assets.Extensions.Dravonex.ArgoVarServer.ServerVars.Format;
+using Assets.Extensions.Dravonex.DravonexVarServer.ServerVars.Format;
 using Assets.Extensions.Dravonex.AppodealAds.AdsProviders;
 using Assets.Scripts.Common.Datas.ServerVars.MonetizationConfigs;
 using Assets.Scripts.Common.Datas.ServerVars.MonetizationConfigs.Ads;
 using Assets.Scripts.Common.Datas.ServerVars.MonetizationConfigs.Ads.SelectionItems;
 using Assets.Scripts.Common.Datas.ServerVars.MonetizationConfigs.Ads.ShowCriterions;
 using Assets.Scripts.CommonImpl.Ads;
-using ArgoFramework;
+using DravonexFramework;
 
 namespace Assets.Scripts.Common.Datas.ServerVars {
     /// <summary>

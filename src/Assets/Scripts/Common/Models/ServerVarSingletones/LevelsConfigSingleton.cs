@@ -1,8 +1,9 @@
-using ArgoFramework;
+using DravonexFramework;
 using Assets.PriteLor.Scripts.Core.Configuration;
 using Assets.PriteLor.Scripts.Core.Configuration.JsonConverters;
 using Assets.Extensions.Dravonex.ArgoVarServer;
 using Assets.Extensions.Dravonex.ArgoVarServer.ServerVars.Format;
+using Assets.Extensions.Dravonex.DravonexVarServer.ServerVars.Format;
 using Assets.Scripts.Common.Models.ServerVarSingletones.LevelsConfigs;
 
 namespace Assets.Scripts.Common.Models.ServerVarSingletones

@@ -54,7 +54,7 @@ namespace Assets.Scripts.Common.Models.Spins {
                 Win = false;
                 spins = generateSpins();
 
-                global::ArgoFramework.DebugController.LogError(string.Format("Result: {0} => SpendCoins = {1}, SkinCost = {2}, SpinCost = {3}, spins = [{4}]  - COMLITE", spin, SpendCoins, SkinCost, SpinCost, (spins == null ? "null" : ListHelper.ToString(", ", spins)) + "]"));
+                global::DravonexFramework.DebugController.LogError(string.Format("Result: {0} => SpendCoins = {1}, SkinCost = {2}, SpinCost = {3}, spins = [{4}]  - COMLITE", spin, SpendCoins, SkinCost, SpinCost, (spins == null ? "null" : ListHelper.ToString(", ", spins)) + "]"));
             }
             else {
                 if (spin && !Win) {
@@ -65,7 +65,7 @@ namespace Assets.Scripts.Common.Models.Spins {
                     Win = true;
                 }
 
-                global::ArgoFramework.DebugController.LogError(string.Format("Result: {0} => SpendCoins = {1}, SkinCost = {2}, SpinCost = {3}, spins = [{4}]", spin, SpendCoins, SkinCost, SpinCost, (spins == null ? "null" : ListHelper.ToString(", ", spins)) + "]"));
+                global::DravonexFramework.DebugController.LogError(string.Format("Result: {0} => SpendCoins = {1}, SkinCost = {2}, SpinCost = {3}, spins = [{4}]", spin, SpendCoins, SkinCost, SpinCost, (spins == null ? "null" : ListHelper.ToString(", ", spins)) + "]"));
             }
         }
 

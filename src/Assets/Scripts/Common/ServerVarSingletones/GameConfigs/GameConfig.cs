@@ -38,8 +38,8 @@ namespace Assets.Scripts.Common.ServerVarSingletones.GameConfigs
         public GameConfig()
         {
             DailyWords = new List<string>();
-            GatchaSkinCost = new Assets.PriteLor.Scripts.Core.ArgoMath.Functions.PiecewiseFloatFunction();
-            RouletteSkinCost = new Assets.PriteLor.Scripts.Core.ArgoMath.Functions.PiecewiseFloatFunction();
+            GatchaSkinCost = new Assets.DravonexFramework.Scripts.Core.DravonexMath.Functions.PiecewiseFloatFunction();
+            RouletteSkinCost = new Assets.DravonexFramework.Scripts.Core.DravonexMath.Functions.PiecewiseFloatFunction();
             RouletteItemsSet = new Assets.Scripts.Common.Roulette.RouletteItemsSet();
             DayAwards = new List<DayAward>();
             ScenarioOffers = new List<GameOverSubscreenType>();
@@ -57,8 +57,8 @@ namespace Assets.Scripts.Common.ServerVarSingletones.GameConfigs
             List<string> dailyWords, int dailyMissionDurationMin,
             float bonusModeDuration,
             SkinType defaultSkin,
-            int gatchaSpinCost, Assets.PriteLor.Scripts.Core.ArgoMath.Functions.PiecewiseFloatFunction gatchaSkinCost,
-            int rouletteSpinCost, Assets.PriteLor.Scripts.Core.ArgoMath.Functions.PiecewiseFloatFunction rouletteSkinCost,
+            int gatchaSpinCost, Assets.DravonexFramework.Scripts.Core.DravonexMath.Functions.PiecewiseFloatFunction gatchaSkinCost,
+            int rouletteSpinCost, Assets.DravonexFramework.Scripts.Core.DravonexMath.Functions.PiecewiseFloatFunction rouletteSkinCost,
             Assets.Scripts.Common.Roulette.RouletteItemsSet rouletteItemsSet,
             int videoCoinsAmount, int rateCoinsAmount, int facebookCoinsAmount, int twitterCoinsAmount,
             int teltetroCoinsAmount,
@@ -130,14 +130,14 @@ namespace Assets.Scripts.Common.ServerVarSingletones.GameConfigs
 
         [JsonConverter(typeof(PiecewiseFunctionJsonConverter))]
         [JsonProperty("f9")]
-        public Assets.PriteLor.Scripts.Core.ArgoMath.Functions.PiecewiseFloatFunction GatchaSkinCost { get; set; }
+        public Assets.DravonexFramework.Scripts.Core.DravonexMath.Functions.PiecewiseFloatFunction GatchaSkinCost { get; set; }
 
         [JsonProperty("f10")]
         public int RouletteSpinCost { get; set; }
 
         [JsonConverter(typeof(PiecewiseFunctionJsonConverter))]
         [JsonProperty("f11")]
-        public Assets.PriteLor.Scripts.Core.ArgoMath.Functions.PiecewiseFloatFunction RouletteSkinCost { get; set; }
+        public Assets.DravonexFramework.Scripts.Core.DravonexMath.Functions.PiecewiseFloatFunction RouletteSkinCost { get; set; }
 
         [JsonProperty("f12")]
         public int VideoCoinsAmount { get; set; }

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
-using Assets.PriteLor.Scripts.Core.AOP.Impl;
-using Assets.PriteLor.Scripts.Core.Ads;
+using Assets.DravonexFramework.Scripts.Core.AOP.Impl;
+using Assets.DravonexFramework.Scripts.Core.Ads;
 using Assets.Scripts.Common.Datas.ServerVars.MonetizationConfigs.Ads;
 using Assets.Scripts.Scenes.MainScene;
 using Assets.Scripts.Scenes.MainScene.Gameplay.Presetup.Model;

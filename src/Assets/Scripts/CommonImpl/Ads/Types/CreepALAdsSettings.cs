@@ -1,7 +1,7 @@
-using Assets.PriteLor.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
 using Assets.Scripts.Common.Datas.Files;
 using Assets.PriteLor.Scripts.Core.Configuration;
-using Assets.PriteLor.Scripts.Core.Ads.AdsProviders;
+using Assets.DravonexFramework.Scripts.Core.Ads.AdsProviders;
 
 namespace Assets.Scripts.CommonImpl.Ads.Types {
     /// <summary>

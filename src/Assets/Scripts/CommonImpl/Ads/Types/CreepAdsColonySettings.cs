@@ -1,6 +1,5 @@
-using Assets.PriteLor.Scripts.Core.Ads.AdsProviders;
+using Assets.DravonexFramework.Scripts.Core.Ads.AdsProviders;
 using Assets.PriteLor.Scripts.Core.Configuration;
-using Assets.Extensions.Dravonex.AdsColony;
 
 namespace Assets.Scripts.CommonImpl.Ads.Types {
   /// <summary>

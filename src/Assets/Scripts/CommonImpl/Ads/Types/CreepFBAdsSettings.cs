@@ -1,6 +1,5 @@
-using Assets.Extensions.Dravonex.FacebookAds.AdsProviders;
-using Assets.PriteLor.Scripts.Core.Ads.AdsProviders;
-using Assets.PriteLor.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core.Ads.AdsProviders;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
 using Assets.Scripts.Common.Datas.Files;
 using Assets.PriteLor.Scripts.Core.Configuration;
 

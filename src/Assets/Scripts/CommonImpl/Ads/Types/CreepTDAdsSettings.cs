@@ -1,5 +1,4 @@
 using Assets.PriteLor.Scripts.Core.Configuration;
-using Assets.Extensions.Dravonex.TapdaqAds.AdsProviders;
 
 namespace Assets.Scripts.CommonImpl.Ads.Types {
     /// <summary>

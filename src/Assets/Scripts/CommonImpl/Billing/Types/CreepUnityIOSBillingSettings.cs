@@ -1,5 +1,5 @@
-using Assets.PriteLor.Scripts.Core.Billing;
-using Assets.PriteLor.Scripts.Core.Billing.Items;
+using Assets.DravonexFramework.Scripts.Core.Billing;
+using Assets.DravonexFramework.Scripts.Core.Billing.Items;
 using Assets.Extensions.Dravonex.UnityBilling;
 
 namespace Assets.Scripts.CommonImpl.Billing.Types

@@ -1,4 +1,4 @@
-using ArgoFramework;
+using DravonexFramework;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

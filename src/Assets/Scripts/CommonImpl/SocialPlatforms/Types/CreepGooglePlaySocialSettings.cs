@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
 using Assets.PriteLor.Scripts.Core.Helpers;
-using Assets.PriteLor.Scripts.Core.PlatformConfigurations;
-using Assets.PriteLor.Scripts.Core.Singletons;
-using Assets.PriteLor.Scripts.Core.SocialPlatforms;
+using Assets.DravonexFramework.Scripts.Core.PlatformConfigurations;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core.SocialPlatforms;
 using Assets.Scripts.CommonImpl.SocialPlatforms.Platforms.GameCenter;
 using Assets.Extensions.Dravonex.AndroidNative.AndroidNativeSocial.SocialProviders;
 

@@ -1,8 +1,8 @@
-using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario;
 using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario.Implementations;
-using Assets.PriteLor.Scripts.Core.Tween;
-using Assets.PriteLor.Scripts.Core.Tween.TweenObjects;
-using Assets.PriteLor.Scripts.Core.Tween.TweenObjects.Base;
+using Assets.DravonexFramework.Scripts.Core.Tween;
+using Assets.DravonexFramework.Scripts.Core.Tween.TweenObjects;
+using Assets.DravonexFramework.Scripts.Core.Tween.TweenObjects.Base;
 
 using UnityEngine;
 

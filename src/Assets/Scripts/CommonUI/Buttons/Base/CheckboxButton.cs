@@ -1,7 +1,5 @@
 using System;
 
-using Assets.PriteLor.Scripts.CoreUnited.Widgets;
-
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.Serialization;

@@ -1,5 +1,4 @@
 using System;
-using Assets.PriteLor.Scripts.CoreUnited.Widgets;
 using UnityEngine;
 
 namespace Assets.Scripts.CommonUI.Buttons.Base

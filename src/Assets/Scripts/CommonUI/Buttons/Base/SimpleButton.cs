@@ -1,5 +1,3 @@
-using Assets.PriteLor.Scripts.CoreUnited.Widgets;
-
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.Serialization;
@@ -8,8 +6,8 @@ using UnityEngine.UI;
 using Assets.Scripts.CommonUI.AnimatonProviders;
 using Assets.Scripts.CommonUI.AnimatonProviders.Impl;
 
-using Assets.PriteLor.Scripts.Core.SyncCodes;
-using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario;
 
 namespace Assets.Scripts.CommonUI.Buttons.Base
 {

@@ -2,11 +2,11 @@ using Assets.Scripts.Scenes.MainScene.Gameplay.Creeps.Util;
 using Assets.PriteLor.Scripts.Core.Structs;
 using System;
 using UnityEngine;
-using Assets.PriteLor.Scripts.Core.SyncCodes;
-using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario;
 using Assets.Scripts.Scenes.MainScene.Gameplay.Spawn.CreepContentMovers.Model;
-using Assets.PriteLor.Scripts.Core.Tween.TweenObjects;
-using Assets.PriteLor.Scripts.Core.Tween;
+using Assets.DravonexFramework.Scripts.Core.Tween.TweenObjects;
+using Assets.DravonexFramework.Scripts.Core.Tween;
 using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario.Implementations;
 using Assets.PriteLor.Scripts.Core.Collections;
 
@@ -193,7 +193,7 @@ namespace Assets.Scripts.Scenes.MainScene.Creeps
                         new ActionScenarioItem(()=> {
                             this.SetNeon(false, true);
                         }),
-                        new Assets.PriteLor.Scripts.Core.Tween.TweenObjects.MoveTween(this.content, new Vector3(creepLocalSize.x * c, creepLocalSize.y * r), Assets.PriteLor.Scripts.Core.Tween.TweenSpace.Local, TweenEndValueType.To, null)
+                        new Assets.DravonexFramework.Scripts.Core.Tween.TweenObjects.MoveTween(this.content, new Vector3(creepLocalSize.x * c, creepLocalSize.y * r), Assets.DravonexFramework.Scripts.Core.Tween.TweenSpace.Local, TweenEndValueType.To, null)
                     }));
                 }
                 else
@@ -207,7 +207,7 @@ namespace Assets.Scripts.Scenes.MainScene.Creeps
                         new ActionScenarioItem(()=> {
                             this.SetNeon(false, true);
                         }),
-                        new Assets.PriteLor.Scripts.Core.Tween.TweenObjects.MoveTween(this.content, new Vector3(creepLocalSize.x * c, creepLocalSize.y * r), duration.Value, EaseType.Linear, Assets.PriteLor.Scripts.Core.Tween.TweenSpace.Local, TweenEndValueType.To, null)
+                        new Assets.DravonexFramework.Scripts.Core.Tween.TweenObjects.MoveTween(this.content, new Vector3(creepLocalSize.x * c, creepLocalSize.y * r), duration.Value, EaseType.Linear, Assets.DravonexFramework.Scripts.Core.Tween.TweenSpace.Local, TweenEndValueType.To, null)
                     }));
                 }
             }
@@ -217,7 +217,7 @@ namespace Assets.Scripts.Scenes.MainScene.Creeps
                 {
                     this.contentScenario = SyncScenario.Play(this.contentScenario, () => new SyncScenario(new ISyncScenarioItem[]
                     {
-                        new Assets.PriteLor.Scripts.Core.Tween.TweenObjects.MoveTween(this.content, Vector3.zero, Assets.PriteLor.Scripts.Core.Tween.TweenSpace.Local, TweenEndValueType.To, null)
+                        new Assets.DravonexFramework.Scripts.Core.Tween.TweenObjects.MoveTween(this.content, Vector3.zero, Assets.DravonexFramework.Scripts.Core.Tween.TweenSpace.Local, TweenEndValueType.To, null)
                     }));
                 }
                 else
@@ -231,7 +231,7 @@ namespace Assets.Scripts.Scenes.MainScene.Creeps
                             // Unshrinking turns the neon back on, but shrinking turns it off.
                             this.SetNeon(true, false);
                         }),
-                        new Assets.PriteLor.Scripts.Core.Tween.TweenObjects.MoveTween(this.content, Vector3.zero, duration.Value, EaseType.Linear, Assets.PriteLor.Scripts.Core.Tween.TweenSpace.Local, TweenEndValueType.To, null)
+                        new Assets.DravonexFramework.Scripts.Core.Tween.TweenObjects.MoveTween(this.content, Vector3.zero, duration.Value, EaseType.Linear, Assets.DravonexFramework.Scripts.Core.Tween.TweenSpace.Local, TweenEndValueType.To, null)
                     }));
                 }
             }
@@ -363,7 +363,7 @@ namespace Assets.Scripts.Scenes.MainScene.Creeps
                 // The permanent modes jump straight to the shifted position and skip the slide-in.
                 this.lifeCicleScenario = SyncScenario.Play(this.lifeCicleScenario,()=> new SyncScenario(new ISyncScenarioItem[]
                 {
-                    new MoveTween(this.gameObject, showShiftVector, Assets.PriteLor.Scripts.Core.Tween.TweenSpace.Local, Assets.PriteLor.Scripts.Core.Tween.TweenEndValueType.Shift),
+                    new MoveTween(this.gameObject, showShiftVector, Assets.DravonexFramework.Scripts.Core.Tween.TweenSpace.Local, Assets.DravonexFramework.Scripts.Core.Tween.TweenEndValueType.Shift),
                     new ActionScenarioItem(()=>
                     {
                         // The object stays inactive while its effects are reset and the content is
@@ -407,8 +407,8 @@ namespace Assets.Scripts.Scenes.MainScene.Creeps
                         this.Shrink(ShowBossCreepMode.FlyWithShrink == showMode, true);
                     }),
 
-                    new MoveTween(this.gameObject, new Vector3((float)(1000 * dir), showShiftVector.y, 0), Assets.PriteLor.Scripts.Core.Tween.TweenSpace.Local, Assets.PriteLor.Scripts.Core.Tween.TweenEndValueType.Shift),
-                    new MoveTween(this.gameObject, new Vector3(-1000 * dir + showShiftVector.x, 0, 0), showDelay, EaseType.Linear, Assets.PriteLor.Scripts.Core.Tween.TweenSpace.Local, Assets.PriteLor.Scripts.Core.Tween.TweenEndValueType.Shift),
+                    new MoveTween(this.gameObject, new Vector3((float)(1000 * dir), showShiftVector.y, 0), Assets.DravonexFramework.Scripts.Core.Tween.TweenSpace.Local, Assets.DravonexFramework.Scripts.Core.Tween.TweenEndValueType.Shift),
+                    new MoveTween(this.gameObject, new Vector3(-1000 * dir + showShiftVector.x, 0, 0), showDelay, EaseType.Linear, Assets.DravonexFramework.Scripts.Core.Tween.TweenSpace.Local, Assets.DravonexFramework.Scripts.Core.Tween.TweenEndValueType.Shift),
 
                     // show content
                     new ActionScenarioItem(()=>

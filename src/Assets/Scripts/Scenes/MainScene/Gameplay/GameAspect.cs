@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using Assets.Scripts.Scenes.MainScene.Creeps;
 
 namespace Assets.Scripts.Scenes.MainScene.Gameplay
 {

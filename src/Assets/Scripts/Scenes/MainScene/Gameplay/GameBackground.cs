@@ -1,14 +1,14 @@
-using Assets.PriteLor.Scripts.Core;
-using Assets.PriteLor.Scripts.Core.Audio;
-using Assets.PriteLor.Scripts.Core.Singletons;
-using Assets.PriteLor.Scripts.Core.Tween;
-using Assets.PriteLor.Scripts.Core.Tween.TweenObjects;
-using Assets.PriteLor.Scripts.Core.Tween.TweenObjects.Base;
-using Assets.PriteLor.Scripts.Core.Tween.TweenValueProviders;
+using Assets.DravonexFramework.Scripts.Core;
+using Assets.DravonexFramework.Scripts.Core.Audio;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core.Tween;
+using Assets.DravonexFramework.Scripts.Core.Tween.TweenObjects;
+using Assets.DravonexFramework.Scripts.Core.Tween.TweenObjects.Base;
+using Assets.DravonexFramework.Scripts.Core.Tween.TweenValueProviders;
 using Assets.Scripts.CommonImpl.Audio;
 using System.Collections.Generic;
-using Assets.PriteLor.Scripts.Core.SyncCodes;
-using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario;
 using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario.Implementations;
 using UnityEngine;
 

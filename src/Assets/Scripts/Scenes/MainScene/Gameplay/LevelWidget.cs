@@ -1,15 +1,13 @@
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
-using Assets.PriteLor.Scripts.Core;
-using Assets.PriteLor.Scripts.Core.SyncCodes.Async;
-using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario;
+using Assets.DravonexFramework.Scripts.Core;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario;
 using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario.Implementations;
-using Assets.PriteLor.Scripts.Core.Tween;
-using Assets.PriteLor.Scripts.Core.Tween.TweenObjects;
+using Assets.DravonexFramework.Scripts.Core.Tween;
+using Assets.DravonexFramework.Scripts.Core.Tween.TweenObjects;
 using UnityEngine;
 using Assets.Scripts.Scenes.MainScene.Gameplay.Presetup;
 using Assets.Scripts.Scenes.MainScene.Gameplay.Presetup.Model;
-using Debug = Assets.Scripts.Common.Models.ServerVarSingletones.DebugService.Debug;
 
 namespace Assets.Scripts.Scenes.MainScene.Gameplay
 {

@@ -1,11 +1,10 @@
 using System.Collections.Generic;
-using ArgoFramework;
-using Assets.PriteLor.Scripts.Core;
-using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario;
+using DravonexFramework;
+using Assets.DravonexFramework.Scripts.Core;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario;
 using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario.Implementations;
-using Assets.PriteLor.Scripts.Core.Tween;
-using Assets.PriteLor.Scripts.Core.Tween.TweenObjects;
-using Assets.Scripts.Scenes.MainScene.Screens.Effects;
+using Assets.DravonexFramework.Scripts.Core.Tween;
+using Assets.DravonexFramework.Scripts.Core.Tween.TweenObjects;
 using UnityEngine;
 using ListHelper = Assets.PriteLor.Scripts.Core.Helpers.ListHelper;
 

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
-using Assets.PriteLor.Scripts.Core.Audio;
-using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario;
+using Assets.DravonexFramework.Scripts.Core.Audio;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario;
 using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario.Implementations;
 using UnityEngine;
 

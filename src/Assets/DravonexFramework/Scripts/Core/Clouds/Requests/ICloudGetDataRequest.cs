@@ -1,4 +1,4 @@
-using Assets.DravonexFramework.Scripts.Core.Clouds.Datas;
+using Assets.PriteLor.Scripts.Core.Clouds.Datas;
 using Assets.DravonexFramework.Scripts.Core.SyncCodes.Requests;
 
 namespace Assets.DravonexFramework.Scripts.Core.Clouds.Requests

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using Assets.PriteLor.Scripts.Core.Configuration.BinarySerialization;
 
 namespace Assets.DravonexFramework.Scripts.Core.Configuration.BinarySerialization {
     public static class BinarySerializeHelper {

@@ -11,6 +11,7 @@ using System.Net;
 using UnityEngine;
 using DravonexFramework;
 using Assets.DravonexFramework.Scripts.Core.PlatformConfigurations;
+using Assets.PriteLor.Scripts.Core.ServerAssets.Updaters;
 
 namespace Assets.DravonexFramework.Scripts.Core.ServerAssets.Updaters
 {

@@ -1,5 +1,5 @@
 using Assets.DravonexFramework.Scripts.Core.SocialPlatforms.Features.Leaderboards;
-using Assets.DravonexFramework.Scripts.Core.SocialPlatforms.Features.Users;
+using Assets.PriteLor.Scripts.Core.SocialPlatforms.Features.Users;
 using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario;
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,5 @@
 using DravonexFramework;
-using Assets.DravonexFramework.Scripts.Core.SocialPlatforms.Features.Users;
+using Assets.PriteLor.Scripts.Core.SocialPlatforms.Features.Users;
 
 namespace Assets.DravonexFramework.Scripts.Core.SocialPlatforms.ScoreManagers
 {

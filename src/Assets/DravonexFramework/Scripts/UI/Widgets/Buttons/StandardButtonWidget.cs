@@ -5,14 +5,15 @@ using Assets.DravonexFramework.Scripts.Core.Audio;
 using Assets.DravonexFramework.Scripts.Core.ConstantsContainers;
 using Assets.DravonexFramework.Scripts.Core.SyncCodes;
 using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario;
-using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario.Implementations;
+using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario.Implementations;
 using Assets.DravonexFramework.Scripts.Core.Tween;
 using Assets.DravonexFramework.Scripts.Core.Tween.TweenObjects;
 using Assets.DravonexFramework.Scripts.Core.Tween.TweenObjects.GenericTweenObjects;
-using Assets.DravonexFramework.Scripts.UI.Widgets.AnimatedWidgets;
+using Assets.PriteLor.Scripts.UI.Widgets.AnimatedWidgets;
 using Assets.Scripts.CommonUI.AnimatedWidgets;
 using UnityEngine;
 using DravonexFramework;
+using Assets.DravonexFramework.Scripts.Core;
 
 namespace Assets.DravonexFramework.Scripts.UI.Widgets.Buttons
 {

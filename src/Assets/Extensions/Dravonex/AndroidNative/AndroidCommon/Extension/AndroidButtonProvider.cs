@@ -1,7 +1,7 @@
 using UnityEngine;
 
-using ArgoFramework;
-using Assets.PriteLor.Scripts.Core.Singletons;
+using DravonexFramework;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
 
 namespace Assets.Extensions.Dravonex.AndroidNative.AndroidCommon.Extension
 {

@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
-using ArgoFramework;
-using Assets.PriteLor.Scripts.Core.Ads;
+using DravonexFramework;
+using Assets.DravonexFramework.Scripts.Core.Ads;
 using Assets.PriteLor.Scripts.Core.Helpers;
-using Assets.PriteLor.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
 using AppodealAds.Unity.Api;
 using AppodealAds.Unity.Common;
 using UnityEngine;

@@ -1,4 +1,5 @@
-using Assets.PriteLor.Scripts.Core.Configuration.JSONSerialization;
+using Assets.DravonexFramework.Scripts.Core.Configuration.JSONSerialization;
+using Assets.Extensions.Dravonex.DravonexVarServer.ServerVars.Format;
 
 namespace Assets.Extensions.Dravonex.ArgoVarServer.ServerVars.Format
 {

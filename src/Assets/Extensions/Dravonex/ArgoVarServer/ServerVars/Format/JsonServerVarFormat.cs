@@ -1,4 +1,5 @@
 using Newtonsoft.Json;
+using Assets.Extensions.Dravonex.DravonexVarServer.ServerVars.Format;
 
 namespace Assets.Extensions.Dravonex.ArgoVarServer.ServerVars.Format
 {

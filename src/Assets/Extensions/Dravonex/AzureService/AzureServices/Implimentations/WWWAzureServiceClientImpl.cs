@@ -1,10 +1,10 @@
 namespace Assets.Extensions.Dravonex.AzureService.AzureServices.Implimentations
 {
-    using Assets.PriteLor.Scripts.Core;
+    using Assets.DravonexFramework.Scripts.Core;
     using Assets.PriteLor.Scripts.Core.Helpers;
-    using Assets.PriteLor.Scripts.Core.Singletons;
-    using Assets.PriteLor.Scripts.Core.SyncCodes;
-    using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario;
+    using Assets.DravonexFramework.Scripts.Core.Singletons;
+    using Assets.DravonexFramework.Scripts.Core.SyncCodes;
+    using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario;
     using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario.Implementations;
     using Assets.Extensions.Dravonex.AzureService.AzureServices.Request;
     using Assets.Extensions.Dravonex.AzureService.AzureServices.Results;
@@ -14,7 +14,7 @@ namespace Assets.Extensions.Dravonex.AzureService.AzureServices.Implimentations
     using System.Linq;
     using UnityEngine.Networking;
     using UnityEngine;
-    using global::ArgoFramework;
+    using global::DravonexFramework;
 
     public class WWWAzureServiceClientImpl : IAzureServiceClientImpl, ILogContext
     {

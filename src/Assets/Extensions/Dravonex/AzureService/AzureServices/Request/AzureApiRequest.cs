@@ -1,6 +1,6 @@
 namespace Assets.Extensions.Dravonex.AzureService.AzureServices.Request
 {
-    using Assets.PriteLor.Scripts.Core;
+    using Assets.DravonexFramework.Scripts.Core;
     using System.Collections.Generic;
 
     /// <summary>

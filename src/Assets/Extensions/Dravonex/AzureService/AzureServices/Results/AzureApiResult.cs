@@ -1,6 +1,6 @@
 namespace Assets.Extensions.Dravonex.AzureService.AzureServices.Results
 {
-    using Assets.PriteLor.Scripts.Core;
+    using Assets.DravonexFramework.Scripts.Core;
     using System.Collections.Generic;
     using UnityEngine.Networking;
 

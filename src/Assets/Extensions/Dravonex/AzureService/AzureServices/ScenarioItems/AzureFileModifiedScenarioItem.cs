@@ -1,7 +1,7 @@
 using Assets.PriteLor.Scripts.Core.Helpers;
-using Assets.PriteLor.Scripts.Core.Singletons;
-using Assets.PriteLor.Scripts.Core.SyncCodes;
-using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario;
 using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario.Implementations;
 using Assets.Extensions.Dravonex.AzureService.AzureServices.Request;
 using Assets.Extensions.Dravonex.AzureService.AzureServices.Results;
@@ -9,7 +9,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
-using ArgoFramework;
+using DravonexFramework;
 
 namespace Assets.Extensions.Dravonex.AzureService.AzureServices.ScenarioItems
 {

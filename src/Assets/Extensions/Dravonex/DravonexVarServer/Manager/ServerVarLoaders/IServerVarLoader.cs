@@ -1,5 +1,6 @@
 using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario;
 using Assets.Extensions.Dravonex.DravonexVarServer.ServerVars;
+using Assets.Extensions.Dravonex.ArgoVarServer;
 
 namespace Assets.Extensions.Dravonex.DravonexVarServer.Manager.ServerVarLoaders
 {

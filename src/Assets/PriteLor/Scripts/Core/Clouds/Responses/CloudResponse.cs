@@ -1,4 +1,4 @@
-using Assets.PriteLor.Scripts.Core.SyncCodes.Requests;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes.Requests;
 
 namespace Assets.PriteLor.Scripts.Core.Clouds.Responses
 {

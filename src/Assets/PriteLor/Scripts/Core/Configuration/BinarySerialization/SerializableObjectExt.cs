@@ -1,4 +1,5 @@
 using System.IO;
+using Assets.DravonexFramework.Scripts.Core.Configuration.BinarySerialization;
 
 namespace Assets.PriteLor.Scripts.Core.Configuration.BinarySerialization
 {

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using Assets.PriteLor.Scripts.Core.Helpers;
+using Assets.DravonexFramework.Scripts.Core.Configuration.BinarySerialization;
 
 namespace Assets.PriteLor.Scripts.Core.Configuration.BinarySerialization
 {
@@ -8,7 +9,7 @@ namespace Assets.PriteLor.Scripts.Core.Configuration.BinarySerialization
 	//for a specific object there must be a custom implementation of this class 
 	//it must include all changes made through all versions.
 	//all changes must be appended at the end of the object structure in order to avoid conflicts
-	public abstract class VersionDeserializer<T> : IVersionDeserializer, global::ArgoFramework.ILogContext
+	public abstract class VersionDeserializer<T> : IVersionDeserializer, global::DravonexFramework.ILogContext
 	{
 		protected abstract void Deserialize(T t, BinaryReader reader);
 		/// <summary>

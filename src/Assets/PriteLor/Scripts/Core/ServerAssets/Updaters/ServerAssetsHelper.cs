@@ -1,4 +1,4 @@
-using Assets.PriteLor.Scripts.Core.PlatformConfigurations;
+using Assets.DravonexFramework.Scripts.Core.PlatformConfigurations;
 using System;
 
 namespace Assets.PriteLor.Scripts.Core.ServerAssets.Updaters

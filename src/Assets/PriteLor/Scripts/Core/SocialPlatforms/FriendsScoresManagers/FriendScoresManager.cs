@@ -6,19 +6,21 @@ namespace Assets.PriteLor.Scripts.Core.SocialPlatforms.FriendsScoresManagers
 {
     using System.Collections.Generic;
 
-    using IoC;
+    using Assets.DravonexFramework.Scripts.Core.IoC;
 
-    using Features.Leaderboards;
+    using Assets.DravonexFramework.Scripts.Core.SocialPlatforms.Features.Leaderboards;
 
     using Responses;
 
-    using SyncCodes;
-    using SyncCodes.SyncScenario;
+    using Assets.DravonexFramework.Scripts.Core.SyncCodes;
+    using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario;
     using SyncCodes.SyncScenario.Implementations;
 
     using Features.Users;
+    using Assets.DravonexFramework.Scripts.Core.SocialPlatforms.FriendsScoresManagers;
+    using Assets.DravonexFramework.Scripts.Core.SocialPlatforms;
 
-    using Debug = global::PriteLor.DebugController;
+    using Debug = global::DravonexFramework.DebugController;
 
     /// <summary>
     /// Keeps the scores of the player and the players ranked just above and below on one platform,

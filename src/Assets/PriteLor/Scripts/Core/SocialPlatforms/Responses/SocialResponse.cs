@@ -1,6 +1,7 @@
 namespace Assets.PriteLor.Scripts.Core.SocialPlatforms.Responses
 {
-    using SyncCodes.Requests;
+    using Assets.DravonexFramework.Scripts.Core.SyncCodes.Requests;
+    using Assets.DravonexFramework.Scripts.Core.SocialPlatforms;
 
     /// <summary>
     /// Outcome of a platform call, tagged with the platform it came from.

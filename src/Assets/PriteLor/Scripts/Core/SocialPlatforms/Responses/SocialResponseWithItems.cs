@@ -1,6 +1,7 @@
 namespace Assets.PriteLor.Scripts.Core.SocialPlatforms.Responses
 {
     using System.Collections.Generic;
+    using Assets.DravonexFramework.Scripts.Core.SocialPlatforms;
 
     /// <summary>
     /// Response carrying a list; callers check IsSuccess before reading Items.

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario;
 using UnityEngine;
 
 namespace Assets.PriteLor.Scripts.UI.Widgets.AnimatedWidgets

@@ -1,7 +1,7 @@
-using Assets.PriteLor.Scripts.Core.ArgoMath;
-using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario;
-using Assets.PriteLor.Scripts.Core.Tween;
-using Assets.PriteLor.Scripts.Core.Tween.TweenObjects;
+using Assets.DravonexFramework.Scripts.Core.DravonexMath;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario;
+using Assets.DravonexFramework.Scripts.Core.Tween;
+using Assets.DravonexFramework.Scripts.Core.Tween.TweenObjects;
 using UnityEngine;
 
 namespace Assets.PriteLor.Scripts.UI.Widgets.AnimatedWidgets

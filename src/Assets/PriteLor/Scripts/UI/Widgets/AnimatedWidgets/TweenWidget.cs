@@ -1,6 +1,6 @@
-using Assets.PriteLor.Scripts.Core.ArgoMath.Functions;
-using Assets.PriteLor.Scripts.Core.SyncCodes;
-using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario;
+using Assets.DravonexFramework.Scripts.Core.DravonexMath.Functions;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario;
 using UnityEngine;
 
 namespace Assets.PriteLor.Scripts.UI.Widgets.AnimatedWidgets

@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using Assets.DravonexFramework.Scripts.UI.Widgets.Buttons;
 
 namespace Assets.PriteLor.Scripts.UI.Widgets.Buttons
 {

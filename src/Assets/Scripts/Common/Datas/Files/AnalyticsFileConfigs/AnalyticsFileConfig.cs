@@ -1,5 +1,5 @@
 using Assets.PriteLor.Scripts.Core.Configuration;
-using Assets.Extensions.Dravonex.ArgoVarServer.Settings;
+using Assets.Extensions.Dravonex.DravonexVarServer.Settings;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Assets.PriteLor.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
 using Assets.Scripts.Common.Skins;
 using Assets.Scripts.CommonImpl.Players;
 

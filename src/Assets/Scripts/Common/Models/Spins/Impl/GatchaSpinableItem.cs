@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Assets.PriteLor.Scripts.Core.Helpers;
-using Assets.PriteLor.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
 using Assets.Extensions.Dravonex;
 using Assets.Scripts.Common.Datas.Files;
 using Assets.Scripts.Common.ServerVarSingletones;

@@ -1,6 +1,6 @@
-using Assets.PriteLor.Scripts.Core.Singletons;
-using Assets.PriteLor.Scripts.Core.AOP.Impl;
-using Assets.PriteLor.Scripts.Core.AOP;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core.AOP.Impl;
+using Assets.DravonexFramework.Scripts.Core.AOP;
 using Assets.Scripts.Scenes.MainScene.Screens;
 using Assets.Scripts.CommonImpl.Ads;
 using Assets.Scripts.CommonImpl.Audio;

@@ -1,5 +1,5 @@
-using ArgoFramework;
-using Assets.PriteLor.Scripts.Core.SyncCodes;
+using DravonexFramework;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes;
 
 namespace Assets.Scripts.CommonImpl.Ads.AdsRequests.Impl {
     /// <summary>

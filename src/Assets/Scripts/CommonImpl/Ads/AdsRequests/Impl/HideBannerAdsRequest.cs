@@ -1,7 +1,7 @@
 using System;
-using ArgoFramework;
-using Assets.PriteLor.Scripts.Core.Ads;
-using Assets.PriteLor.Scripts.Core.Events.Impl.GlobalEvents;
+using DravonexFramework;
+using Assets.DravonexFramework.Scripts.Core.Ads;
+using Assets.DravonexFramework.Scripts.Core.Events.Impl.GlobalEvents;
 
 namespace Assets.Scripts.CommonImpl.Ads.AdsRequests.Impl {
     /// <summary>

@@ -1,5 +1,4 @@
 using Assets.PriteLor.Scripts.Core.Configuration;
-using Assets.Extensions.Dravonex.ChartboostAds.AdsProviders;
 
 namespace Assets.Scripts.CommonImpl.Ads.Types.Chartboost {
   /// <summary>

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Assets.PriteLor.Scripts.Core;
+using Assets.DravonexFramework.Scripts.Core;
 using Assets.Scripts.Scenes.MainScene.Gameplay.Creeps.Impl.CreepViews;
 using UnityEngine;
 

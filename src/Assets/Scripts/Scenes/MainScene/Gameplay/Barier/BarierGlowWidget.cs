@@ -1,8 +1,8 @@
 using System.Collections.Generic;
-using Assets.PriteLor.Scripts.Core.SyncCodes;
-using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario;
 using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario.Implementations;
-using Assets.PriteLor.Scripts.Core.Tween.TweenObjects.Base;
+using Assets.DravonexFramework.Scripts.Core.Tween.TweenObjects.Base;
 using UnityEngine;
 
 namespace Assets.Scripts.Scenes.MainScene.Gameplay.Barier

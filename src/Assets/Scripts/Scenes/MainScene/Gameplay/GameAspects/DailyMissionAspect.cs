@@ -1,24 +1,20 @@
 using System.Collections.Generic;
-using Assets.PriteLor.Scripts.Core.Optimization;
-using Assets.PriteLor.Scripts.Core.TimeUtils;
+using Assets.DravonexFramework.Scripts.Core.TimeUtils;
 using Assets.Extensions.Dravonex;
 using Assets.Scripts.Common.Datas.Files;
-using Assets.Scripts.Common.Models.GameCalendar.Impls;
 using Assets.Scripts.Common.ServerVarSingletones;
-using Assets.Scripts.CommonImpl.Players.Trophies;
 using Assets.Scripts.Scenes.MainScene.Creeps;
 using Assets.Scripts.Scenes.MainScene.Creeps.Impl;
 using Assets.Scripts.Scenes.MainScene.UI;
-using BitStrap;
-using Assets.PriteLor.Scripts.Core.SyncCodes;
-using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario;
 using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario.Implementations;
 using Assets.Scripts.Common.Models.GameScenarios;
 using Assets.PriteLor.Scripts.Core.Configuration;
 using Assets.Scripts.Scenes.MainScene.Screens.GameScreen;
-using Assets.PriteLor.Scripts.Core.AOP;
-using Assets.PriteLor.Scripts.Core.Tween.TweenObjects;
-using Assets.PriteLor.Scripts.Core.Tween;
+using Assets.DravonexFramework.Scripts.Core.AOP;
+using Assets.DravonexFramework.Scripts.Core.Tween.TweenObjects;
+using Assets.DravonexFramework.Scripts.Core.Tween;
 using Assets.Scripts.CommonImpl.AOP;
 using Assets.Scripts.Scenes.MainScene.Gameplay.Creeps.Impl.CreepViews;
 using UnityEngine;
@@ -56,7 +52,7 @@ namespace Assets.Scripts.Scenes.MainScene.Gameplay.GameAspects
             spawnCharTimer = 0;
             // Reloaded here and again when the word completes, so each bonus round gets the full
             // configured duration.
-            bonusModeTimer = ArgoVarServer.ServerVarSingleton<GameConfigSingleton, Common.ServerVarSingletones.GameConfigs.GameConfig>.Instance.GameConfig.BonusModeDuration;
+            bonusModeTimer = Assets.Extensions.Dravonex.ArgoVarServer.ServerVarSingleton<GameConfigSingleton, Common.ServerVarSingletones.GameConfigs.GameConfig>.Instance.GameConfig.BonusModeDuration;
         }
 
         public override void OnCreepSpawn(Creep creep)
@@ -170,7 +166,7 @@ namespace Assets.Scripts.Scenes.MainScene.Gameplay.GameAspects
                     new ActionScenarioItem(() =>
                     {
                         GameScenario.State.DailyWordUnlock = true;
-                        bonusModeTimer = ArgoVarServer.ServerVarSingleton<GameConfigSingleton, Common.ServerVarSingletones.GameConfigs.GameConfig>.Instance.GameConfig.BonusModeDuration;
+                        bonusModeTimer = Assets.Extensions.Dravonex.ArgoVarServer.ServerVarSingleton<GameConfigSingleton, Common.ServerVarSingletones.GameConfigs.GameConfig>.Instance.GameConfig.BonusModeDuration;
                         // Play is paused while the mode switch and word display run together, then
                         // resumed after the bonus message.
                         gameController.SetPause(true, false);

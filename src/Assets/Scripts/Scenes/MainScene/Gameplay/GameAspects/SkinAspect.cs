@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Assets.Scripts.CommonImpl.Players;
 using UnityEngine;
+using Assets.Scripts.Scenes.MainScene.Creeps;
 
 namespace Assets.Scripts.Scenes.MainScene.Gameplay.GameAspects
 {

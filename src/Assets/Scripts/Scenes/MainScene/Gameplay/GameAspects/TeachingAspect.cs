@@ -1,8 +1,9 @@
-using Assets.PriteLor.Scripts.Core.SyncCodes;
-using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario;
 using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario.Implementations;
 using Assets.Scripts.Scenes.MainScene.UI.Teaching;
 using UnityEngine;
+using Assets.Scripts.Scenes.MainScene.Creeps;
 
 namespace Assets.Scripts.Scenes.MainScene.Gameplay.GameAspects
 {

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario;
 using Assets.PriteLor.Scripts.Core.Structs;
 using Assets.Scripts.Common.Models.ServerVarSingletones.LevelsConfigs;
 using Assets.Scripts.Scenes.MainScene.Gameplay.Spawn.Impl;

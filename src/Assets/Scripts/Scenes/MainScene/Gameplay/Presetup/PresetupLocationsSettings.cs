@@ -1,7 +1,6 @@
 using System.Collections.Generic;
-using ArgoFramework.Helpers;
-using Assets.PriteLor.Scripts.Core.ArgoMath.Functions;
-using Assets.PriteLor.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core.DravonexMath.Functions;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
 using Assets.Scripts.Scenes.MainScene.Gameplay.Spawn.Impl.SpawnTiming.SpawnPeriods;
 using UnityEngine;
 

@@ -1,7 +1,7 @@
-using Assets.PriteLor.Scripts.Core.AOP;
+using Assets.DravonexFramework.Scripts.Core.AOP;
 using Assets.PriteLor.Scripts.Core.Helpers;
-using Assets.PriteLor.Scripts.Core.Singletons;
-using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario;
 using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario.Implementations;
 using Assets.Extensions.Dravonex.ArgoVarServer;
 using Assets.Scripts.Common.Datas.ServerVars;
@@ -17,6 +17,7 @@ using Assets.Scripts.Scenes.MainScene.Screens.GameScreen;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using Assets.Scripts.Common.Skins;
 
 namespace Assets.Scripts.Scenes.MainScene.Screens.GameOverScreen {
 	/// <summary>

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
-using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario;
 using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario.Implementations;
-using Assets.PriteLor.Scripts.Core.Tween.TweenObjects;
+using Assets.DravonexFramework.Scripts.Core.Tween.TweenObjects;
 using UnityEngine;
 
 namespace Assets.Scripts.Scenes.MainScene.Screens.GameScreen
@@ -41,7 +41,7 @@ namespace Assets.Scripts.Scenes.MainScene.Screens.GameScreen
         private SyncScenario generateTickScenario(int number, float duration, bool last)
         {
             return new SyncScenario(
-                new ScaleTween(this.digit.gameObject, new Vector3(0.5f, 0.5f, 0.5f), Assets.PriteLor.Scripts.Core.Tween.TweenEndValueType.To),
+                new ScaleTween(this.digit.gameObject, new Vector3(0.5f, 0.5f, 0.5f), Assets.DravonexFramework.Scripts.Core.Tween.TweenEndValueType.To),
                 new ActionScenarioItem(() =>
                 {
                     // The shadow label gets the same text so both stay in sync.
@@ -51,7 +51,7 @@ namespace Assets.Scripts.Scenes.MainScene.Screens.GameScreen
 
                     CreepsSoundProvider.PlaySound(SoundType.TimerTick);
                 }),
-                new ScaleTween(this.digit.gameObject, new Vector3(1f, 1f, 1f), duration, Assets.PriteLor.Scripts.Core.Tween.EaseType.Linear, Assets.PriteLor.Scripts.Core.Tween.TweenEndValueType.To),
+                new ScaleTween(this.digit.gameObject, new Vector3(1f, 1f, 1f), duration, Assets.DravonexFramework.Scripts.Core.Tween.EaseType.Linear, Assets.DravonexFramework.Scripts.Core.Tween.TweenEndValueType.To),
                 new TimeWaiterScenarioItem(last? 0.2f : 0f),
                 new ActionScenarioItem(() =>
                 {

@@ -1,12 +1,12 @@
 using System;
 using System.Collections.Generic;
 using Assets.PriteLor.Scripts.Core.Helpers;
-using Assets.PriteLor.Scripts.Core.Singletons;
-using Assets.PriteLor.Scripts.Core.SyncCodes;
-using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario;
 using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario.Implementations;
-using Assets.PriteLor.Scripts.Core.Tween;
-using Assets.PriteLor.Scripts.Core.Tween.TweenObjects;
+using Assets.DravonexFramework.Scripts.Core.Tween;
+using Assets.DravonexFramework.Scripts.Core.Tween.TweenObjects;
 using Assets.Extensions.Dravonex.ArgoVarServer;
 using Assets.Scripts.Common.Models.GameScenarios;
 using Assets.Scripts.Common.Models.Skins.SkinExtradition.SkinExtraditionImpl;
@@ -215,7 +215,7 @@ namespace Assets.Scripts.Scenes.MainScene.Screens.GatchaScreen
                 // The popup leaves to the right, gets the new skin, jumps to the left, then slides
                 // back to the centre.
                 scenario = new SyncScenario(
-                        new MoveTween(skinWinPopup, new Vector3(1000f, -18f, 0f), 0.2F, EaseType.Linear, Assets.PriteLor.Scripts.Core.Tween.TweenSpace.Local),
+                        new MoveTween(skinWinPopup, new Vector3(1000f, -18f, 0f), 0.2F, EaseType.Linear, Assets.DravonexFramework.Scripts.Core.Tween.TweenSpace.Local),
                         new ActionScenarioItem(() =>
                         {
                             SkinType skinType;
@@ -232,12 +232,12 @@ namespace Assets.Scripts.Scenes.MainScene.Screens.GatchaScreen
                             skinWinPopup.Show(skinType, ServerVarSingleton<GameConfigSingleton, GameConfig>.Instance.GameConfig.GatchaSpinCost, false);
                         }),
 
-                        new MoveTween(skinWinPopup, new Vector3(-1000f, -18f, 0f), Assets.PriteLor.Scripts.Core.Tween.TweenSpace.Local),
+                        new MoveTween(skinWinPopup, new Vector3(-1000f, -18f, 0f), Assets.DravonexFramework.Scripts.Core.Tween.TweenSpace.Local),
                         new ActionScenarioItem(() =>
                         {
                             CreepsSoundProvider.PlaySound(SoundType.GatchaTakeSkin);
                         }),
-                        new MoveTween(skinWinPopup, new Vector3(0f, -18f, 0f), 0.3F, EaseType.Linear, Assets.PriteLor.Scripts.Core.Tween.TweenSpace.Local)
+                        new MoveTween(skinWinPopup, new Vector3(0f, -18f, 0f), 0.3F, EaseType.Linear, Assets.DravonexFramework.Scripts.Core.Tween.TweenSpace.Local)
                     );
             }
 

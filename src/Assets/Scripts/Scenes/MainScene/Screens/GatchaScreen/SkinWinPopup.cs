@@ -1,7 +1,7 @@
 namespace Assets.Scripts.Scenes.MainScene.Screens.GatchaScreen {
-	using Assets.PriteLor.Scripts.Core.Singletons;
-	using Assets.PriteLor.Scripts.Core.SyncCodes;
-	using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario;
+	using Assets.DravonexFramework.Scripts.Core.Singletons;
+	using Assets.DravonexFramework.Scripts.Core.SyncCodes;
+	using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario;
 	using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario.Implementations;
 	using Assets.Extensions.Dravonex.ArgoVarServer;
 	using Assets.Scripts.Common.ServerVarSingletones;

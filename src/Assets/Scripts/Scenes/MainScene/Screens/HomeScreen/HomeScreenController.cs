@@ -1,7 +1,7 @@
 namespace Assets.Scripts.Scenes.MainScene.Screens.HomeScreen {
-	using Assets.PriteLor.Scripts.Core.Ads;
-	using Assets.PriteLor.Scripts.Core.Singletons;
-	using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario;
+	using Assets.DravonexFramework.Scripts.Core.Ads;
+	using Assets.DravonexFramework.Scripts.Core.Singletons;
+	using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario;
 	using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario.Implementations;
 	using Assets.Scripts.CommonImpl.Ads;
 	using Assets.Scripts.CommonImpl.Players;
@@ -62,17 +62,17 @@ namespace Assets.Scripts.Scenes.MainScene.Screens.HomeScreen {
 		public void OnTestRewardedAdsButtonClick() {
 			// The provider is fixed here, so this button only ever tests the one network.
 			AdsProviderType providerType = AdsProviderType.AdsColony;
-			global::ArgoFramework.DebugController.LogError("HomeScreenController.OnTestRewardedAdsButtonClick(providerType = " + providerType + ")");
+			global::DravonexFramework.DebugController.LogError("HomeScreenController.OnTestRewardedAdsButtonClick(providerType = " + providerType + ")");
 			Singleton<CreepAdsManager>.Instance.ShowRewardedAds(providerType, (success) => {
 				if (success) {
-					global::ArgoFramework.DebugController.LogError("HomeScreenController.OnTestAdsButtonClick() - result: " + success);
+					global::DravonexFramework.DebugController.LogError("HomeScreenController.OnTestAdsButtonClick() - result: " + success);
 				}
 			});
 		}
 
 		public void OnTestInterstitionalAdsButtonClick() {
 			AdsProviderType providerType = AdsProviderType.AdsColony;
-			global::ArgoFramework.DebugController.LogError("HomeScreenController.OnTestInterstitionalAdsButtonClick(providerType = " + providerType + ")");
+			global::DravonexFramework.DebugController.LogError("HomeScreenController.OnTestInterstitionalAdsButtonClick(providerType = " + providerType + ")");
 			Singleton<CreepAdsManager>.Instance.ShowInterstitialAds(providerType, (success) => {});
 		}
 		/// <summary>

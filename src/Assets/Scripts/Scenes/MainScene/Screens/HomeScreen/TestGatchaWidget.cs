@@ -1,5 +1,5 @@
 namespace Assets.Scripts.Scenes.MainScene.Screens.HomeScreen {
-	using Assets.PriteLor.Scripts.Core.Singletons;
+	using Assets.DravonexFramework.Scripts.Core.Singletons;
 	using Assets.Scripts.Common.Models.Skins.SkinExtradition.SkinExtraditionImpl;
 	using Assets.Scripts.Common.Skins;
 	using Assets.Scripts.CommonImpl.Players;
@@ -25,7 +25,7 @@ namespace Assets.Scripts.Scenes.MainScene.Screens.HomeScreen {
 			SkinType skin = gatchaSkinExtradition.ExtraditeSkin();
 			// A duplicate is only logged; the skin is still added and assigned below.
 			if (player.UnlockedSkins.Contains(skin)) {
-				global::ArgoFramework.DebugController.LogError("Error! TestGatchaWidget.OnButtonClick() - skin " + skin + " allrady unlocked");
+				global::DravonexFramework.DebugController.LogError("Error! TestGatchaWidget.OnButtonClick() - skin " + skin + " allrady unlocked");
 			}
 			player.UnlockedSkins.Add(skin);
 			player.Gatcha.Skin = skin;

@@ -1,6 +1,6 @@
 namespace Assets.Scripts.Scenes.MainScene.Screens.HomeScreen {
 	using Assets.PriteLor.Scripts.Core.Configuration;
-	using Assets.PriteLor.Scripts.Core.Singletons;
+	using Assets.DravonexFramework.Scripts.Core.Singletons;
 	using Assets.Scripts.Common.Datas.Files;
 	using Assets.Scripts.Common.Models.GameScenarios;
 	using Assets.Scripts.CommonImpl.Players;

@@ -1,7 +1,7 @@
 namespace Assets.Scripts.Scenes.MainScene.Screens.HomeScreen {
 	using Assets.Extensions;
 	using Assets.PriteLor.Scripts.Core.Configuration;
-	using Assets.PriteLor.Scripts.Core.Singletons;
+	using Assets.DravonexFramework.Scripts.Core.Singletons;
 	using Assets.Scripts.Common.Models.GameScenarios;
 	using Assets.Scripts.CommonUI.Buttons;
 	using UnityEngine;

@@ -1,5 +1,5 @@
 namespace Assets.Scripts.Scenes.MainScene.Screens.LevelsScreen {
-	using Assets.PriteLor.Scripts.Core.Singletons;
+	using Assets.DravonexFramework.Scripts.Core.Singletons;
 	using Assets.Scripts.CommonImpl.Players;
 	using Assets.Scripts.Scenes.MainScene.Gameplay.Presetup;
 	using Assets.Scripts.Scenes.MainScene.Gameplay.Presetup.Model;

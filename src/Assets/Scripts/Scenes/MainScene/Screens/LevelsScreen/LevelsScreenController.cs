@@ -7,7 +7,7 @@ namespace Assets.Scripts.Scenes.MainScene.Screens.LevelsScreen {
 	using Assets.Scripts.Scenes.MainScene.Screens.PacksScreen;
 	using UnityEngine;
 	using Assets.Scripts.CommonImpl.Players;
-	using Assets.PriteLor.Scripts.Core.Singletons;
+	using Assets.DravonexFramework.Scripts.Core.Singletons;
 	using System.Collections.Generic;
 	using Assets.Extensions;
 

@@ -1,8 +1,7 @@
 namespace Assets.Scripts.Scenes.MainScene.Screens.MissionScreen {
 	using System;
-	using Assets.PriteLor.Scripts.Core.Singletons;
+	using Assets.DravonexFramework.Scripts.Core.Singletons;
 	using Assets.Scripts.CommonImpl.Players;
-	using Assets.Scripts.Scenes.MainScene.Game.Score;
 	using UnityEngine;
 
 	/// <summary>

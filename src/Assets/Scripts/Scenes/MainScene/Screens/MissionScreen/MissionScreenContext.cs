@@ -1,5 +1,4 @@
 namespace Assets.Scripts.Scenes.MainScene.Screens.MissionScreen {
-	using Assets.Scripts.Common.Metas.Achievements;
 	using System;
 
 	/// <summary>

@@ -1,11 +1,10 @@
 using Assets.PriteLor.Scripts.Core.Configuration;
-using Assets.PriteLor.Scripts.Core.Singletons;
-using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario;
 using Assets.Scripts.Common.Datas.Files;
 using Assets.Scripts.Common.Models.GameScenarios;
 using Assets.Scripts.CommonUI.Widgets;
 using Assets.Scripts.Scenes.MainScene.Screens.HomeScreen;
-using Assets.Scripts.Scenes.MainScene.Screens.ScreensCommon;
 using Assets.Scripts.Scenes.MainScene.UI.Teaching;
 using UnityEngine;
 

@@ -1,15 +1,14 @@
 using System.Collections.Generic;
-using Assets.PriteLor.Scripts.Core.Events;
-using Assets.PriteLor.Scripts.Core.Events.Core;
-using Assets.PriteLor.Scripts.Core.Events.EventsModels;
-using Assets.PriteLor.Scripts.Core.Events.Impl.GlobalEvents;
-using Assets.PriteLor.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core.Events;
+using Assets.DravonexFramework.Scripts.Core.Events.Core;
+using Assets.DravonexFramework.Scripts.Core.Events.EventsModels;
+using Assets.DravonexFramework.Scripts.Core.Events.Impl.GlobalEvents;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
 using Assets.Scripts.Common.Models.Skins;
 using Assets.Scripts.Common.Skins;
 using Assets.Scripts.CommonImpl.Players;
 using Assets.Scripts.Scenes.MainScene.Screens.PacksScreen.PacksContent;
 using Assets.Scripts.Scenes.MainScene.Screens.PacksScreen.Widgets;
-using Assets.Scripts.Scenes.MainScene.Screens.ScreensCommon;
 using UnityEngine;
 
 namespace Assets.Scripts.Scenes.MainScene.Screens.PacksScreen

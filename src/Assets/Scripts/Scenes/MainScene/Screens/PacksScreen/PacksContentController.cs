@@ -1,12 +1,12 @@
-using Assets.PriteLor.Scripts.Core.Billing;
-using Assets.PriteLor.Scripts.Core.Billing.Items;
-using Assets.PriteLor.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core.Billing;
+using Assets.DravonexFramework.Scripts.Core.Billing.Items;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
 using Assets.Scripts.Common.Models.Skins;
 using Assets.Scripts.Common.Skins;
 using Assets.Scripts.CommonImpl.Billing;
 using Assets.Scripts.Scenes.MainScene.Screens.PacksScreen.PacksContent;
 using UnityEngine;
-using Assets.PriteLor.Scripts.Core.AOP;
+using Assets.DravonexFramework.Scripts.Core.AOP;
 using Assets.Scripts.CommonImpl.AOP;
 
 namespace Assets.Scripts.Scenes.MainScene.Screens.PacksScreen

@@ -1,5 +1,5 @@
-using Assets.PriteLor.Scripts.Core.Singletons;
-using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario;
 using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario.Implementations;
 using Assets.Scripts.Common.Models.Skins;
 using Assets.Scripts.Common.Skins;
@@ -26,7 +26,7 @@ namespace Assets.Scripts.Scenes.MainScene.Screens.PacksScreen
 			get { return context; }
 		}
 
-		public override Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario.SyncScenario GenerateShowScenario(object contextObj, bool addToStack)
+		public override Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario.SyncScenario GenerateShowScenario(object contextObj, bool addToStack)
 		{
 			// A missing or wrong context falls back to the default one, so Back goes to Levels.
 			context = contextObj as PacksScreenContext ?? new PacksScreenContext();

@@ -1,9 +1,9 @@
 using System;
 using System.Linq;
 using UnityEngine;
-using Assets.PriteLor.Scripts.Core.Singletons;
-using Assets.PriteLor.Scripts.Core.Billing;
-using Assets.PriteLor.Scripts.Core.Billing.Items;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core.Billing;
+using Assets.DravonexFramework.Scripts.Core.Billing.Items;
 using Assets.Scripts.Common.Models.Skins;
 using Assets.Scripts.Common.Skins;
 using Assets.Scripts.CommonImpl.Billing;

@@ -1,8 +1,8 @@
-using Assets.PriteLor.Scripts.Core;
-using Assets.PriteLor.Scripts.Core.Events.Impl.GlobalEvents;
-using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario;
-using Assets.PriteLor.Scripts.Core.Tween;
-using Assets.PriteLor.Scripts.Core.Tween.TweenObjects;
+using Assets.DravonexFramework.Scripts.Core;
+using Assets.DravonexFramework.Scripts.Core.Events.Impl.GlobalEvents;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario;
+using Assets.DravonexFramework.Scripts.Core.Tween;
+using Assets.DravonexFramework.Scripts.Core.Tween.TweenObjects;
 using Assets.Scripts.Common.Skins;
 using UnityEngine;
 

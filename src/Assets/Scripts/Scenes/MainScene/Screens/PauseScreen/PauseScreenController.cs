@@ -1,12 +1,11 @@
-using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario;
-using Assets.PriteLor.Scripts.Core.Tween.TweenObjects;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario;
+using Assets.DravonexFramework.Scripts.Core.Tween.TweenObjects;
 using Assets.Scripts.CommonUI.Buttons;
-using Assets.Scripts.Scenes.MainScene.Screens.Effects;
 using Assets.Scripts.Scenes.MainScene.Screens.GameScreen;
 using UnityEngine;
-using Assets.PriteLor.Scripts.Core.Tween;
+using Assets.DravonexFramework.Scripts.Core.Tween;
 using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario.Implementations;
-using ArgoFramework;
+using DravonexFramework;
 
 namespace Assets.Scripts.Scenes.MainScene.Screens.PauseScreen
 {

@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
-using ArgoFramework;
-using Assets.PriteLor.Scripts.Core;
-using Assets.PriteLor.Scripts.Core.Singletons;
-using Assets.PriteLor.Scripts.Core.SyncCodes;
-using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario;
+using DravonexFramework;
+using Assets.DravonexFramework.Scripts.Core;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario;
 using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario.Implementations;
 using Assets.Extensions.Dravonex.ArgoVarServer;
 using Assets.Scripts.Common.Roulette;

@@ -1,13 +1,9 @@
-using ArgoFramework;
-using Assets.PriteLor.Scripts.Core;
-using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario;
+using DravonexFramework;
+using Assets.DravonexFramework.Scripts.Core;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario;
 using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario.Implementations;
-using Assets.PriteLor.Scripts.Core.Tween;
-using Assets.PriteLor.Scripts.Core.Tween.TweenObjects;
-using Assets.PriteLor.Scripts.UI.Buttons.Implementations;
-using Assets.Extensions.Dravonex.PlayerPrefsServices;
-using Assets.Scripts.CommonImpl.ScenarioItems.ScenarioItems.SimpleUIOpenAndClose;
-using Assets.Scripts.CommonImpl.ScenarioItems.ScenarioItems.SimpleUIOpenAndClose.Panes;
+using Assets.DravonexFramework.Scripts.Core.Tween;
+using Assets.DravonexFramework.Scripts.Core.Tween.TweenObjects;
 using Assets.Scripts.CommonUI.Buttons;
 using UnityEngine;
 

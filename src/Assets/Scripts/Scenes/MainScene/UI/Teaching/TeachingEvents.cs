@@ -1,4 +1,4 @@
-using Assets.PriteLor.Scripts.Core.Events.Impl.GlobalEvents;
+using Assets.DravonexFramework.Scripts.Core.Events.Impl.GlobalEvents;
 
 namespace Assets.Scripts.Scenes.MainScene.UI.Teaching
 {

@@ -1,3 +1,5 @@
+using Assets.PriteLor.Scripts.Core.SocialPlatforms;
+
 namespace Assets.DravonexFramework.Scripts.Core.SocialPlatforms.Features.Leaderboards
 {
     public abstract class SocialLeaderboard : SocialItem

@@ -1,4 +1,5 @@
 using Assets.DravonexFramework.Scripts.Core.SocialPlatforms.Features.Leaderboards.Requests;
+using Assets.PriteLor.Scripts.Core.SocialPlatforms;
 
 namespace Assets.DravonexFramework.Scripts.Core.SocialPlatforms.Features.Leaderboards
 {

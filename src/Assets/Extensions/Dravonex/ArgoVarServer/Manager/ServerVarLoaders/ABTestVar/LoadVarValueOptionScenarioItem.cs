@@ -1,18 +1,18 @@
 using System;
 using System.Collections.Generic;
 
-using Assets.PriteLor.Scripts.Core.Configuration.JSONSerialization;
+using Assets.DravonexFramework.Scripts.Core.Configuration.JSONSerialization;
 using Assets.PriteLor.Scripts.Core.GeoLocations;
 using Assets.PriteLor.Scripts.Core.Helpers;
-using Assets.PriteLor.Scripts.Core.Singletons;
-using Assets.PriteLor.Scripts.Core.SyncCodes;
-using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario;
 
 using Assets.Extensions.Dravonex.AzureService.AzureServices;
 using Assets.Extensions.Dravonex.AzureService.AzureServices.Request;
 using Assets.Extensions.Dravonex.AzureService.AzureServices.Results;
 
-using ArgoFramework;
+using DravonexFramework;
 
 namespace Assets.Extensions.Dravonex.ArgoVarServer.Manager.ServerVarLoaders.ABTestVar
 {

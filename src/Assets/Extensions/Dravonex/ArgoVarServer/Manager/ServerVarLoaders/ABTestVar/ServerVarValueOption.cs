@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-using Assets.PriteLor.Scripts.Core.Configuration.JSONSerialization;
+using Assets.DravonexFramework.Scripts.Core.Configuration.JSONSerialization;
 
 namespace Assets.Extensions.Dravonex.ArgoVarServer.Manager.ServerVarLoaders.ABTestVar
 {

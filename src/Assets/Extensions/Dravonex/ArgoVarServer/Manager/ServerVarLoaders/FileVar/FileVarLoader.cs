@@ -4,15 +4,16 @@ using System.Collections.Generic;
 
 using UnityEngine;
 
-using Assets.PriteLor.Scripts.Core.Singletons;
-using Assets.PriteLor.Scripts.Core.SyncCodes;
-using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario;
 using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario.Implementations;
 
 using Assets.Extensions.Dravonex.AzureService.AzureServices.ScenarioItems;
 using Assets.Extensions.Dravonex.ArgoVarServer.Manager;
-using Assets.PriteLor.Scripts.Core.Configuration.JSONSerialization;
+using Assets.DravonexFramework.Scripts.Core.Configuration.JSONSerialization;
 using Assets.PriteLor.Scripts.Core.Helpers;
+using Assets.Extensions.Dravonex.DravonexVarServer.Manager.ServerVarLoaders;
 
 namespace Assets.Extensions.Dravonex.ArgoVarServer.Manager.ServerVarLoaders.FileVar
 {
@@ -24,12 +25,12 @@ namespace Assets.Extensions.Dravonex.ArgoVarServer.Manager.ServerVarLoaders.File
     {
         public FileVarLoader() { }
 
-        public SyncScenario GenerateLoadVarScenario(VarServerSettings settings, ServerVars.IServerVar serverVar)
+        public SyncScenario GenerateLoadVarScenario(VarServerSettings settings, DravonexVarServer.ServerVars.IServerVar serverVar)
         {
             return new SyncScenario(new LazyCoroutineScenarioItem(() => loadVar(settings, serverVar), true));
         }
 
-        private IEnumerator loadVar(VarServerSettings settings, ServerVars.IServerVar serverVar)
+        private IEnumerator loadVar(VarServerSettings settings, DravonexVarServer.ServerVars.IServerVar serverVar)
         {
             DateTime? modifiedDate = null;
 

@@ -44,7 +44,7 @@ namespace Assets.PriteLor.Scripts.Core.Configuration.BinarySerialization.FixedSi
 			var other = obj as BoolFixedSizeType;
 			if (other == null)
 			{
-				global::ArgoFramework.DebugController.LogError<global::ArgoFramework.ILogContext>("Error! BoolFixedSizeType.InitObject() - incorrect type of argrument.", null);
+				global::DravonexFramework.DebugController.LogError<global::DravonexFramework.ILogContext>("Error! BoolFixedSizeType.InitObject() - incorrect type of argrument.", null);
 				return;
 			}
 			booleanValue = other.booleanValue;

@@ -43,7 +43,7 @@ namespace Assets.PriteLor.Scripts.Core.Configuration.BinarySerialization.FixedSi
 			var other = obj as IntFixedSizeType;
 			if (other == null)
 			{
-				global::ArgoFramework.DebugController.LogError<global::ArgoFramework.ILogContext>("Error! IntFixedSizeType.InitObject() - incorrect type of argrument.", null);
+				global::DravonexFramework.DebugController.LogError<global::DravonexFramework.ILogContext>("Error! IntFixedSizeType.InitObject() - incorrect type of argrument.", null);
 				return;
 			}
 			intValue = other.intValue;

@@ -1,13 +1,14 @@
-using Assets.PriteLor.Scripts.Core.Analytics;
+using Assets.DravonexFramework.Scripts.Core.Analytics;
 using System;
 using System.Linq;
 using System.Collections.Generic;
-using ArgoFramework;
+using DravonexFramework;
 using System.Collections;
 using System.IO;
-using Assets.PriteLor.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
 using Assets.PriteLor.Scripts.Core.Collections;
 using UnityEngine;
+using Assets.DravonexFramework.Scripts.Core.ServerAssets.Updaters;
 
 namespace Assets.PriteLor.Scripts.Core.ServerAssets.Updaters.Ads
 {

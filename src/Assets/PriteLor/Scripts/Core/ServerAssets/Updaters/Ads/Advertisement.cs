@@ -1,7 +1,7 @@
-using ArgoFramework;
+using DravonexFramework;
 
-using Assets.PriteLor.Scripts.Core.Analytics;
-using Assets.PriteLor.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core.Analytics;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
 using UnityEngine;
 
 

@@ -2,7 +2,9 @@ namespace Assets.PriteLor.Scripts.Core.SocialPlatforms.Features.Posts
 {
     using UnityEngine;
 
-    using Requests;
+    using Assets.DravonexFramework.Scripts.Core.SocialPlatforms.Features.Posts.Requests;
+    using Assets.DravonexFramework.Scripts.Core.SocialPlatforms.Features.Posts;
+    using Assets.DravonexFramework.Scripts.Core.SocialPlatforms;
 
     /// <summary>
     /// Base for platform-specific post features; each method starts a platform request and returns

@@ -3,6 +3,7 @@ namespace Assets.PriteLor.Scripts.Core.SocialPlatforms.Features.Users
     using System;
 
     using UnityEngine;
+    using Assets.DravonexFramework.Scripts.Core.SocialPlatforms;
 
     /// <summary>
     /// Two users are equal when they are of the same concrete type and share an ID, so one account

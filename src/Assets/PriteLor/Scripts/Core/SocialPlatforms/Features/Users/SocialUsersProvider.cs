@@ -1,6 +1,8 @@
 namespace Assets.PriteLor.Scripts.Core.SocialPlatforms.Features.Users
 {
-    using Requests;
+    using Assets.DravonexFramework.Scripts.Core.SocialPlatforms.Features.Users.Requests;
+    using Assets.DravonexFramework.Scripts.Core.SocialPlatforms.Features.Users;
+    using Assets.DravonexFramework.Scripts.Core.SocialPlatforms;
 
     /// <summary>
     /// Base for platform user features: sign-in, sign-out, loading users and friends, and friend

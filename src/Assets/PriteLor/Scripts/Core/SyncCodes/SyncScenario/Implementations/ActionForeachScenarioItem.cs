@@ -1,10 +1,11 @@
 using System;
 using UnityEngine;
 using System.Collections.Generic;
-using ArgoFramework;
-using Assets.PriteLor.Scripts.Core.Events.Core;
-using Assets.PriteLor.Scripts.Core.Events.Impl;
-using Assets.PriteLor.Scripts.Core.Singletons;
+using DravonexFramework;
+using Assets.DravonexFramework.Scripts.Core.Events.Core;
+using Assets.DravonexFramework.Scripts.Core.Events.Impl;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario;
 
 namespace Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario.Implementations
 {

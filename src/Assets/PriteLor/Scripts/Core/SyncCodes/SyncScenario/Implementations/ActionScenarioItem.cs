@@ -1,8 +1,9 @@
 using System;
 using UnityEngine;
-using ArgoFramework;
-using Assets.PriteLor.Scripts.Core.Events.Core;
-using Assets.PriteLor.Scripts.Core.Events.Impl;
+using DravonexFramework;
+using Assets.DravonexFramework.Scripts.Core.Events.Core;
+using Assets.DravonexFramework.Scripts.Core.Events.Impl;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario;
 
 namespace Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario.Implementations
 {

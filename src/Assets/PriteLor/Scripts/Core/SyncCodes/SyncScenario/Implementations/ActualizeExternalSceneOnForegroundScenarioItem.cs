@@ -1,9 +1,10 @@
-using ArgoFramework;
-using Assets.PriteLor.Scripts.Core.Events.Core;
-using Assets.PriteLor.Scripts.Core.Events.Impl.GlobalEvents;
-using Assets.PriteLor.Scripts.Core.Singletons;
-using Assets.PriteLor.Scripts.Core.TimeUtils;
+using DravonexFramework;
+using Assets.DravonexFramework.Scripts.Core.Events.Core;
+using Assets.DravonexFramework.Scripts.Core.Events.Impl.GlobalEvents;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core.TimeUtils;
 using UnityEngine;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario;
 
 namespace Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario.Implementations
 {

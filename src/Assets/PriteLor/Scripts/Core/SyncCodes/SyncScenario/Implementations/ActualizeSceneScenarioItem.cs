@@ -1,11 +1,12 @@
-using Assets.PriteLor.Scripts.Core.Events.Core;
-using Assets.PriteLor.Scripts.Core.Events.Impl.GlobalEvents;
-using Assets.PriteLor.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core.Events.Core;
+using Assets.DravonexFramework.Scripts.Core.Events.Impl.GlobalEvents;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
 using System.Collections;
 using UnityEngine;
-using ArgoFramework;
-using Assets.PriteLor.Scripts.Core.TimeUtils;
-using Assets.PriteLor.Scripts.Core.Game;
+using DravonexFramework;
+using Assets.DravonexFramework.Scripts.Core.TimeUtils;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes;
 
 namespace Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario.Implementations
 {

@@ -1,7 +1,8 @@
-using Assets.PriteLor.Scripts.Core.CriterionHandlers;
-using Assets.PriteLor.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core.CriterionHandlers;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
 using UnityEngine;
-using ArgoFramework;
+using DravonexFramework;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario;
 
 namespace Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario.Implementations
 {

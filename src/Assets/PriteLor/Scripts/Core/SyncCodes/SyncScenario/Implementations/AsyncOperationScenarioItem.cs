@@ -1,3 +1,6 @@
+using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes;
+
 namespace Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario.Implementations
 {
     public class AsyncOperationScenarioItem : ISyncScenarioItem

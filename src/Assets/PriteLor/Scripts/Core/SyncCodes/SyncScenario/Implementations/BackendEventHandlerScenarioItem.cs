@@ -1,9 +1,11 @@
 using System.Collections;
-using Assets.PriteLor.Scripts.Core.Events.Core;
-using Assets.PriteLor.Scripts.Core.Singletons;
-using Assets.PriteLor.Scripts.Core.TimeUtils;
-using Assets.PriteLor.Scripts.Core.Events.Impl.BackendEvents;
-using Assets.PriteLor.Scripts.Core.Events.Impl.BackendEvents.Operation;
+using Assets.DravonexFramework.Scripts.Core.Events.Core;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core.TimeUtils;
+using Assets.DravonexFramework.Scripts.Core.Events.Impl.BackendEvents;
+using Assets.DravonexFramework.Scripts.Core.Events.Impl.BackendEvents.Operation;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes;
 
 namespace Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario.Implementations
 {

@@ -1,10 +1,11 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using ArgoFramework;
-using Assets.PriteLor.Scripts.Core.Events.Core;
-using Assets.PriteLor.Scripts.Core.Events.Impl;
-using Assets.PriteLor.Scripts.Core.TimeUtils;
+using DravonexFramework;
+using Assets.DravonexFramework.Scripts.Core.Events.Core;
+using Assets.DravonexFramework.Scripts.Core.Events.Impl;
+using Assets.DravonexFramework.Scripts.Core.TimeUtils;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario;
 
 namespace Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario.Implementations
 {
@@ -38,9 +39,9 @@ namespace Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario.Implementations
 
         public CompositeItem(params ISyncScenarioItem[] items) : this(new List<ISyncScenarioItem>(items)) { }
 
-        private IArgoTimeManager timeManager;
+        private IDravonexTimeManager timeManager;
 
-        public IArgoTimeManager TimeManager
+        public IDravonexTimeManager TimeManager
         {
             get { return this.timeManager; }
             set

@@ -1,6 +1,8 @@
-using ArgoFramework;
-using Assets.PriteLor.Scripts.Core.Singletons;
+using DravonexFramework;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
 using System.Collections;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes;
 
 namespace Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario.Implementations
 {

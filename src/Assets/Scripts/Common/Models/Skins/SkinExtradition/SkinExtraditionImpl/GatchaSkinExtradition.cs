@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Assets.Scripts.Common.Models.Skins.SkinExtradition.PackExtraditionImpl;
 using Assets.Scripts.Common.Skins;
-using Assets.PriteLor.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
 using Assets.Scripts.CommonImpl.Players;
 
 namespace Assets.Scripts.Common.Models.Skins.SkinExtradition.SkinExtraditionImpl

@@ -1,6 +1,6 @@
-using Assets.PriteLor.Scripts.Core.Analytics;
-using Assets.PriteLor.Scripts.Core.Ads;
-using Assets.PriteLor.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core.Analytics;
+using Assets.DravonexFramework.Scripts.Core.Ads;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
 using Assets.Scripts.Common.Skins;
 using UnityEngine;
 

@@ -1,9 +1,10 @@
 using System.Collections.Generic;
-using ArgoFramework;
-using Assets.PriteLor.Scripts.Core.PlatformConfigurations;
-using Assets.PriteLor.Scripts.Core.Singletons;
+using DravonexFramework;
+using Assets.DravonexFramework.Scripts.Core.PlatformConfigurations;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
 using Assets.Extensions.Dravonex.ArgoVarServer.ServerVars;
-using Assets.Extensions.Dravonex.ArgoVarServer.Settings;
+using Assets.Extensions.Dravonex.DravonexVarServer.ServerVars;
+using Assets.Extensions.Dravonex.DravonexVarServer.Settings;
 using Assets.Scripts.Common.Datas.ServerVars;
 using Assets.Scripts.Common.ServerVarSingletones;
 using Assets.Scripts.Common.ServerVarSingletones.GameConfigs;

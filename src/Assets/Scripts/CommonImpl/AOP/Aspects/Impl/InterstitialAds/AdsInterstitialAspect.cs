@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
-using Assets.PriteLor.Scripts.Core.Singletons;
-using Assets.PriteLor.Scripts.Core.AOP.Impl;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core.AOP.Impl;
 using Assets.PriteLor.Scripts.Core.Configuration;
 using Assets.PriteLor.Scripts.Core.Helpers;
-using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario;
 using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario.Implementations;
 using Assets.Extensions.Dravonex;
 using Assets.Scripts.Common.Criterions;
@@ -133,7 +133,7 @@ namespace Assets.Scripts.CommonImpl.AOP.Aspects.Impl.InterstitialAds {
                 || Singleton<GameSessionDataSingleton>.Instance.GameSetInterstitialShowed
                 || adsShowConfig.InterstitialAdsShowPosition != showPosition) {
 
-                global::ArgoFramework.DebugController.Log("#ads_i AdsInterstitialAspect.onTryShowAdsInterstitial() - LOCKED : " 
+                global::DravonexFramework.DebugController.Log("#ads_i AdsInterstitialAspect.onTryShowAdsInterstitial() - LOCKED : " 
                     + $"IsInternetConnected = {ArgoHelper.IsInternetConnected()}, GameSetInterstitialShowed = {Singleton<GameSessionDataSingleton>.Instance.GameSetInterstitialShowed}, " 
                     + $"goodShowPosition = {adsShowConfig.InterstitialAdsShowPosition == showPosition}, " 
                     + $"SyncScenario.IsComplete(showScenario) = {SyncScenario.IsComplete(showScenario)}");
@@ -143,7 +143,7 @@ namespace Assets.Scripts.CommonImpl.AOP.Aspects.Impl.InterstitialAds {
             // The counters are bumped only when an ad is actually requested.
             bool adsShow = !showCriterion.IsConstraints();
 
-            global::ArgoFramework.DebugController.Log("#ads_i AdsInterstitialAspect.onTryShowAdsInterstitial() - adsShow = " + adsShow);
+            global::DravonexFramework.DebugController.Log("#ads_i AdsInterstitialAspect.onTryShowAdsInterstitial() - adsShow = " + adsShow);
 
             if (adsShow) {
                 showsPerSession++;

@@ -1,12 +1,12 @@
 using System.Collections.Generic;
 using System.Linq;
-using Assets.PriteLor.Scripts.Core;
-using Assets.PriteLor.Scripts.Core.SyncCodes;
-using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario;
+using Assets.DravonexFramework.Scripts.Core;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario;
 using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario.Implementations;
-using Assets.PriteLor.Scripts.Core.Tween;
-using Assets.PriteLor.Scripts.Core.Tween.TweenObjects;
-using Assets.PriteLor.Scripts.Core.Tween.TweenObjects.Base;
+using Assets.DravonexFramework.Scripts.Core.Tween;
+using Assets.DravonexFramework.Scripts.Core.Tween.TweenObjects;
+using Assets.DravonexFramework.Scripts.Core.Tween.TweenObjects.Base;
 using UnityEngine;
 
 namespace Assets.Scripts.Scenes.MainScene.Gameplay.Creeps.Util
@@ -14,7 +14,7 @@ namespace Assets.Scripts.Scenes.MainScene.Gameplay.Creeps.Util
     /// <summary>
     /// Raised each time a laser starts firing, carrying the view that fired.
     /// </summary>
-    public class LazerShootEvent : ArgoFramework.Scripts.Core.Events.Impl.GlobalEvents.GlobalGameEvent
+    public class LazerShootEvent : Assets.DravonexFramework.Scripts.Core.Events.Impl.GlobalEvents.GlobalGameEvent
     {
         public LazerView LazerView;
     }
@@ -48,7 +48,7 @@ namespace Assets.Scripts.Scenes.MainScene.Gameplay.Creeps.Util
 
                 if (shoot)
                 {
-                    ArgoFramework.Scripts.Core.Events.Impl.GlobalEvents.GlobalEventManager.Instance.Raise(new LazerShootEvent()
+                    Assets.DravonexFramework.Scripts.Core.Events.Impl.GlobalEvents.GlobalEventManager.Instance.Raise(new LazerShootEvent()
                     {
                         LazerView = this
                     });

@@ -1,8 +1,9 @@
 using System.Collections.Generic;
 using Assets.PriteLor.Scripts.Core.Collections;
-using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario;
 using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario.Implementations;
 using UnityEngine;
+using Assets.Scripts.Scenes.MainScene.Creeps;
 
 namespace Assets.Scripts.Scenes.MainScene.Gameplay.Creeps.Util
 {

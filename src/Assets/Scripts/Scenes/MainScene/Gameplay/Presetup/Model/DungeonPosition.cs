@@ -1,4 +1,3 @@
-using Assets.Scripts.Common.Models.ServerVarSingletones.DebugService;
 using Newtonsoft.Json;
 using UnityEngine;
 namespace Assets.Scripts.Scenes.MainScene.Gameplay.Presetup.Model

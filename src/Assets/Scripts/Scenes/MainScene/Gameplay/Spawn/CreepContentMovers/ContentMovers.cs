@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ArgoFramework.Helpers;
 using Assets.PriteLor.Scripts.Core.Collections;
 using Assets.PriteLor.Scripts.Core.Helpers;
 using Assets.Scripts.Scenes.MainScene.Gameplay.Spawn.CreepContentMovers.Model;

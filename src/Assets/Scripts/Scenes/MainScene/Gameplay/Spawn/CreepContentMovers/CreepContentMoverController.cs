@@ -1,10 +1,9 @@
-using ArgoUnity.Tween;
-using Assets.PriteLor.Scripts.Core;
+using Assets.DravonexFramework.Scripts.Core;
 using Assets.PriteLor.Scripts.Core.Helpers;
-using Assets.PriteLor.Scripts.Core.SyncCodes;
-using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario;
 using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario.Implementations;
-using Assets.PriteLor.Scripts.Core.Tween.TweenObjects;
+using Assets.DravonexFramework.Scripts.Core.Tween.TweenObjects;
 using Assets.Scripts.Scenes.MainScene.Gameplay.Barier;
 using Assets.Scripts.Scenes.MainScene.Gameplay.Spawn.CreepContentMovers.Model;
 using UnityEngine;
@@ -126,15 +125,15 @@ namespace Assets.Scripts.Scenes.MainScene.Gameplay.Spawn.CreepContentMovers
                         creepFallVector = new Vector3(0, creepFallVector.y * Factor, 0);
                         viewScenario = new SyncScenario(new ISyncScenarioItem[]
                         {
-                            new MoveTween(gameObject,new Vector3(1000,0,0)*dir, ArgoFramework.Scripts.Core.Tween.TweenSpace.Local, ArgoFramework.Scripts.Core.Tween.TweenEndValueType.Shift),
+                            new MoveTween(gameObject,new Vector3(1000,0,0)*dir, Assets.DravonexFramework.Scripts.Core.Tween.TweenSpace.Local, Assets.DravonexFramework.Scripts.Core.Tween.TweenEndValueType.Shift),
                             new ActionScenarioItem(() =>
 
                             {
                                 view.SetActive(true);
                             }),
-                            new AlphaTween((object)view,1,ArgoFramework.Scripts.Core.Tween.TweenEndValueType.To),
-                            new MoveTween(gameObject,new Vector3(-1000,0,0)*dir, delay, ArgoFramework.Scripts.Core.Tween.EaseType.Linear, ArgoFramework.Scripts.Core.Tween.TweenSpace.Local, ArgoFramework.Scripts.Core.Tween.TweenEndValueType.Shift),
-                            new MoveTween(gameObject, creepFallVector,duration*Factor, ArgoFramework.Scripts.Core.Tween.EaseType.Linear,ArgoFramework.Scripts.Core.Tween.TweenSpace.Global,ArgoFramework.Scripts.Core.Tween.TweenEndValueType.Shift),
+                            new AlphaTween((object)view,1,Assets.DravonexFramework.Scripts.Core.Tween.TweenEndValueType.To),
+                            new MoveTween(gameObject,new Vector3(-1000,0,0)*dir, delay, Assets.DravonexFramework.Scripts.Core.Tween.EaseType.Linear, Assets.DravonexFramework.Scripts.Core.Tween.TweenSpace.Local, Assets.DravonexFramework.Scripts.Core.Tween.TweenEndValueType.Shift),
+                            new MoveTween(gameObject, creepFallVector,duration*Factor, Assets.DravonexFramework.Scripts.Core.Tween.EaseType.Linear,Assets.DravonexFramework.Scripts.Core.Tween.TweenSpace.Global,Assets.DravonexFramework.Scripts.Core.Tween.TweenEndValueType.Shift),
                         });
                         viewScenario.Play();
                     }
@@ -153,9 +152,9 @@ namespace Assets.Scripts.Scenes.MainScene.Gameplay.Spawn.CreepContentMovers
                             {
                                 view.SetActive(true);
                             }),
-                            new AlphaTween((object)view, 1, ArgoFramework.Scripts.Core.Tween.TweenEndValueType.To),
-                            new MoveTween(gameObject,new Vector3(1000*dir,0,0), ArgoFramework.Scripts.Core.Tween.TweenSpace.Local, ArgoFramework.Scripts.Core.Tween.TweenEndValueType.Shift),
-                            new MoveTween(gameObject,new Vector3(-1000*dir,0,0), delay, ArgoFramework.Scripts.Core.Tween.EaseType.Linear, ArgoFramework.Scripts.Core.Tween.TweenSpace.Local, ArgoFramework.Scripts.Core.Tween.TweenEndValueType.Shift),
+                            new AlphaTween((object)view, 1, Assets.DravonexFramework.Scripts.Core.Tween.TweenEndValueType.To),
+                            new MoveTween(gameObject,new Vector3(1000*dir,0,0), Assets.DravonexFramework.Scripts.Core.Tween.TweenSpace.Local, Assets.DravonexFramework.Scripts.Core.Tween.TweenEndValueType.Shift),
+                            new MoveTween(gameObject,new Vector3(-1000*dir,0,0), delay, Assets.DravonexFramework.Scripts.Core.Tween.EaseType.Linear, Assets.DravonexFramework.Scripts.Core.Tween.TweenSpace.Local, Assets.DravonexFramework.Scripts.Core.Tween.TweenEndValueType.Shift),
                         });
                         viewScenario.Play();
                     }
@@ -173,12 +172,12 @@ namespace Assets.Scripts.Scenes.MainScene.Gameplay.Spawn.CreepContentMovers
             viewScenario = SyncCode.RunScenarioInstance(viewScenario, () => new SyncScenario(new ISyncScenarioItem[]
             {
                 new MoveTween(this.gameObject, new Vector3(MoverType == CreepContentMoverType.MoveRight?-20:20, 0, 0), 0.15f,
-                ArgoFramework.Scripts.Core.Tween.EaseType.Linear, ArgoFramework.Scripts.Core.Tween.TweenSpace.Local,ArgoFramework.Scripts.Core.Tween.TweenEndValueType.Shift),
+                Assets.DravonexFramework.Scripts.Core.Tween.EaseType.Linear, Assets.DravonexFramework.Scripts.Core.Tween.TweenSpace.Local,Assets.DravonexFramework.Scripts.Core.Tween.TweenEndValueType.Shift),
                 new CompositeItem(new ISyncScenarioItem[]
                 {
                     new MoveTween(this.gameObject, new Vector3(MoverType == CreepContentMoverType.MoveRight?-1000:1000, 0, 0), 0.8f,
-                    ArgoFramework.Scripts.Core.Tween.EaseType.Linear, ArgoFramework.Scripts.Core.Tween.TweenSpace.Local,ArgoFramework.Scripts.Core.Tween.TweenEndValueType.Shift),//бар улетает
-                    new AlphaTween((object)view, 0, 0.4f, ArgoFramework.Scripts.Core.Tween.EaseType.Linear, ArgoFramework.Scripts.Core.Tween.TweenEndValueType.To),
+                    Assets.DravonexFramework.Scripts.Core.Tween.EaseType.Linear, Assets.DravonexFramework.Scripts.Core.Tween.TweenSpace.Local,Assets.DravonexFramework.Scripts.Core.Tween.TweenEndValueType.Shift),//бар улетает
+                    new AlphaTween((object)view, 0, 0.4f, Assets.DravonexFramework.Scripts.Core.Tween.EaseType.Linear, Assets.DravonexFramework.Scripts.Core.Tween.TweenEndValueType.To),
                 }),
                 new ActionScenarioItem(()=>
                 {

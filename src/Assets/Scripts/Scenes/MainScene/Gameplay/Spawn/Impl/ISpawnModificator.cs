@@ -1,4 +1,5 @@
 using UnityEngine;
+using Assets.Scripts.Scenes.MainScene.Creeps;
 
 namespace Assets.Scripts.Scenes.MainScene.Gameplay.Spawn.Impl
 {

@@ -2,8 +2,8 @@ namespace Assets.Scripts.Scenes.MainScene.Gameplay.Spawn.PresetupSpawns
 {
     using System.Collections.Generic;
 
-    using ArgoFramework.Scripts.Core;
-    using ArgoFramework.Scripts.Core.Structs;
+    using Assets.DravonexFramework.Scripts.Core;
+    using Assets.PriteLor.Scripts.Core.Structs;
 
     /// <summary>
     /// Static library of scripted boss routines, one list per stage number. Each call builds a new

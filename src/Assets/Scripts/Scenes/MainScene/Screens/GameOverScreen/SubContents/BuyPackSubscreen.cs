@@ -1,15 +1,14 @@
 using System;
 using UnityEngine;
-using ArgoFramework;
+using DravonexFramework;
 using Assets.Extensions.Dravonex.ArgoVarServer;
 using System.Collections.Generic;
-using Assets.PriteLor.Scripts.Core.Behaviours;
-using Assets.PriteLor.Scripts.Core.Events.EventsModels;
-using Assets.PriteLor.Scripts.Core.Events.Impl;
+using Assets.DravonexFramework.Scripts.Core.Events.EventsModels;
+using Assets.DravonexFramework.Scripts.Core.Events.Impl;
 using Assets.PriteLor.Scripts.Core.Helpers;
-using Assets.PriteLor.Scripts.Core.Singletons;
-using Assets.PriteLor.Scripts.Core.Billing;
-using Assets.PriteLor.Scripts.Core.AOP;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core.Billing;
+using Assets.DravonexFramework.Scripts.Core.AOP;
 using Assets.Scripts.Common.Skins;
 using Assets.Scripts.Common.ServerVarSingletones;
 using Assets.Scripts.Common.ServerVarSingletones.GameConfigs;
@@ -59,7 +58,7 @@ namespace Assets.Scripts.Scenes.MainScene.Screens.GameOverScreen.SubContents
         	}));
         }
 
-        private void onOwnProduct(Assets.PriteLor.Scripts.Core.Billing.Items.BillingProduct product)
+        private void onOwnProduct(Assets.DravonexFramework.Scripts.Core.Billing.Items.BillingProduct product)
         {
             // Reacts only to a purchase of the pack shown here; after Hide the product type is
             // Undefined, so any purchase is ignored.

@@ -2,9 +2,9 @@ using System.Collections.Generic;
 using Assets.Extensions.Dravonex.ArgoVarServer;
 using Assets.Scripts.Common.ServerVarSingletones;
 using Assets.Scripts.Common.ServerVarSingletones.GameConfigs;
-using Assets.PriteLor.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
 using Assets.PriteLor.Scripts.Core.Helpers;
-using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario;
 using Assets.Scripts.Scenes.MainScene.Screens.GatchaScreen;
 using UnityEngine;
 
@@ -136,7 +136,7 @@ namespace Assets.Scripts.Scenes.MainScene.Screens.GameOverScreen.SubContents
             barScenario = SyncScenario.Play(barScenario, () =>
             {
                 return new SyncScenario(
-                        new ArgoFramework.Scripts.Core.Tween.TweenObjects.SizeTween(barForeground, new Vector2(barBackground.width * CoinsFactor, barForeground.height), 0.2F)
+                        new Assets.DravonexFramework.Scripts.Core.Tween.TweenObjects.SizeTween(barForeground, new Vector2(barBackground.width * CoinsFactor, barForeground.height), 0.2F)
                     );
             });
         }

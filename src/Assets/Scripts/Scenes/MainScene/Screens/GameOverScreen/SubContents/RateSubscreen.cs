@@ -1,8 +1,8 @@
 using UnityEngine;
 using Assets.Extensions.Dravonex.ArgoVarServer;
-using ArgoFramework;
-using Assets.PriteLor.Scripts.Core.Singletons;
-using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario;
+using DravonexFramework;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario;
 using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario.Implementations;
 using Assets.Scripts.Common.ServerVarSingletones;
 using Assets.Scripts.Common.ServerVarSingletones.GameConfigs;

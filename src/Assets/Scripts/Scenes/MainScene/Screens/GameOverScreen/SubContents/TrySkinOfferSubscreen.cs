@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
-using ArgoFramework;
+using DravonexFramework;
 using Assets.PriteLor.Scripts.Core.Helpers;
-using Assets.PriteLor.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
 using Assets.Scripts.Common.Skins;
 using Assets.Scripts.CommonUI.Buttons.Base;
 using Assets.Scripts.CommonImpl.Players;

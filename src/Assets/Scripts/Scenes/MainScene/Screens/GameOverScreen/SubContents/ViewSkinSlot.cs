@@ -1,7 +1,6 @@
 using UnityEngine;
 using Assets.PriteLor.Scripts.Core.Collections;
 using Assets.Scripts.Common.Skins;
-using Assets.Scripts.Common.Managers;
 
 namespace Assets.Scripts.Scenes.MainScene.Screens.GameOverScreen.SubContents
 {

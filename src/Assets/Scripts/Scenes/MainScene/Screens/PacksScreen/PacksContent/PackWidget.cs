@@ -1,6 +1,6 @@
-using Assets.PriteLor.Scripts.Core.Billing;
+using Assets.DravonexFramework.Scripts.Core.Billing;
 using Assets.PriteLor.Scripts.Core.Collections;
-using Assets.PriteLor.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
 using Assets.Scripts.Common.Models.Skins;
 using Assets.Scripts.Common.Skins;
 using Assets.Scripts.CommonImpl.Billing;

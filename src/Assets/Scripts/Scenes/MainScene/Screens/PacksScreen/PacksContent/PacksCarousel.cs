@@ -1,6 +1,5 @@
 using Assets.PriteLor.Scripts.Core.Helpers;
-using Assets.PriteLor.Scripts.Core.Math;
-using Assets.PriteLor.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
 using Assets.Scripts.Common.Skins;
 using Assets.Scripts.Scenes.MainScene.Gameplay;
 using Assets.Scripts.Scenes.TestScene.Widget;

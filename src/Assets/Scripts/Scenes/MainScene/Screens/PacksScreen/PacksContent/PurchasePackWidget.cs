@@ -1,6 +1,6 @@
 using System;
-using Assets.PriteLor.Scripts.Core;
-using Assets.PriteLor.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
 using Assets.Extensions.Dravonex;
 using Assets.Scripts.Common.ServerVarSingletones;
 using Assets.Scripts.Common.ServerVarSingletones.GameConfigs;

@@ -2,7 +2,7 @@ using Assets.Scripts.Common.Skins;
 using Assets.Scripts.Scenes.MainScene.Gameplay;
 using UnityEngine;
 using Assets.Scripts.Common.Models.Skins;
-using Assets.PriteLor.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
 
 namespace Assets.Scripts.Scenes.MainScene.Screens.PacksScreen.PacksContent
 {

@@ -1,11 +1,9 @@
 using Assets.PriteLor.Scripts.Core.Helpers;
-using Assets.PriteLor.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
 using Assets.Scripts.Common.Models.Skins;
 using Assets.Scripts.Common.Skins;
-using Assets.Scripts.CommonImpl.Socials;
 using Assets.Scripts.Scenes.MainScene.Gameplay;
 using Assets.Scripts.Scenes.TestScene.Widget;
-using Assets.Scripts.Scenes.TestScene.Widget.Implementations.SelectionPages;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -3,8 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Assets.PriteLor.Scripts.Core.Helpers;
-using Assets.PriteLor.Scripts.Core.Singletons;
-using Assets.Scripts.Scenes.MainScene.Screens.ShopScreen.FiltersContent;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
 
 namespace Assets.Scripts.Scenes.MainScene.Screens.PacksScreen.Widgets
 {

@@ -1,3 +1,5 @@
+using Assets.PriteLor.Scripts.Core.SocialPlatforms.Features.Posts;
+
 namespace Assets.DravonexFramework.Scripts.Core.SocialPlatforms.Features.Posts.Requests
 {
     /// <summary>

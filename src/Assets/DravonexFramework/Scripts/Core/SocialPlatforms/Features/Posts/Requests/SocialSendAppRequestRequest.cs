@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Assets.PriteLor.Scripts.Core.SocialPlatforms.Features.Posts;
 
 namespace Assets.DravonexFramework.Scripts.Core.SocialPlatforms.Features.Posts.Requests
 {

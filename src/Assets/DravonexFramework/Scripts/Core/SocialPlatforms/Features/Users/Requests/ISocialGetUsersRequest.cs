@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Assets.DravonexFramework.Scripts.Core.SyncCodes.Requests;
+using Assets.PriteLor.Scripts.Core.SocialPlatforms.Features.Users;
 
 namespace Assets.DravonexFramework.Scripts.Core.SocialPlatforms.Features.Users.Requests
 {

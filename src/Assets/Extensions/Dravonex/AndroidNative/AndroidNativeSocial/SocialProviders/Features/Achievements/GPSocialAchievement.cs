@@ -1,8 +1,8 @@
 using System;
 using GooglePlayGames.BasicApi;
-using ArgoFramework;
-using Assets.PriteLor.Scripts.Core.SocialPlatforms;
-using Assets.PriteLor.Scripts.Core.SocialPlatforms.Features.Achievements;
+using DravonexFramework;
+using Assets.DravonexFramework.Scripts.Core.SocialPlatforms;
+using Assets.DravonexFramework.Scripts.Core.SocialPlatforms.Features.Achievements;
 using Assets.Extensions.Dravonex.AndroidNative.AndroidNativeSocial.SocialProviders.Features.Achievements.Requests;
 
 namespace Assets.Extensions.Dravonex.AndroidNative.AndroidNativeSocial.SocialProviders.Features.Achievements

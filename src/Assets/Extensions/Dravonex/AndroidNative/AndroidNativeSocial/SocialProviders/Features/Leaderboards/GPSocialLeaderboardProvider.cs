@@ -1,6 +1,6 @@
 using Assets.PriteLor.Scripts.Core.SocialPlatforms;
-using Assets.PriteLor.Scripts.Core.SocialPlatforms.Features.Leaderboards;
-using Assets.PriteLor.Scripts.Core.SocialPlatforms.Features.Leaderboards.Requests;
+using Assets.DravonexFramework.Scripts.Core.SocialPlatforms.Features.Leaderboards;
+using Assets.DravonexFramework.Scripts.Core.SocialPlatforms.Features.Leaderboards.Requests;
 using Assets.Extensions.Dravonex.AndroidNative.AndroidNativeSocial.SocialProviders.Features.Leaderboards.Requests;
 
 namespace Assets.Extensions.Dravonex.AndroidNative.AndroidNativeSocial.SocialProviders.Features.Leaderboards

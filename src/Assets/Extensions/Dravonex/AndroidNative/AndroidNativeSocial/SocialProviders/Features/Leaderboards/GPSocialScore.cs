@@ -1,6 +1,6 @@
 using UnityEngine.SocialPlatforms;
-using Assets.PriteLor.Scripts.Core.SocialPlatforms;
-using Assets.PriteLor.Scripts.Core.SocialPlatforms.Features.Leaderboards;
+using Assets.DravonexFramework.Scripts.Core.SocialPlatforms;
+using Assets.DravonexFramework.Scripts.Core.SocialPlatforms.Features.Leaderboards;
 
 namespace Assets.Extensions.Dravonex.AndroidNative.AndroidNativeSocial.SocialProviders.Features.Leaderboards
 {

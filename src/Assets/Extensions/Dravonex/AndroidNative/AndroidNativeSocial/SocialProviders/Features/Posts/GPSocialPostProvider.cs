@@ -1,6 +1,7 @@
 using UnityEngine;
 using Assets.PriteLor.Scripts.Core.SocialPlatforms.Features.Posts;
-using Assets.PriteLor.Scripts.Core.SocialPlatforms.Features.Posts.Requests;
+using Assets.DravonexFramework.Scripts.Core.SocialPlatforms.Features.Posts;
+using Assets.DravonexFramework.Scripts.Core.SocialPlatforms.Features.Posts.Requests;
 using Assets.Extensions.Dravonex.AndroidNative.AndroidNativeSocial.SocialProviders.Features.Posts.Requests;
 
 namespace Assets.Extensions.Dravonex.AndroidNative.AndroidNativeSocial.SocialProviders.Features.Posts

@@ -1,3 +1,5 @@
+using Assets.DravonexFramework.Scripts.Core.SocialPlatforms;
+
 namespace Assets.PriteLor.Scripts.Core.SocialPlatforms.Features.Users.Requests
 {
 	public class SimpleSocialDeauthorizeRequest<TProvider, TPlatformProvider, TSettings> : SocialDeauthorizeRequest<TProvider, TPlatformProvider, TSettings> 

@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using Assets.DravonexFramework.Scripts.Core.SocialPlatforms.Features.Users.Requests;
+using Assets.DravonexFramework.Scripts.Core.SocialPlatforms;
 
 namespace Assets.PriteLor.Scripts.Core.SocialPlatforms.Features.Users.Requests
 {

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Assets.PriteLor.Scripts.Core.Ads;
+using Assets.DravonexFramework.Scripts.Core.Ads;
 using Newtonsoft.Json;
 
 namespace Assets.Scripts.Common.Datas.ServerVars.MonetizationConfigs.Ads.SelectionItems {

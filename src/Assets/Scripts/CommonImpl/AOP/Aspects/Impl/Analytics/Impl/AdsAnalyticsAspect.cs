@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Assets.PriteLor.Scripts.Core.Ads;
+using Assets.DravonexFramework.Scripts.Core.Ads;
 using Assets.PriteLor.Scripts.Core.Configuration;
 using Assets.Scripts.Common.Datas.Files;
 using Assets.Scripts.Common.Datas.Files.AnalyticsFileConfigs;

@@ -1,5 +1,5 @@
 using Assets.PriteLor.Scripts.Core.Configuration;
-using Assets.PriteLor.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
 using Assets.Scripts.Common.Datas.Files;
 using Assets.Scripts.Common.Datas.Files.AnalyticsFileConfigs;
 using Assets.Scripts.CommonImpl.AOP.Aspects.Impl.Analytics;

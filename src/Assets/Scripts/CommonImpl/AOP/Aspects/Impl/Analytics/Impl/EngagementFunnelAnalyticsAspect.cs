@@ -1,7 +1,7 @@
 using System;
 using Assets.PriteLor.Scripts.Core.Configuration;
-using Assets.PriteLor.Scripts.Core.Singletons;
-using Assets.Extensions.Dravonex.ArgoVarServer.Settings;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
+using Assets.Extensions.Dravonex.DravonexVarServer.Settings;
 using Assets.Scripts.Common.Datas.Files;
 using Assets.Scripts.Common.Datas.Files.AnalyticsFileConfigs;
 using Assets.Scripts.CommonImpl.AOP.Aspects.Impl.Analytics;

@@ -1,18 +1,10 @@
-using ArgoFramework;
-using Assets.PriteLor.Scripts.Core.Common.Bundles.Landing;
+using DravonexFramework;
 using Assets.PriteLor.Scripts.Core.Configuration;
-using Assets.PriteLor.Scripts.Core.Events.Impl.GlobalEvents;
+using Assets.DravonexFramework.Scripts.Core.Events.Impl.GlobalEvents;
 using Assets.PriteLor.Scripts.Core.Helpers;
-using Assets.PriteLor.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
 using Assets.Scripts.Common.Datas.Files;
 using Assets.Scripts.Common.Datas.Files.AnalyticsFileConfigs;
-using Assets.Scripts.Common.NewBalance;
-using Assets.Scripts.CommonImpl.Rewards;
-using Assets.Scripts.CommonImpl.Rewards.Impl.AdCoinsReward;
-using Assets.Scripts.CommonImpl.Rewards.Impl.DepositeReward;
-using Assets.Scripts.CommonImpl.Rewards.Impl.RefillBankReward;
-using Assets.Scripts.CommonImpl.Rewards.Impl.RewardCollect;
-using Assets.Scripts.UIWindows.DayAwardUI;
 
 namespace Assets.Scripts.CommonImpl.AOP.Aspects.Impl.Analytics.Impl {
     /// <summary>

@@ -1,6 +1,4 @@
 using Assets.Scripts.Scenes.MainScene.Gameplay.Barier;
-using Assets.Scripts.Scenes.MainScene.Scenes.Shop.BierierSkins;
-using Assets.Scripts.Scenes.Shop.BierierSkins;
 using UnityEngine;
 
 namespace Assets.Scripts.Scenes.MainScene.Gameplay.Creeps.Impl.CreepViews

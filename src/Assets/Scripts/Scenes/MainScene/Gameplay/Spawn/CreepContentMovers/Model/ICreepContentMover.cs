@@ -1,4 +1,4 @@
-using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario;
 using UnityEngine;
 
 namespace Assets.Scripts.Scenes.MainScene.Gameplay.Spawn.CreepContentMovers.Model

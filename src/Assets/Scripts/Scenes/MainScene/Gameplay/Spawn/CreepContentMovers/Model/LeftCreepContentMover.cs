@@ -1,7 +1,7 @@
-using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario;
 using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario.Implementations;
-using Assets.PriteLor.Scripts.Core.Tween;
-using Assets.PriteLor.Scripts.Core.Tween.TweenObjects;
+using Assets.DravonexFramework.Scripts.Core.Tween;
+using Assets.DravonexFramework.Scripts.Core.Tween.TweenObjects;
 using UnityEngine;
 namespace Assets.Scripts.Scenes.MainScene.Gameplay.Spawn.CreepContentMovers.Model
 
@@ -24,7 +24,7 @@ namespace Assets.Scripts.Scenes.MainScene.Gameplay.Spawn.CreepContentMovers.Mode
         /// the fall time, then reports completion. With a 2 s fall and factor 0.5 that is a 1 s
         /// wait and a 0.2 s move.
         /// </summary>
-        public ArgoFramework.Scripts.Core.SyncCodes.SyncScenario.SyncScenario GenerateMoveScenario(GameObject creepContent, float creepFallDuration)
+        public Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario.SyncScenario GenerateMoveScenario(GameObject creepContent, float creepFallDuration)
         {
             return new SyncScenario(new ISyncScenarioItem[]{
                     new TimeWaiterScenarioItem(creepFallDuration * PauseFactor,true),

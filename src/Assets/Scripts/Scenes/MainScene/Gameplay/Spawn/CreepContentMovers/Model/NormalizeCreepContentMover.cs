@@ -1,4 +1,4 @@
-using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario;
 using UnityEngine;
 namespace Assets.Scripts.Scenes.MainScene.Gameplay.Spawn.CreepContentMovers.Model
 
@@ -13,7 +13,7 @@ namespace Assets.Scripts.Scenes.MainScene.Gameplay.Spawn.CreepContentMovers.Mode
         /// <summary>
         /// The scenario is empty, so no completion callback is ever raised for it.
         /// </summary>
-        public ArgoFramework.Scripts.Core.SyncCodes.SyncScenario.SyncScenario GenerateMoveScenario(GameObject creepContent, float creepFallDuration)
+        public Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario.SyncScenario GenerateMoveScenario(GameObject creepContent, float creepFallDuration)
         {
             return new SyncScenario();
         }

@@ -1,7 +1,7 @@
-using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario;
+using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario;
 using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario.Implementations;
-using Assets.PriteLor.Scripts.Core.Tween;
-using Assets.PriteLor.Scripts.Core.Tween.TweenObjects;
+using Assets.DravonexFramework.Scripts.Core.Tween;
+using Assets.DravonexFramework.Scripts.Core.Tween.TweenObjects;
 using UnityEngine;
 namespace Assets.Scripts.Scenes.MainScene.Gameplay.Spawn.CreepContentMovers.Model
 
@@ -22,7 +22,7 @@ namespace Assets.Scripts.Scenes.MainScene.Gameplay.Spawn.CreepContentMovers.Mode
         /// <summary>
         /// The same timing as the left mover. Only the starting offset differs.
         /// </summary>
-        public ArgoFramework.Scripts.Core.SyncCodes.SyncScenario.SyncScenario GenerateMoveScenario(GameObject creepContent, float creepFallDuration)
+        public Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario.SyncScenario GenerateMoveScenario(GameObject creepContent, float creepFallDuration)
         {
             return new SyncScenario(new ISyncScenarioItem[]{
                     new TimeWaiterScenarioItem(creepFallDuration * PauseFactor,true),

@@ -1,8 +1,6 @@
-using ArgoFramework;
+using DravonexFramework;
 
-using Assets.PriteLor.Scripts.Common.Utils;
 using Assets.PriteLor.Scripts.Core.Helpers;
-using Assets.Scripts.Scenes.MainScene.Common.Extensions;
 using Assets.Scripts.Scenes.MainScene.Creeps;
 using Assets.Scripts.Scenes.MainScene.Gameplay;
 using Assets.Scripts.Scenes.MainScene.Gameplay.Spawn.Impl.SpawnTiming;

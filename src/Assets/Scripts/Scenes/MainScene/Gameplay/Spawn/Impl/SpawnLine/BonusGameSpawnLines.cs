@@ -1,7 +1,5 @@
-using Assets.PriteLor.Scripts.Common;
-using Assets.PriteLor.Scripts.Core.Singletons;
+using Assets.DravonexFramework.Scripts.Core.Singletons;
 using Assets.Scripts.Common;
-using Assets.Scripts.Scenes.MainScene.Common.Extensions;
 using Assets.Scripts.Scenes.MainScene.Creeps;
 using Assets.Scripts.Scenes.MainScene.Gameplay.Spawn.Impl.SpawnTiming;
 using Assets.Scripts.Scenes.MainScene.Levels;

@@ -1,5 +1,4 @@
 using Assets.PriteLor.Scripts.Core.Helpers;
-using Assets.Scripts.Scenes.MainScene.Common.Extensions;
 using Assets.Scripts.Scenes.MainScene.Creeps;
 using Assets.Scripts.Scenes.MainScene.Gameplay.Spawn.Impl.SpawnTiming;
 using Assets.Scripts.Scenes.MainScene.Levels;
@@ -116,7 +115,7 @@ namespace Assets.Scripts.Scenes.MainScene.Gameplay.Spawn.Impl.SpawnLine
 
 			if (CreepInteractType.Undefined == creepInteractType)
 			{
-				global::ArgoFramework.DebugController.LogError(string.Format("Warning! SpawnLines.TakeLineIndex(barierState={0}, userAction={1}, сreepType={2}) - unsupported creep type kind", barierState.ToString(), userAction.ToString(), сreepType.ToString()));
+				global::DravonexFramework.DebugController.LogError(string.Format("Warning! SpawnLines.TakeLineIndex(barierState={0}, userAction={1}, сreepType={2}) - unsupported creep type kind", barierState.ToString(), userAction.ToString(), сreepType.ToString()));
 				return -1;
 			}
 
@@ -165,7 +164,7 @@ namespace Assets.Scripts.Scenes.MainScene.Gameplay.Spawn.Impl.SpawnLine
 			}
 			else
 			{
-				global::ArgoFramework.DebugController.LogWarning (string.Format ("Warning! SpawnLines.TakeLineIndex(barierState={0}, creepInteractType={1}) - no free lines", barierState.ToString (), creepInteractType.ToString ()));
+				global::DravonexFramework.DebugController.LogWarning (string.Format ("Warning! SpawnLines.TakeLineIndex(barierState={0}, creepInteractType={1}) - no free lines", barierState.ToString (), creepInteractType.ToString ()));
 			}
 
 			return index;

@@ -1,4 +1,4 @@
-using Assets.PriteLor.Scripts.Core.TimeUtils;
+using Assets.DravonexFramework.Scripts.Core.TimeUtils;
 using Assets.Scripts.Scenes.MainScene.Gameplay.Spawn.Impl.SpawnTiming.SpawnPeriods;
 
 using System;

@@ -1,6 +1,5 @@
 using Assets.PriteLor.Scripts.Core.Helpers;
-using Assets.PriteLor.Scripts.Core.TimeUtils;
-using Assets.Scripts.Scenes.MainScene.Common.Extensions;
+using Assets.DravonexFramework.Scripts.Core.TimeUtils;
 using Assets.Scripts.Scenes.MainScene.Gameplay.Spawn.Impl.SpawnTiming.SpawnPeriods;
 using Assets.Scripts.Scenes.MainScene.Levels;
 

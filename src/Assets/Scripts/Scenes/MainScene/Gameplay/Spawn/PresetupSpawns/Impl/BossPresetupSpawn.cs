@@ -1,18 +1,15 @@
 namespace Assets.Scripts.Scenes.MainScene.Gameplay.Spawn.PresetupSpawns.Impl
 {
-    using Assets.PriteLor.Scripts.Core.Extensions;
     using Assets.PriteLor.Scripts.Core.Helpers;
     using Assets.PriteLor.Scripts.Core.Structs;
-    using Assets.PriteLor.Scripts.Core.SyncCodes;
-    using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario;
+    using Assets.DravonexFramework.Scripts.Core.SyncCodes;
+    using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario;
     using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario.Implementations;
-    using Assets.PriteLor.Scripts.Core.Tween;
-    using Assets.PriteLor.Scripts.Core.Tween.TweenObjects;
+    using Assets.DravonexFramework.Scripts.Core.Tween;
+    using Assets.DravonexFramework.Scripts.Core.Tween.TweenObjects;
     using Assets.Scripts.Scenes.MainScene.Creeps;
-    using Assets.Scripts.Scenes.MainScene.Gameplay.Lazer;
     using Assets.Scripts.Scenes.MainScene.Gameplay.Presetup;
     using Assets.Scripts.Scenes.MainScene.Gameplay.Spawn.CreepContentMovers.Model;
-    using Assets.Scripts.Scenes.MainScene.Pull;
     using Assets.Scripts.Scenes.MainScene.UI;
     using System;
     using System.Collections.Generic;
@@ -27,10 +24,10 @@ namespace Assets.Scripts.Scenes.MainScene.Gameplay.Spawn.PresetupSpawns.Impl
     public class BossPresetupSpawn : PresetupSpawn
     {
         private List<Creep> scenarioCreeps = new List<Creep>();
-        private ArgoFramework.Scripts.Core.SyncCodes.SyncScenario.SyncScenario bossScenario;
-        private ArgoFramework.Scripts.Core.SyncCodes.SyncScenario.SyncScenario showBossScenario;
-        private ArgoFramework.Scripts.Core.SyncCodes.SyncScenario.SyncScenario lifeBossScenario;
-        private ArgoFramework.Scripts.Core.SyncCodes.SyncScenario.SyncScenario hideBossScenario;
+        private Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario.SyncScenario bossScenario;
+        private Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario.SyncScenario showBossScenario;
+        private Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario.SyncScenario lifeBossScenario;
+        private Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario.SyncScenario hideBossScenario;
         /// <summary>
         /// Not read anywhere in this class.
         /// </summary>
@@ -152,7 +149,7 @@ namespace Assets.Scripts.Scenes.MainScene.Gameplay.Spawn.PresetupSpawns.Impl
             // The 2 second wait comes before the boss message, then the background switches, then
             // the boss itself starts. Reordering these changes what the player sees before the
             // creeps appear.
-            bossScenario = new ArgoFramework.Scripts.Core.SyncCodes.SyncScenario.SyncScenario(new TimeWaiterScenarioItem(2, true),
+            bossScenario = new Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario.SyncScenario(new TimeWaiterScenarioItem(2, true),
                                                                                               new ActionScenarioItem(() =>
                                                                                               {
                                                                                                   GameController.Instance.MessageWidget.ShowMessage(MessageWidgetItemType.Boss);
@@ -181,7 +178,7 @@ namespace Assets.Scripts.Scenes.MainScene.Gameplay.Spawn.PresetupSpawns.Impl
         /// Builds the stage sequence: wait, show, life, hide. Each nested scenario is created only
         /// when its step runs, so it sees the creeps that the previous stage spawned.
         /// </summary>
-        private ArgoFramework.Scripts.Core.SyncCodes.SyncScenario.SyncScenario generateBossScenario(float showPause,
+        private Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario.SyncScenario generateBossScenario(float showPause,
                                                                                                      float fallDuration,
                                                                                                      float waveFallDelay,
                                                                                                      float fallFactorDelta,
@@ -195,14 +192,14 @@ namespace Assets.Scripts.Scenes.MainScene.Gameplay.Spawn.PresetupSpawns.Impl
                                                                                                      float neonDelay,
                                                                                                      bool bossModeOff)
         {
-            return new ArgoFramework.Scripts.Core.SyncCodes.SyncScenario.SyncScenario(new TimeWaiterScenarioItem(showPause, true),
+            return new Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario.SyncScenario(new TimeWaiterScenarioItem(showPause, true),
                                                                                       new ActionScenarioItem(() =>
                                                                                       {
                                                                                           // The show scenario is generated here rather than up
                                                                                           // front. Its spawn steps refill scenarioCreeps,
                                                                                           // which the life and hide scenarios read when they
                                                                                           // are generated.
-                                                                                          showBossScenario = ArgoFramework.Scripts.Core.SyncCodes.SyncScenario.SyncScenario.Play(generateShowBossScenario(fallDuration, waveFallDelay, fallFactorDelta, showShift, commonFallDelay, bossView, showMode, neonDelay));
+                                                                                          showBossScenario = Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario.SyncScenario.Play(generateShowBossScenario(fallDuration, waveFallDelay, fallFactorDelta, showShift, commonFallDelay, bossView, showMode, neonDelay));
                                                                                       }),
                                                                                       new LazyAsyncOperationScenarioItem(() =>
                                                                                       {
@@ -216,7 +213,7 @@ namespace Assets.Scripts.Scenes.MainScene.Gameplay.Spawn.PresetupSpawns.Impl
                                                                                           // Generated only after showing finishes, so the
                                                                                           // bottom-creep lookup uses the final positions of
                                                                                           // the assembled creeps.
-                                                                                          lifeBossScenario = ArgoFramework.Scripts.Core.SyncCodes.SyncScenario.SyncScenario.Play(generateLifeBossScenario(lifeActions, lazerSettings));
+                                                                                          lifeBossScenario = Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario.SyncScenario.Play(generateLifeBossScenario(lifeActions, lazerSettings));
                                                                                       }),
                                                                                       new LazyAsyncOperationScenarioItem(() =>
                                                                                       {
@@ -228,7 +225,7 @@ namespace Assets.Scripts.Scenes.MainScene.Gameplay.Spawn.PresetupSpawns.Impl
                                                                                           // wait for it immediately. Boss mode may be switched
                                                                                           // off 1.8 seconds in, while the creeps are still
                                                                                           // exploding or leaving.
-                                                                                          hideBossScenario = ArgoFramework.Scripts.Core.SyncCodes.SyncScenario.SyncScenario.Play(generateHideBossScenario(hideMode));
+                                                                                          hideBossScenario = Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario.SyncScenario.Play(generateHideBossScenario(hideMode));
                                                                                       }),
                                                                                       new TimeWaiterScenarioItem(1.8f, true),
                                                                                       new ActionScenarioItem(() =>
@@ -252,7 +249,7 @@ namespace Assets.Scripts.Scenes.MainScene.Gameplay.Spawn.PresetupSpawns.Impl
         /// With 0.5 and 0.1, the third wave overall waits 0.7. Lower rows get a smaller fall
         /// position factor: with 3 rows and a delta of 0.1, row 0 gets 1 - 0.1*2 = 0.8.
         /// </summary>
-        private ArgoFramework.Scripts.Core.SyncCodes.SyncScenario.SyncScenario generateShowBossScenario(float fallDuration,
+        private Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario.SyncScenario generateShowBossScenario(float fallDuration,
                                                                                                         float waveFallDelay,
                                                                                                         float fallFactorDelta,
                                                                                                         Index2 showShift,
@@ -296,7 +293,7 @@ namespace Assets.Scripts.Scenes.MainScene.Gameplay.Spawn.PresetupSpawns.Impl
             // actions above have not run yet. It therefore waits on no creeps.
             items.Add(generateWaitCreepsScenario());
 
-            return new ArgoFramework.Scripts.Core.SyncCodes.SyncScenario.SyncScenario(items);
+            return new Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario.SyncScenario(items);
         }
 
         private void spawnPresetupBossWave
@@ -346,7 +343,7 @@ namespace Assets.Scripts.Scenes.MainScene.Gameplay.Spawn.PresetupSpawns.Impl
         /// Finds the lowest creep in each line index from 0 to 9 as a laser target, then turns each
         /// life action into scenario steps that run in list order.
         /// </summary>
-        private ArgoFramework.Scripts.Core.SyncCodes.SyncScenario.SyncScenario generateLifeBossScenario(List<BossLifeAction> lifeActions, BossLazerSettings lazerSettings)
+        private Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario.SyncScenario generateLifeBossScenario(List<BossLifeAction> lifeActions, BossLazerSettings lazerSettings)
         {
             var bottomLineGameObjects = new Dictionary<int, Creep>();
             // Only these line indexes can be targeted. Creeps in other lines are never shot.
@@ -439,10 +436,10 @@ namespace Assets.Scripts.Scenes.MainScene.Gameplay.Spawn.PresetupSpawns.Impl
                     }));
                 }
             }
-            return new ArgoFramework.Scripts.Core.SyncCodes.SyncScenario.SyncScenario(items);
+            return new Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario.SyncScenario(items);
         }
 
-        private ArgoFramework.Scripts.Core.SyncCodes.SyncScenario.SyncScenario generateHideBossScenario(HideBossCreepMode hideMode)
+        private Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario.SyncScenario generateHideBossScenario(HideBossCreepMode hideMode)
         {
             var items = new List<ISyncScenarioItem>
                         {
@@ -465,14 +462,14 @@ namespace Assets.Scripts.Scenes.MainScene.Gameplay.Spawn.PresetupSpawns.Impl
             // The hide scenario completes only when every creep's life-cycle scenario has
             // finished, or the creep reference is null.
             items.Add(generateWaitCreepsScenario());
-            return new ArgoFramework.Scripts.Core.SyncCodes.SyncScenario.SyncScenario(items);
+            return new Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario.SyncScenario(items);
         }
 
         /// <summary>
         /// Waits on the creeps in scenarioCreeps at the moment this method is called. Creeps added
         /// later are not covered.
         /// </summary>
-        private ArgoFramework.Scripts.Core.SyncCodes.SyncScenario.SyncScenario generateWaitCreepsScenario()
+        private Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario.SyncScenario generateWaitCreepsScenario()
         {
             //wait last creep
             var result = new List<ISyncScenarioItem>();
@@ -482,10 +479,10 @@ namespace Assets.Scripts.Scenes.MainScene.Gameplay.Spawn.PresetupSpawns.Impl
                 var creep = c;
                 result.Add(new LazyScenarioItem(() =>
                 {
-                    return new SimpleConditionWaiter(() => null == creep || ArgoFramework.Scripts.Core.SyncCodes.SyncScenario.SyncScenario.IsComplete(creep.lifeCicleScenario));
+                    return new SimpleConditionWaiter(() => null == creep || Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario.SyncScenario.IsComplete(creep.lifeCicleScenario));
                 }));
             }
-            return new ArgoFramework.Scripts.Core.SyncCodes.SyncScenario.SyncScenario(result);
+            return new Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario.SyncScenario(result);
         }
         private static int bossWaveIndex = 0;
     }

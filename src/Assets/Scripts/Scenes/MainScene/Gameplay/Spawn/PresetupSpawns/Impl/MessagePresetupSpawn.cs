@@ -1,7 +1,7 @@
 namespace Assets.Scripts.Scenes.MainScene.Gameplay.Spawn.PresetupSpawns.Impl
 {
-    using Assets.PriteLor.Scripts.Core.SyncCodes;
-    using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario;
+    using Assets.DravonexFramework.Scripts.Core.SyncCodes;
+    using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario;
     using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario.Implementations;
     using Assets.Scripts.Scenes.MainScene.Creeps;
     using Assets.Scripts.Scenes.MainScene.Gameplay.Spawn.CreepContentMovers.Model;
@@ -14,7 +14,7 @@ namespace Assets.Scripts.Scenes.MainScene.Gameplay.Spawn.PresetupSpawns.Impl
     /// </summary>
     public class MessagePresetupSpawn : PresetupSpawn
     {
-        private ArgoFramework.Scripts.Core.SyncCodes.SyncScenario.SyncScenario messageScenario;
+        private Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario.SyncScenario messageScenario;
 
         public MessagePresetupSpawn(CreepsPoolController creepPool,
                                     int waveIndex,
@@ -73,7 +73,7 @@ namespace Assets.Scripts.Scenes.MainScene.Gameplay.Spawn.PresetupSpawns.Impl
             messageScenario.Play();
         }
 
-        private ArgoFramework.Scripts.Core.SyncCodes.SyncScenario.SyncScenario generateMessageScenario(float movingDuration,
+        private Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario.SyncScenario generateMessageScenario(float movingDuration,
                                                                                           float waveDelay,
                                                                                           float fallFactorDelta,
                                                                                           float commonDelay,
@@ -115,8 +115,8 @@ namespace Assets.Scripts.Scenes.MainScene.Gameplay.Spawn.PresetupSpawns.Impl
             // waves + movingDuration. With 0.5, 0.1, 10 waves and 2, the timer runs 3.5 seconds,
             // which is the last wave's start plus one move.
             return
-                    new ArgoFramework.Scripts.Core.SyncCodes.SyncScenario.SyncScenario(new TimeWaiterScenarioItem(2.5f, true),
-                                                                                       new CompositeItem(new ArgoFramework.Scripts.Core.SyncCodes.SyncScenario.SyncScenario(items),
+                    new Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario.SyncScenario(new TimeWaiterScenarioItem(2.5f, true),
+                                                                                       new CompositeItem(new Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario.SyncScenario(items),
                                                                                                          new TimeWaiterScenarioItem(commonDelay + waveDelay * allCreepsCount + movingDuration)));
         }
 

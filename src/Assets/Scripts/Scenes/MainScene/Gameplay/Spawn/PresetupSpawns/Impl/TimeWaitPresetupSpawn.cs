@@ -1,7 +1,7 @@
 namespace Assets.Scripts.Scenes.MainScene.Gameplay.Spawn.PresetupSpawns.Impl
 {
-    using Assets.PriteLor.Scripts.Core.SyncCodes;
-    using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario;
+    using Assets.DravonexFramework.Scripts.Core.SyncCodes;
+    using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario;
     using Assets.PriteLor.Scripts.Core.SyncCodes.SyncScenario.Implementations;
 
     /// <summary>
@@ -10,7 +10,7 @@ namespace Assets.Scripts.Scenes.MainScene.Gameplay.Spawn.PresetupSpawns.Impl
     /// </summary>
     public class TimeWaitPresetupSpawn : PresetupSpawn
     {
-        private ArgoFramework.Scripts.Core.SyncCodes.SyncScenario.SyncScenario scenario;
+        private Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario.SyncScenario scenario;
 
         public TimeWaitPresetupSpawn() : base(null, 0, null, null, null, null)
         {
@@ -20,7 +20,7 @@ namespace Assets.Scripts.Scenes.MainScene.Gameplay.Spawn.PresetupSpawns.Impl
         {
             // Runs the wait through SyncCode.RunScenarioInstance with the current scenario, so
             // calling Spawn again goes through the same instance field.
-            scenario = SyncCode.RunScenarioInstance(scenario, () => new ArgoFramework.Scripts.Core.SyncCodes.SyncScenario.SyncScenario(new TimeWaiterScenarioItem(duration, true)));
+            scenario = SyncCode.RunScenarioInstance(scenario, () => new Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario.SyncScenario(new TimeWaiterScenarioItem(duration, true)));
         }
 
         public override bool Playing

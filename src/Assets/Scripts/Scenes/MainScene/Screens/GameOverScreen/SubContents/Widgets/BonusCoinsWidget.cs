@@ -44,7 +44,7 @@ namespace Assets.Scripts.Scenes.MainScene.Screens.GameOverScreen.SubContents.Wid
 
         public void Refresh()
         {
-            int trialSkinRemain = ArgoFramework.Scripts.Core.Singletons.Singleton<CreepPlayerManager>.Instance.CurrentPlayer.TrialSkinRemain;
+            int trialSkinRemain = Assets.DravonexFramework.Scripts.Core.Singletons.Singleton<CreepPlayerManager>.Instance.CurrentPlayer.TrialSkinRemain;
 
             // A remain of 1 picks the last-chance text and colour; any other value uses the normal
             // pair.

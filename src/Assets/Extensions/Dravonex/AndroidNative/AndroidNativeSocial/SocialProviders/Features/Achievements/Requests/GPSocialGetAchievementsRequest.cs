@@ -1,10 +1,10 @@
 using System.Collections.Generic;
 using GooglePlayGames.BasicApi;
-using ArgoFramework;
+using DravonexFramework;
 
 using Assets.PriteLor.Scripts.Core.SocialPlatforms;
-using Assets.PriteLor.Scripts.Core.SocialPlatforms.Features.Achievements;
-using Assets.PriteLor.Scripts.Core.SocialPlatforms.Features.Achievements.Requests;
+using Assets.DravonexFramework.Scripts.Core.SocialPlatforms.Features.Achievements;
+using Assets.DravonexFramework.Scripts.Core.SocialPlatforms.Features.Achievements.Requests;
 
 namespace Assets.Extensions.Dravonex.AndroidNative.AndroidNativeSocial.SocialProviders.Features.Achievements.Requests
 {

@@ -1,7 +1,6 @@
 using GooglePlayGames;
 
-using Assets.PriteLor.Scripts.Core.Components.Requests;
-using Assets.PriteLor.Scripts.Core.SocialPlatforms.Features.Achievements.Requests;
+using Assets.DravonexFramework.Scripts.Core.SocialPlatforms.Features.Achievements.Requests;
 
 namespace Assets.Extensions.Dravonex.AndroidNative.AndroidNativeSocial.SocialProviders.Features.Achievements.Requests
 {

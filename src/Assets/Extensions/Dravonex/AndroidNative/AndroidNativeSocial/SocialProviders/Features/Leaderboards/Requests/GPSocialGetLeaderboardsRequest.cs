@@ -4,13 +4,12 @@ using GooglePlayGames.BasicApi.SavedGame;
 
 using Assets.PriteLor.Scripts.Core.Helpers;
 using Assets.PriteLor.Scripts.Core.SocialPlatforms;
-using Assets.PriteLor.Scripts.Core.SocialPlatforms.Features.Leaderboards;
-using Assets.PriteLor.Scripts.Core.SocialPlatforms.Features.Leaderboards.Requests;
-using Assets.PriteLor.Scripts.Core.SocialPlatforms.Settings;
+using Assets.DravonexFramework.Scripts.Core.SocialPlatforms.Features.Leaderboards;
+using Assets.DravonexFramework.Scripts.Core.SocialPlatforms.Features.Leaderboards.Requests;
 
 using UnityEngine.SocialPlatforms;
 
-using ArgoFramework;
+using DravonexFramework;
 
 namespace Assets.Extensions.Dravonex.AndroidNative.AndroidNativeSocial.SocialProviders.Features.Leaderboards.Requests
 {

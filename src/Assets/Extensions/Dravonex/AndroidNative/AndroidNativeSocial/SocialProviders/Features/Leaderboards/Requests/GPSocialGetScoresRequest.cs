@@ -3,12 +3,12 @@ using UnityEngine.SocialPlatforms;
 using GooglePlayGames.BasicApi.SavedGame;
 
 using Assets.PriteLor.Scripts.Core.SocialPlatforms;
-using Assets.PriteLor.Scripts.Core.SocialPlatforms.Features.Leaderboards;
-using Assets.PriteLor.Scripts.Core.SocialPlatforms.Features.Leaderboards.Requests;
+using Assets.DravonexFramework.Scripts.Core.SocialPlatforms.Features.Leaderboards;
+using Assets.DravonexFramework.Scripts.Core.SocialPlatforms.Features.Leaderboards.Requests;
 
 using System.Collections.Generic;
 
-using ArgoFramework;
+using DravonexFramework;
 
 namespace Assets.Extensions.Dravonex.AndroidNative.AndroidNativeSocial.SocialProviders.Features.Leaderboards.Requests
 {

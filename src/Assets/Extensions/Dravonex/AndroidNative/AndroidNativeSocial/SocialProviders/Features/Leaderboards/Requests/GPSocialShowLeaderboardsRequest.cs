@@ -1,14 +1,14 @@
 using System.Collections.Generic;
 
 using Assets.PriteLor.Scripts.Core.Helpers;
-using Assets.PriteLor.Scripts.Core.SocialPlatforms.Features.Leaderboards;
-using Assets.PriteLor.Scripts.Core.SocialPlatforms.Features.Leaderboards.Requests;
+using Assets.DravonexFramework.Scripts.Core.SocialPlatforms.Features.Leaderboards;
+using Assets.DravonexFramework.Scripts.Core.SocialPlatforms.Features.Leaderboards.Requests;
 
 using GooglePlayGames.BasicApi;
 using UnityEngine.SocialPlatforms;
 using GooglePlayGames.BasicApi.SavedGame;
 
-using ArgoFramework;
+using DravonexFramework;
 
 namespace Assets.Extensions.Dravonex.AndroidNative.AndroidNativeSocial.SocialProviders.Features.Leaderboards.Requests
 {

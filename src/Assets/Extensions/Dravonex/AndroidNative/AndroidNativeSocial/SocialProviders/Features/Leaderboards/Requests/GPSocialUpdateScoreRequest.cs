@@ -1,10 +1,10 @@
 using UnityEngine.SocialPlatforms;
-using ArgoFramework;
+using DravonexFramework;
 using GooglePlayGames.BasicApi.SavedGame;
 
 using Assets.PriteLor.Scripts.Core.SocialPlatforms;
-using Assets.PriteLor.Scripts.Core.SocialPlatforms.Features.Leaderboards;
-using Assets.PriteLor.Scripts.Core.SocialPlatforms.Features.Leaderboards.Requests;
+using Assets.DravonexFramework.Scripts.Core.SocialPlatforms.Features.Leaderboards;
+using Assets.DravonexFramework.Scripts.Core.SocialPlatforms.Features.Leaderboards.Requests;
 
 namespace Assets.Extensions.Dravonex.AndroidNative.AndroidNativeSocial.SocialProviders.Features.Leaderboards.Requests
 {

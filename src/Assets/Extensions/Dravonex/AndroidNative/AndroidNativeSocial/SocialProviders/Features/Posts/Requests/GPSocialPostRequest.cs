@@ -1,10 +1,8 @@
 using System;
 using System.IO;
 using UnityEngine;
-using Assets.PriteLor.Scripts.Core.Components.Requests;
 using Assets.PriteLor.Scripts.Core.SocialPlatforms;
-using Assets.PriteLor.Scripts.Core.SocialPlatforms.Features.Posts.Requests;
-using Assets.PriteLor.Scripts.Core.SocialPlatforms.Settings;
+using Assets.DravonexFramework.Scripts.Core.SocialPlatforms.Features.Posts.Requests;
 
 namespace Assets.Extensions.Dravonex.AndroidNative.AndroidNativeSocial.SocialProviders.Features.Posts.Requests
 {

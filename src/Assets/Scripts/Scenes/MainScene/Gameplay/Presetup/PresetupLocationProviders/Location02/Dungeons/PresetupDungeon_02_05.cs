@@ -3,7 +3,6 @@ using Assets.PriteLor.Scripts.Core.Structs;
 using Assets.Scripts.Common.Models.ServerVarSingletones.LevelsConfigs;
 using Assets.Scripts.Scenes.MainScene.Gameplay;
 using Assets.Scripts.Scenes.MainScene.Gameplay.Presetup.Locations;
-using Assets.Scripts.Scenes.MainScene.Gameplay.Spawn.BE;
 using Assets.Scripts.Scenes.MainScene.Gameplay.Spawn.Impl;
 using Assets.Scripts.Scenes.MainScene.Gameplay.Spawn.PresetupSpawns;
 

@@ -5,7 +5,6 @@ using Assets.Scripts.Scenes.MainScene.Gameplay.Spawn;
 using Assets.Scripts.Scenes.MainScene.Gameplay.Spawn.Impl;
 using Assets.Scripts.Scenes.MainScene.Gameplay.Spawn.PresetupSpawns;
 using Assets.PriteLor.Scripts.Core.Structs;
-using Assets.PriteLor.Scripts.Singletone;
 
 
 namespace Assets.Scripts.Scenes.MainScene.Gameplay.Presetup.PresetupLocationProviders.Location03.Dungeons

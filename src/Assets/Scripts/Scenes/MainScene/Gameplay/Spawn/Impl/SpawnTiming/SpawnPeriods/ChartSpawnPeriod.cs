@@ -1,5 +1,4 @@
-using Assets.PriteLor.Scripts.Core.ArgoMath.Functions;
-using Assets.Scripts.Scenes.MainScene.Common.Extensions;
+using Assets.DravonexFramework.Scripts.Core.DravonexMath.Functions;
 
 using UnityEngine;
 

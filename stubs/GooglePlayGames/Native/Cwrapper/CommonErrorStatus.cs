@@ -1,0 +1,16 @@
+// Stands in for the Google Play Games plugin's native wrapper GooglePlayGames.Native.Cwrapper.CommonErrorStatus.
+namespace GooglePlayGames.Native.Cwrapper
+{
+    internal static class CommonErrorStatus
+    {
+        /// <summary>
+        /// Status of a native response: positive values succeed, the rest fail.
+        /// </summary>
+        internal enum ResponseStatus
+        {
+            VALID = 1,
+            ERROR_INTERNAL = -1,
+            ERROR_NOT_AUTHORIZED = -2,
+        }
+    }
+}

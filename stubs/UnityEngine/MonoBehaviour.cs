@@ -1,0 +1,169 @@
+// Stands in for the Unity engine: MonoBehaviour with its messages, coroutines and Invoke.
+using System;
+using System.Collections;
+using System.Reflection;
+
+namespace UnityEngine
+{
+	public class MonoBehaviour : Behaviour
+	{
+		internal bool m_Awoken;
+		internal bool m_Started;
+		internal bool m_OnEnableCalled;
+
+		public bool useGUILayout { get; set; }
+
+		// Awake once, then OnEnable when enabled and active in the hierarchy.
+		internal void EngineActivate()
+		{
+			if (m_Destroyed)
+				return;
+			if (!m_Awoken)
+			{
+				m_Awoken = true;
+				Messages.Call(this, "Awake");
+			}
+			if (m_Enabled && !m_OnEnableCalled && !m_Destroyed && m_GameObject.activeInHierarchy)
+			{
+				m_OnEnableCalled = true;
+				Messages.Call(this, "OnEnable");
+			}
+		}
+
+		internal void EngineDeactivate(bool stopCoroutines)
+		{
+			if (m_OnEnableCalled)
+			{
+				m_OnEnableCalled = false;
+				Messages.Call(this, "OnDisable");
+			}
+			if (stopCoroutines)
+				StopAllCoroutines();
+		}
+
+		// Disabling a script calls OnDisable but leaves its coroutines running, as in Unity.
+		internal override void EnabledChanged()
+		{
+			if (m_GameObject == null || !m_GameObject.activeInHierarchy || m_Destroyed)
+				return;
+			if (m_Enabled)
+				EngineActivate();
+			else
+				EngineDeactivate(false);
+		}
+
+		internal override void MarkDestroyed()
+		{
+			base.MarkDestroyed();
+			StopAllCoroutines();
+			CancelInvoke();
+			EngineHost.Unregister(this);
+		}
+
+		internal void EngineStart()
+		{
+			m_Started = true;
+			IEnumerator routine = Messages.Call(this, "Start") as IEnumerator;
+			if (routine != null)
+				StartCoroutine(routine);
+		}
+
+		public Coroutine StartCoroutine(IEnumerator routine)
+		{
+			if (routine == null)
+				throw new NullReferenceException("routine is null");
+			if (m_GameObject == null || !m_GameObject.activeInHierarchy)
+			{
+				Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
+				return null;
+			}
+			Coroutine c = new Coroutine(this, routine);
+			EngineHost.AddCoroutine(c);
+			c.Resume();
+			return c;
+		}
+
+		public Coroutine StartCoroutine(string methodName)
+		{
+			return StartCoroutine(methodName, null);
+		}
+
+		public Coroutine StartCoroutine(string methodName, object value)
+		{
+			MethodInfo m = Messages.FindWithArgument(GetType(), methodName, value);
+			if (m == null || !typeof(IEnumerator).IsAssignableFrom(m.ReturnType))
+			{
+				Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
+				return null;
+			}
+			IEnumerator routine = (IEnumerator)Messages.Invoke(this, m, m.GetParameters().Length == 1 ? new[] { value } : null);
+			if (routine == null)
+				return null;
+			Coroutine c = StartCoroutine(routine);
+			if (c != null)
+				c.m_MethodName = methodName;
+			return c;
+		}
+
+		public void StopCoroutine(IEnumerator routine)
+		{
+			foreach (Coroutine c in EngineHost.CoroutinesOf(this))
+				if (c.m_Routine == routine)
+					c.Stop();
+		}
+
+		public void StopCoroutine(Coroutine routine)
+		{
+			if (routine != null && routine.m_Owner == this)
+				routine.Stop();
+		}
+
+		public void StopCoroutine(string methodName)
+		{
+			foreach (Coroutine c in EngineHost.CoroutinesOf(this))
+				if (c.m_MethodName == methodName)
+					c.Stop();
+		}
+
+		public void StopAllCoroutines()
+		{
+			foreach (Coroutine c in EngineHost.CoroutinesOf(this))
+				c.Stop();
+		}
+
+		public void Invoke(string methodName, float time)
+		{
+			EngineHost.AddInvoke(this, methodName, time, -1f);
+		}
+
+		public void InvokeRepeating(string methodName, float time, float repeatRate)
+		{
+			EngineHost.AddInvoke(this, methodName, time, repeatRate);
+		}
+
+		public void CancelInvoke()
+		{
+			EngineHost.CancelInvoke(this, null);
+		}
+
+		public void CancelInvoke(string methodName)
+		{
+			EngineHost.CancelInvoke(this, methodName);
+		}
+
+		public bool IsInvoking()
+		{
+			return EngineHost.IsInvoking(this, null);
+		}
+
+		public bool IsInvoking(string methodName)
+		{
+			return EngineHost.IsInvoking(this, methodName);
+		}
+
+		public static void print(object message)
+		{
+			Debug.Log(message);
+		}
+	}
+}

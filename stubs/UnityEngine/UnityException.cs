@@ -1,0 +1,27 @@
+// Stands in for the Unity engine: UnityException.
+using System;
+
+namespace UnityEngine
+{
+	public class UnityException : Exception
+	{
+		public UnityException()
+		{
+		}
+
+		public UnityException(string message) : base(message)
+		{
+		}
+
+		public UnityException(string message, Exception innerException) : base(message, innerException)
+		{
+		}
+	}
+
+	public class MissingReferenceException : Exception
+	{
+		public MissingReferenceException(string message) : base(message)
+		{
+		}
+	}
+}
