@@ -79,7 +79,7 @@ public class BarierController :MonoBehaviour
         if (!locked || force)
         {
             BarierState = BarierState == global::BarierState.Left ? global::BarierState.Right : global::BarierState.Left;
-            CreepsSoundProvider.PlaySound(BarierState == global::BarierState.Left ? SoundType.MoveLeft : SoundType.MoveRight);
+            CreepsSoundProvider.PlaySound(BarierState == global::BarierState.Left ? SoundType.BarierMoveEven : SoundType.BarierMoveOdd);
         }
     }
 

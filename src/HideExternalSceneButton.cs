@@ -7,6 +7,6 @@ public class HideExternalSceneButton : MonoBehaviour
 
     private void OnClick()
     {
-        Singleton<SceneManager>.Instance.HideExternalSceneOnForeground(sceneName);
+        Singleton<SceneManager>.Instance.HideExternalSceneOnForeground(sceneName, null);
     }
 }

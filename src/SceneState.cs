@@ -1,8 +1,9 @@
 /// <summary>
-/// A scene runs either in the background or as the active one.
+/// A scene runs either in the background or as the active one; Null is a request for no change.
 /// </summary>
 public enum SceneState
 {
     BackgroundMode,
-    ActiveMode
+    ActiveMode,
+    Null
 }

@@ -34,6 +34,7 @@ namespace UnityEngine
 		static readonly List<string> s_SceneNames = new List<string>();
 		static readonly Dictionary<string, Action> s_SceneBuilders = new Dictionary<string, Action>();
 		static readonly List<Task> s_Requests = new List<Task>();
+		static readonly List<Func<bool>> s_Pollers = new List<Func<bool>>();
 
 		static EngineHost()
 		{
@@ -138,8 +139,11 @@ namespace UnityEngine
 			Time.time += Time.deltaTime;
 			Input.NextFrame();
 			WaitForRequests();
+			foreach (Func<bool> poller in s_Pollers.ToArray())
+				if (poller())
+					s_Pollers.Remove(poller);
 
-			SceneManager.ProcessPendingLoads();
+			UnityEngine.SceneManagement.SceneManager.ProcessPendingLoads();
 			foreach (MonoBehaviour mb in s_Behaviours.ToArray())
 				if (!mb.m_Started && mb.m_Awoken && mb.isActiveAndEnabled)
 					mb.EngineStart();
@@ -237,6 +241,7 @@ namespace UnityEngine
 			s_SceneNames.Clear();
 			s_SceneBuilders.Clear();
 			s_Requests.Clear();
+			s_Pollers.Clear();
 			FrameStep = 1f / 60f;
 			QuitRequested = false;
 			Time.ResetAll();
@@ -244,7 +249,7 @@ namespace UnityEngine
 			Screen.ResetAll();
 			SystemInfo.ResetAll();
 			Application.ResetAll();
-			SceneManager.ResetAll();
+			UnityEngine.SceneManagement.SceneManager.ResetAll();
 			Resources.ClearCache();
 			PlayerPrefs.Unload();
 		}
@@ -448,6 +453,12 @@ namespace UnityEngine
 		{
 			lock (s_Requests)
 				s_Requests.Add(request);
+		}
+
+		// Checked at the start of each frame until it answers true (finished).
+		internal static void AddPoller(Func<bool> poller)
+		{
+			s_Pollers.Add(poller);
 		}
 
 		static void WaitForRequests()

@@ -32,7 +32,7 @@ namespace UnityEngine
 		{
 			this.name = name;
 			tag = "Untagged";
-			m_SceneHandle = SceneManager.ActiveSceneHandle;
+			m_SceneHandle = UnityEngine.SceneManagement.SceneManager.ActiveSceneHandle;
 			m_Transform = new Transform();
 			m_Transform.m_GameObject = this;
 			m_Components.Add(m_Transform);
@@ -63,7 +63,7 @@ namespace UnityEngine
 
 		public Scene scene
 		{
-			get { return SceneManager.GetSceneByHandle(m_SceneHandle); }
+			get { return UnityEngine.SceneManagement.SceneManager.GetSceneByHandle(m_SceneHandle); }
 		}
 
 		public bool activeSelf

@@ -115,6 +115,16 @@ namespace UnityEngine
 			return true;
 		}
 
+		public byte[] EncodeToJPG()
+		{
+			return EncodeToJPG(75);
+		}
+
+		public byte[] EncodeToJPG(int quality)
+		{
+			return JpegEncoder.Encode(m_Pixels, m_Width, m_Height, quality);
+		}
+
 		public void ReadPixels(Rect source, int destX, int destY)
 		{
 		}
@@ -315,6 +325,26 @@ namespace UnityEngine
 			foreach (ParticleSystem ps in Systems(true))
 				if (ps.m_Playing)
 					ps.m_Paused = true;
+		}
+
+		// Moves the systems to time t of their effect, leaving them paused there.
+		public void Simulate(float t)
+		{
+			Simulate(t, true, true);
+		}
+
+		public void Simulate(float t, bool withChildren)
+		{
+			Simulate(t, withChildren, true);
+		}
+
+		public void Simulate(float t, bool withChildren, bool restart)
+		{
+			foreach (ParticleSystem ps in Systems(withChildren))
+			{
+				ps.m_Playing = true;
+				ps.m_Paused = true;
+			}
 		}
 
 		public void Clear()

@@ -43,7 +43,7 @@ namespace UnityEngine
 				{
 					if (f.IsInitOnly || f.IsLiteral)
 						continue;
-					if (engine || (!f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && IsSerializable(f.FieldType)))
+					if (engine || (!f.IsDefined(typeof(NonSerializedAttribute), false) && (f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && IsSerializable(f.FieldType)))
 						fields.Add(f);
 				}
 			}
@@ -88,6 +88,8 @@ namespace UnityEngine
 				object copy;
 				return map != null && map.TryGetValue(value, out copy) ? copy : value;
 			}
+			if (value is Delegate)
+				return Remap((Delegate)value, map);
 			Type t = value.GetType();
 			if (t.IsPrimitive || t.IsEnum || value is string || (t.IsValueType && IsEngineType(t)))
 				return value;
@@ -118,6 +120,21 @@ namespace UnityEngine
 				return Skip;
 			object result = t.IsValueType ? RuntimeHelpers.GetObjectValue(value) : CreateInstance(t);
 			Copy(value, result, map, depth + 1);
+			return result;
+		}
+
+		// A listener on an object inside the copied hierarchy is moved to that object's copy.
+		static Delegate Remap(Delegate d, Dictionary<object, object> map)
+		{
+			Delegate result = null;
+			foreach (Delegate single in d.GetInvocationList())
+			{
+				object target;
+				Delegate copy = single;
+				if (single.Target != null && map != null && map.TryGetValue(single.Target, out target))
+					copy = Delegate.CreateDelegate(single.GetType(), target, single.Method);
+				result = Delegate.Combine(result, copy);
+			}
 			return result;
 		}
 
@@ -281,7 +298,11 @@ namespace UnityEngine
 
 		public static ScriptableObject ReadScriptableObject(string file, Type requested)
 		{
-			JObject json = JObject.Parse(File.ReadAllText(file));
+			return ReadScriptableObject(JObject.Parse(File.ReadAllText(file)), requested);
+		}
+
+		public static ScriptableObject ReadScriptableObject(JObject json, Type requested)
+		{
 			Type type = requested;
 			JToken typeName;
 			if (json.TryGetValue("$type", out typeName))
@@ -291,9 +312,14 @@ namespace UnityEngine
 				if (named != null && requested.IsAssignableFrom(named))
 					type = named;
 			}
+			JToken name;
+			if (json.TryGetValue("$name", out name))
+				json.Remove("$name");
 			if (!typeof(ScriptableObject).IsAssignableFrom(type) || type.IsAbstract)
 				return null;
 			ScriptableObject so = (ScriptableObject)Activator.CreateInstance(type, true);
+			if (name != null)
+				so.name = (string)name;
 			using (JsonReader reader = json.CreateReader())
 				s_Serializer.Populate(reader, so);
 			so.Wake();

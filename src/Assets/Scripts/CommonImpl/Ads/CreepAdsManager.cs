@@ -127,8 +127,8 @@ namespace Assets.Scripts.CommonImpl.Ads {
                         CreepAOP.Instance.Advice(CreepJoinPoint.ShowAds, providerType, AdsKindExt.Interstitial);
                         break;
                     case AdsKind.Rewarded:
-                        // A rewarded show that did not succeed is reported as Abort, not Rewarded.
-                        CreepAOP.Instance.Advice(CreepJoinPoint.ShowAds, providerType, success ? AdsKindExt.Rewarded : AdsKindExt.Abort);
+                        // A rewarded show that did not succeed is reported as RewardedFailed.
+                        CreepAOP.Instance.Advice(CreepJoinPoint.ShowAds, providerType, success ? AdsKindExt.RewardedComplete : AdsKindExt.RewardedFailed);
                         break;
                     case AdsKind.Banner:
                         CreepAOP.Instance.Advice(CreepJoinPoint.ShowAds, providerType, AdsKindExt.Banner);

@@ -188,9 +188,9 @@ namespace Assets.DravonexFramework.Scripts.Core.Ads
         {
             if (!providers.ContainsKey(providerType))
             {
-                // None is the expected "no provider" value, so it fails silently without a log
+                // Undefined is the expected "no provider" value, so it fails silently without a log
                 // entry.
-                if (providerType != AdsProviderType.None)
+                if (providerType != AdsProviderType.Undefined)
                 {
                     DebugController.Log(string.Format("#ads #{0} AdsManager.ShowRewardedAds(providerType = {1}) - canceled - provider not supported", providerType, providerType));
                 }
@@ -221,7 +221,7 @@ namespace Assets.DravonexFramework.Scripts.Core.Ads
         {
             if (!providers.ContainsKey(providerType))
             {
-                if (providerType != AdsProviderType.None)
+                if (providerType != AdsProviderType.Undefined)
                 {
                     DebugController.Log(string.Format("#ads #{0} AdsManager.ShowInterstitialAds(providerType = {1}) - canceled - provider not supported", providerType, providerType));
                 }
@@ -253,7 +253,7 @@ namespace Assets.DravonexFramework.Scripts.Core.Ads
         {
             if (!providers.ContainsKey(providerType))
             {
-                if (providerType != AdsProviderType.None)
+                if (providerType != AdsProviderType.Undefined)
                 {
                     DebugController.Log(string.Format("#ads #{0} AdsManager.ShowBannerAds(providerType = {1}) - canceled - provider not supported", providerType, providerType));
                 }
@@ -281,7 +281,7 @@ namespace Assets.DravonexFramework.Scripts.Core.Ads
         {
             if (!providers.ContainsKey(providerType))
             {
-                if (providerType != AdsProviderType.None)
+                if (providerType != AdsProviderType.Undefined)
                 {
                     DebugController.Log(string.Format("#ads #{0} AdsManager.HideBannerAds(providerType = {1}) - canceled - provider not supported", providerType, providerType));
                 }

@@ -7,6 +7,7 @@ using Assets.DravonexFramework.Scripts.Core.PlatformConfigurations;
 using Assets.DravonexFramework.Scripts.Core.Singletons;
 using Assets.DravonexFramework.Scripts.Core.Billing;
 using Assets.DravonexFramework.Scripts.Core.Helpers;
+using Assets.PriteLor.Scripts.Core.Helpers;
 using Assets.DravonexFramework.Scripts.Core.Billing.Items;
 using Assets.DravonexFramework.Scripts.Core.SyncCodes;
 using Assets.DravonexFramework.Scripts.Core.SyncCodes.SyncScenario;

@@ -1,4 +1,5 @@
 using System;
+using Assets.DravonexFramework.Scripts.Core.Events.Impl.GlobalEvents;
 using UnityEngine;
 
 namespace Assets.DravonexFramework.Scripts.Core.Singletons
@@ -6,7 +7,7 @@ namespace Assets.DravonexFramework.Scripts.Core.Singletons
     /// <summary>
     /// Hands the application's pause and resume on to code that isn't a MonoBehaviour:
     /// ApplicationPause is raised with true when the application is paused and with false when it
-    /// resumes.
+    /// resumes, and an ArgoAppPauseEvent carrying the same value goes to the global listeners.
     /// </summary>
     public class ArgoApp : Singleton<ArgoApp>
     {
@@ -22,6 +23,8 @@ namespace Assets.DravonexFramework.Scripts.Core.Singletons
             {
                 ApplicationPause(pause);
             }
+
+            GlobalEventManager.Instance.Raise(new ArgoAppPauseEvent(pause));
         }
     }
 }

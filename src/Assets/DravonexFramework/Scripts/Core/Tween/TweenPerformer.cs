@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Assets.DravonexFramework.Scripts.Core.Singletons;
 using Assets.DravonexFramework.Scripts.Core.SyncCodes;
 using Assets.DravonexFramework.Scripts.Core.Tween.TweenObjects;
 using UnityEngine;
@@ -7,22 +6,24 @@ using UnityEngine;
 namespace Assets.DravonexFramework.Scripts.Core.Tween
 {
     /// <summary>
-    /// Runs the tweens' coroutines, holds the ease function of every EaseType, and starts the
-    /// common tweens in one call.
+    /// Holds the ease function of every EaseType and starts the common tweens in one call.
     /// </summary>
-    public class TweenPerformer : Singleton<TweenPerformer>
+    public class TweenPerformer
     {
+        private static readonly TweenPerformer instance = new TweenPerformer();
+
         /// <summary>
         /// The ease function of each EaseType, as EaseFunctions holds them.
         /// </summary>
         public static readonly IDictionary<EaseType, EaseFunction> Ease = EaseFunctions.ByType;
 
-        protected TweenPerformer()
+        private TweenPerformer()
         {
         }
 
-        protected override void Init(GameObject root)
+        public static TweenPerformer Instance
         {
+            get { return instance; }
         }
 
         /// <summary>

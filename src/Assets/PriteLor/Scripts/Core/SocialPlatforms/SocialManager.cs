@@ -58,7 +58,7 @@ namespace Assets.PriteLor.Scripts.Core.SocialPlatforms
                         // The first registered provider becomes the main platform; later ones
                         // never replace it, so plugin order in the configuration decides the main
                         // platform.
-                        if (MainPlatformType == SocialPlatformType.None)
+                        if (MainPlatformType == SocialPlatformType.Undefined)
                         {
                             MainPlatformType = tProvider.PlatformType;
                         }
@@ -67,7 +67,7 @@ namespace Assets.PriteLor.Scripts.Core.SocialPlatforms
             }
             // With no social plugin configured, MainPlatformType stays None and only a warning is
             // logged; requests then find no provider for their platform.
-            if (MainPlatformType == SocialPlatformType.None)
+            if (MainPlatformType == SocialPlatformType.Undefined)
             {
                 DebugController.LogWarning(string.Format("HAVE NOT MAIN PROVIDER FOR {0} CONFIGURATION!!!", config.GetType()));
             }

@@ -84,7 +84,7 @@ namespace Assets.Scripts.CommonUI.Buttons.Base
             // are toggled there.
             State = !State;
             // The sound follows the new state: on after enabling, off after disabling.
-            CreepsSoundProvider.PlaySound(State ? SoundType.ButtonOn : SoundType.ButtonOff);
+            CreepsSoundProvider.PlaySound(State ? SoundType.CheckboxOn : SoundType.CheckboxOff);
             if (OnStateChange != null)
             {
                 OnStateChange();

@@ -7,10 +7,12 @@ namespace Assets.Scripts.Scenes.MainScene.Screens
         ScreenType ScreenType { get; }
         object ScreenContext { get; }
 
+        void Initialize();
+
         /// <summary>
         /// The flags decide whether showing or hiding also changes the screen stack.
         /// </summary>
-        SyncScenario GenerateShowScenario(object context, bool addToStack);
-        SyncScenario GenerateHideScenario(bool removeFromStack);
+        SyncScenario GenerateShowScenario(object context = null, bool addToStack = false);
+        SyncScenario GenerateHideScenario(bool removeFromStack = false);
     }
 }

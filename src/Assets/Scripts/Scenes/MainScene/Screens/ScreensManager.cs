@@ -23,7 +23,7 @@ namespace Assets.Scripts.Scenes.MainScene.Screens
 
         private Dictionary<ScreenType, IScreenController> screens;
 
-        private ScreenType currentScreen = ScreenType.None;
+        private ScreenType currentScreen = ScreenType.Undefined;
 
         private SyncScenario screenScenario;
 
@@ -55,8 +55,8 @@ namespace Assets.Scripts.Scenes.MainScene.Screens
 
         public void ShowScreen(ScreenType screenType, object showContext = null)
         {
-            // Re-requesting the current screen, or None, does nothing.
-            if (screenType == this.currentScreen || screenType == ScreenType.None)
+            // Re-requesting the current screen, or Undefined, does nothing.
+            if (screenType == this.currentScreen || screenType == ScreenType.Undefined)
             {
                 return;
             }

@@ -1,5 +1,6 @@
 using Assets.PriteLor.Scripts.Core.Clouds.Datas;
 using Assets.DravonexFramework.Scripts.Core.Clouds.Requests;
+using Assets.DravonexFramework.Scripts.Core.Clouds;
 
 namespace Assets.PriteLor.Scripts.Core.Clouds.Requests
 {

@@ -1,3 +1,6 @@
+using Assets.DravonexFramework.Scripts.Core.Clouds;
+using Assets.DravonexFramework.Scripts.Core.Clouds.Requests;
+
 namespace Assets.PriteLor.Scripts.Core.Clouds.Requests
 {
     /// <summary>

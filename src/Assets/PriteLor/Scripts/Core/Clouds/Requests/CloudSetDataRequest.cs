@@ -1,4 +1,6 @@
 using Assets.PriteLor.Scripts.Core.Clouds.Datas;
+using Assets.DravonexFramework.Scripts.Core.Clouds;
+using Assets.DravonexFramework.Scripts.Core.Clouds.Requests;
 
 namespace Assets.PriteLor.Scripts.Core.Clouds.Requests
 {

@@ -76,7 +76,7 @@ namespace Assets.Scripts.Scenes.MainScene.Gameplay.GameAspects
                     CreepsSoundProvider.PlaySound(SoundType.CreepHitChar);
                 }else
                 {
-                    CreepsSoundProvider.PlaySound(GameController.Instance.GameMode == GameMode.Bonus ? SoundType.CreepHitBonus : SoundType.CreepHitGood);
+                    CreepsSoundProvider.PlaySound(GameController.Instance.GameMode == GameMode.Bonus ? SoundType.CreepHitCoinBonus : SoundType.CreepHitCoin);
                 }
             }
             if(!ListHelper.IsEmpty(dangerousCreeps))

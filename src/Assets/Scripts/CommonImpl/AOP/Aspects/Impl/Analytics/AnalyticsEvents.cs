@@ -33,7 +33,7 @@ namespace Assets.Scripts.CommonImpl.AOP.Aspects.Impl.Analytics
         {
             switch (providerType)
             {
-                case AdsProviderType.Argo: return "ar";
+                case AdsProviderType.Dravonex: return "ar";
                 case AdsProviderType.GoogleAds: return "ga";
                 case AdsProviderType.Chartboost: return "ch";
                 case AdsProviderType.Vungle: return "vu";

@@ -1,4 +1,5 @@
 using Assets.DravonexFramework.Scripts.Core.SocialPlatforms;
+using Assets.DravonexFramework.Scripts.Core.SocialPlatforms.Features.Users.Requests;
 
 namespace Assets.PriteLor.Scripts.Core.SocialPlatforms.Features.Users.Requests
 {
