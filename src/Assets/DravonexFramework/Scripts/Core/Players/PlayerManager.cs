@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using Assets.DravonexFramework.Scripts.Core.Singletons;
 using Assets.DravonexFramework.Scripts.Core.SocialPlatforms;
+using DravonexFramework;
 using UnityEngine;
 
 namespace Assets.DravonexFramework.Scripts.Core.Players
@@ -12,7 +13,7 @@ namespace Assets.DravonexFramework.Scripts.Core.Players
     /// on first use from the default profile, saved when the application pauses or quits, and
     /// replaced by the profile of a social account that signs in, after the two are merged.
     /// </summary>
-    public abstract class PlayerManager<TManager, TPlayer, TPlayerData> : Singleton<TManager>
+    public abstract class PlayerManager<TManager, TPlayer, TPlayerData> : Singleton<TManager>, ILogContext
         where TManager : PlayerManager<TManager, TPlayer, TPlayerData>
         where TPlayer : class, IPlayer
         where TPlayerData : class, IPlayerData

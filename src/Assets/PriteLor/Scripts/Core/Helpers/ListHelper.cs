@@ -31,7 +31,7 @@ namespace Assets.PriteLor.Scripts.Core.Helpers
 			while(offset < bArray.Length)
 			{
 				var obj = new TFixedSizeObject();
-				obj.Deserialize(bArray, offset: offset, size: obj.Sizeof);
+				obj.Deserialize(bArray, from: offset, count: obj.Sizeof);
 				// Sizeof is read from a fresh instance, so every record of the type must have the
 				// same size.
 				offset += obj.Sizeof;

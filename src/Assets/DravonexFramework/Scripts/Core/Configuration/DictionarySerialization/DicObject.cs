@@ -10,7 +10,7 @@ namespace Assets.DravonexFramework.Scripts.Core.Configuration.DictionarySerializ
     /// </summary>
     public abstract class DicObject<TKey> : IDicObject where TKey : struct, IFormattable, IConvertible, IComparable
     {
-        protected readonly List<IDicField> fields;
+        private readonly List<IDicField> fields;
 
         protected DicObject(List<IDicField> fields)
         {

@@ -247,8 +247,8 @@ namespace Assets.Scripts.Scenes.MainScene.Gameplay.Spawn {
             if (wave.Kind == WaveKind.InvertorStart)
             {
                 // Range(1, 100) returns 1 to 99, so values 1 to 19 (about 19 in 99) pick
-                // DefaultBarier, and the rest pick File.
-                CreepInteractType creepInteractType = UnityEngine.Random.Range(1, 100) < 20 ? CreepInteractType.DefaultBarier : CreepInteractType.File;
+                // Hit, and the rest pick Pass.
+                CreepInteractType creepInteractType = UnityEngine.Random.Range(1, 100) < 20 ? CreepInteractType.Hit : CreepInteractType.Pass;
 
                 var moverType = this.moverTypeShufle.TakeItem();
                 var moverCount = this.moversCountShufle.TakeItem();
@@ -301,7 +301,7 @@ namespace Assets.Scripts.Scenes.MainScene.Gameplay.Spawn {
                     {
                         // Lines under movers are excluded, so normal creeps never spawn into a
                         // line a mover holds.
-                        int lineIndex = this.spawnLines.TakeLineIndex(this.SpawnBarierState, wave.UserAction, creepType, this.contentMovers.NotFreeLines);
+                        int lineIndex = this.spawnLines.TakeLineIndex(this.SpawnBarierState, wave.UserAction, creepType, this.contentMovers.NotFreeLines, new Collection<int>());
                         if (lineIndex == -1)
                         {
                             DebugController.LogWarning("Error! SpawnController.onSpawn() - no free lines");

@@ -267,7 +267,7 @@ namespace Assets.Scripts.Scenes.MainScene.Screens.GameOverScreen {
 
 			// A pack offer needs a non-default stock pack, the gateway left enabled on the server
 			// and at least one pack still locked.
-			var judge_not_buy_pack = Singleton<CreepPlayerManager>.Instance.CurrentPlayer.StockSkinPack == SkinPackType.Default || forbidding_gateways.Contains(GameOverSubscreenType.BuyPack) || ListHelper.IsEmpty(SkinHelper.GetLockedPacks());
+			var judge_not_buy_pack = Singleton<CreepPlayerManager>.Instance.CurrentPlayer.StockSkinPack == SkinPackType.Undefined || forbidding_gateways.Contains(GameOverSubscreenType.BuyPack) || ListHelper.IsEmpty(SkinHelper.GetLockedPacks());
 			var judge_not_try_skin = forbidding_gateways.Contains(GameOverSubscreenType.TrySkin);
 			if (judge_not_buy_pack) { this.subscreensKinds.Remove(GameOverSubscreenKind.BuyPack); }
 			if (judge_not_try_skin) { this.subscreensKinds.Remove(GameOverSubscreenKind.TrySkin); }

@@ -187,7 +187,7 @@ namespace Assets.Scripts.Scenes.MainScene.Screens.GatchaScreen
                                             // null; otherwise a random spin decides between a
                                             // locked skin (true) and a repeat of an owned one
                                             // (false).
-                                            if (GameScenario.TakeGatchaSpin() ?? gatchaSpinableItem.Spin())
+                                            if (GameScenario.TakeGatchaSpin() ?? gatchaSpinableItem.Spin(0))
                                             {
                                                 skinType = getLockedSkin();
                                             }
@@ -219,7 +219,7 @@ namespace Assets.Scripts.Scenes.MainScene.Screens.GatchaScreen
                         new ActionScenarioItem(() =>
                         {
                             SkinType skinType;
-                            if (GameScenario.TakeGatchaSpin() ?? gatchaSpinableItem.Spin())
+                            if (GameScenario.TakeGatchaSpin() ?? gatchaSpinableItem.Spin(0))
                                 skinType = getLockedSkin();
                             else
                                 skinType = getUnlockedSkin();
@@ -251,7 +251,7 @@ namespace Assets.Scripts.Scenes.MainScene.Screens.GatchaScreen
         private SkinType getUnlockedSkin()
         {
             Player player = Singleton<CreepPlayerManager>.Instance.CurrentPlayer;
-            if (ListHelper.IsEmpty<SkinType>(player.Gatcha.UnlockedSkinsShuffle))
+            if (ListHelper.IsEmpty(player.Gatcha.UnlockedSkinsShuffle))
             {
                 player.Gatcha.UnlockedSkinsShuffle = RandomHelper.ShuffleList<SkinType>(player.UnlockedSkins);
             }
@@ -259,12 +259,12 @@ namespace Assets.Scripts.Scenes.MainScene.Screens.GatchaScreen
             return ListHelper.Dequeue<SkinType>(player.Gatcha.UnlockedSkinsShuffle);
         }
         /// <summary>
-        /// Falls back to an owned skin when ExtraditeSkin returns None.
+        /// Falls back to an owned skin when ExtraditeSkin returns Undefined.
         /// </summary>
         private SkinType getLockedSkin()
         {
             SkinType lockedSkinType = gatchaSkinExtradition.ExtraditeSkin();
-            if (SkinType.None == lockedSkinType)
+            if (SkinType.Undefined == lockedSkinType)
             {
                 lockedSkinType = getUnlockedSkin();
             }

@@ -94,7 +94,7 @@ namespace Assets.Scripts.Scenes.MainScene.Screens.MissionScreen
                         });
             }
 
-            this.context = (MissionScreenContext)contextObj ?? new MissionScreenContext();
+            this.context = (MissionScreenContext)contextObj ?? new MissionScreenContext(null);
             return new SyncScenario(
                 base.GenerateShowScenario(this.context, false),
                 scenario,

@@ -70,7 +70,7 @@ namespace Assets.Scripts.Scenes.MainScene.Screens.RouletteScreen
             mainItem.transform.localRotation = Quaternion.Euler(new Vector3(0, 0, 45 * 7));
             // With the default skin the main prize becomes coins equal to the spin cost; otherwise
             // it is one skin.
-            mainItem.RouletteItem = player.ActualRouletteSkin == SkinType.Creep
+            mainItem.RouletteItem = player.ActualRouletteSkin == SkinType.Default
                 ? new RouletteItem(RouletteItemType.Coins, gameConfig.RouletteSpinCost, 0f)
                 : new RouletteItem(RouletteItemType.Skins, 1, 0f);
             this.segemts.Add(mainItem);
@@ -90,7 +90,7 @@ namespace Assets.Scripts.Scenes.MainScene.Screens.RouletteScreen
                 var skinType = player.ActualRouletteSkin;
                 var spinCost = gameConfig.RouletteSpinCost;
 
-                this.segemts[7].RouletteItem = skinType == SkinType.Creep
+                this.segemts[7].RouletteItem = skinType == SkinType.Default
                     ? new RouletteItem(RouletteItemType.Coins, spinCost, 0f)
                     : new RouletteItem(RouletteItemType.Skins, 1, 0f);
             }

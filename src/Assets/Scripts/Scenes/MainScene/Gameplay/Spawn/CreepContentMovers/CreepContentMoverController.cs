@@ -115,7 +115,7 @@ namespace Assets.Scripts.Scenes.MainScene.Gameplay.Spawn.CreepContentMovers
 
             switch (showType)
             {
-                case CreepContentMoverShowType.FromTop:
+                case CreepContentMoverShowType.FromTopLeft:
                 case CreepContentMoverShowType.FromTopRight:
                     {
                         int dir = showType == CreepContentMoverShowType.FromLeft ? 1 : -1;

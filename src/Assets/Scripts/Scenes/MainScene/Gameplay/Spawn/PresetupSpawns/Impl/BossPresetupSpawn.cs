@@ -313,7 +313,7 @@ namespace Assets.Scripts.Scenes.MainScene.Gameplay.Spawn.PresetupSpawns.Impl
                 var creepType = (CreepType)creeps[i];
                 // A None cell leaves a gap but still uses its column index i, so the layout keeps
                 // its shape.
-                if (creepType == CreepType.None) continue;
+                if (creepType == CreepType.Undefind) continue;
                 var creep = creepPool.TakeSlot(creepType);
                 creep.ShowBossCreep(i,
                                     bossWaveIndex,

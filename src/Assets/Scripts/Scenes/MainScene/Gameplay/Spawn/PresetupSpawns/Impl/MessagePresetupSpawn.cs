@@ -126,7 +126,7 @@ namespace Assets.Scripts.Scenes.MainScene.Gameplay.Spawn.PresetupSpawns.Impl
             {
                 var creepType = (CreepType)creeps[i];
                 // A None cell is skipped but still uses its column index.
-                if (creepType == CreepType.None) continue;
+                if (creepType == CreepType.Undefind) continue;
                 var creep = creepPool.TakeSlot(creepType);
                 creep.RunCreep(i,
                                waveIndex,

@@ -83,12 +83,12 @@ namespace Assets.Scripts.Scenes.MainScene.Gameplay.Presetup.PresetupLocationProv
                 {
                     new PresetupDungeonLevel
                     {
-                        // The five bosses are listed in this order; viewType and moveType values
+                        // The five bosses are listed in this order; viewType and actionType values
                         // are keys into getBossViewTypes and getBossActionTypes below. Keys 24 and
                         // 15 have shapes and 33, 34 and 35 have scripts there, while 0 and 1 are
                         // not defined in this class. The timing blocks differ only in ShowPause
                         // (5, 8.2, 8.2, 22.8), with the last boss also using a longer
-                        // FallDurationFactor of 3.5 and no wave delay. The two moveType 34/35
+                        // FallDurationFactor of 3.5 and no wave delay. The two actionType 34/35
                         // bosses share a view and timing and sit at mirrored-ish centers (-3, 2)
                         // and (4, 2).
                         BossDuration = this.bossDuration,
@@ -98,10 +98,10 @@ namespace Assets.Scripts.Scenes.MainScene.Gameplay.Presetup.PresetupLocationProv
                             new PresetupDungeonBoss
                             (
                                 viewType: 0,
-                                moveType: 33,
+                                actionType: 33,
 
-                                timing: new BossTimingSettings(),
-                                lazer: new BossLazerSettings
+                                timingSettings: new BossTimingSettings(),
+                                lazerSettings: new BossLazerSettings
                                 {
                                     MarkDuration = 0.6f,
                                     ShootDuration = 0.5f
@@ -109,88 +109,88 @@ namespace Assets.Scripts.Scenes.MainScene.Gameplay.Presetup.PresetupLocationProv
                                 showMode: ShowBossCreepMode.FlyWithNeon,
                                 hideMode: HideBossCreepMode.ExplodeDoubleAndPermanentHide,
 
-                                center: new Index2(0, 1),
-                                spawnBonus: true
+                                showShift: new Index2(0, 1),
+                                bossModeOff: true
                             ),
 
                             new PresetupDungeonBoss
                             (
                                 viewType: 24,
-                                moveType: 0,
+                                actionType: 0,
 
-                                timing: new BossTimingSettings
+                                timingSettings: new BossTimingSettings
                                 {
                                     FallDurationFactor = 2.5f,
                                     FallWaveDelay = 0.7f,
                                     ShowPause = 5f,
                                     FallCommonDelay = 0.5f
                                 },
-                                lazer: new BossLazerSettings(),
+                                lazerSettings: new BossLazerSettings(),
                                 showMode: ShowBossCreepMode.Fly,
                                 hideMode: HideBossCreepMode.Fall,
 
-                                center: new Index2(1, -8),
-                                spawnBonus: false
+                                showShift: new Index2(1, -8),
+                                bossModeOff: false
                             ),
 
                             new PresetupDungeonBoss
                             (
                                 viewType: 15,
-                                moveType: 34,
+                                actionType: 34,
 
-                                timing: new BossTimingSettings
+                                timingSettings: new BossTimingSettings
                                 {
                                     FallDurationFactor = 2.5f,
                                     FallWaveDelay = 0.7f,
                                     ShowPause = 8.2f,
                                     FallCommonDelay = 0.5f
                                 },
-                                lazer: new BossLazerSettings(),
+                                lazerSettings: new BossLazerSettings(),
                                 showMode: ShowBossCreepMode.ShowPermanentWithShrinkAndNeon,
                                 hideMode: HideBossCreepMode.ExplodeAndFall,
 
-                                center: new Index2(-3, 2),
-                                spawnBonus: false
+                                showShift: new Index2(-3, 2),
+                                bossModeOff: false
                             ),
 
                             new PresetupDungeonBoss
                             (
                                 viewType: 15,
-                                moveType: 35,
+                                actionType: 35,
 
-                                timing: new BossTimingSettings
+                                timingSettings: new BossTimingSettings
                                 {
                                     FallDurationFactor = 2.5f,
                                     FallWaveDelay = 0.7f,
                                     ShowPause = 8.2f,
                                     FallCommonDelay = 0.5f
                                 },
-                                lazer: new BossLazerSettings(),
+                                lazerSettings: new BossLazerSettings(),
                                 showMode: ShowBossCreepMode.ShowPermanentWithShrinkAndNeon,
                                 hideMode: HideBossCreepMode.ExplodeAndFall,
 
-                                center: new Index2(4, 2),
-                                spawnBonus: false
+                                showShift: new Index2(4, 2),
+                                bossModeOff: false
                             ),
 
                             new PresetupDungeonBoss
                             (
                                 viewType: 1,
-                                moveType: 0,
+                                actionType: 0,
 
-                                timing: new BossTimingSettings
+                                timingSettings: new BossTimingSettings
                                 {
                                     FallDurationFactor = 3.5f,
                                     FallWaveDelay = 0f,
                                     ShowPause = 22.8f,
                                     FallCommonDelay = 0.5f
                                 },
-                                lazer: new BossLazerSettings(),
+                                lazerSettings: new BossLazerSettings(),
                                 showMode: ShowBossCreepMode.ShowPermanent,
                                 hideMode: HideBossCreepMode.Fall,
 
-                                center: new Index2(0, 1),
-                                spawnBonus: false
+                                showShift: new Index2(0, 1),
+                                bossModeOff: false
                             )
                         },
 
@@ -210,9 +210,9 @@ namespace Assets.Scripts.Scenes.MainScene.Gameplay.Presetup.PresetupLocationProv
         }
 
         /// <summary>
-        /// Maps a moveType to the ordered list of actions that boss performs; the list order is the
+        /// Maps an actionType to the ordered list of actions that boss performs; the list order is the
         /// script order, so reordering entries changes the choreography. Keys must match the
-        /// moveType values used in getDungeon (33, 34, 35).
+        /// actionType values used in getDungeon (33, 34, 35).
         /// </summary>
         protected override Dictionary<int, List<BossLifeAction>> getBossActionTypes()
         {
@@ -340,7 +340,7 @@ namespace Assets.Scripts.Scenes.MainScene.Gameplay.Presetup.PresetupLocationProv
                         new BossShrinkLifeAction
                         (
                             shrink: false,
-                            shake: false,
+                            premanent: false,
                             delay: 0f,
                             duration: 0.5f
                         ),
@@ -394,7 +394,7 @@ namespace Assets.Scripts.Scenes.MainScene.Gameplay.Presetup.PresetupLocationProv
                         new BossShrinkLifeAction
                         (
                             shrink: false,
-                            shake: false,
+                            premanent: false,
                             delay: 0f,
                             duration: 0.5f
                         ),

@@ -92,38 +92,38 @@ namespace Assets.Scripts.Scenes.MainScene.Gameplay.Presetup.PresetupLocationProv
                             new PresetupDungeonBoss
                             (
                                 viewType: 0,
-                                moveType: 2,
+                                actionType: 2,
 
-                                timing: new BossTimingSettings(),
-                                lazer: new BossLazerSettings(),
+                                timingSettings: new BossTimingSettings(),
+                                lazerSettings: new BossLazerSettings(),
                                 showMode: ShowBossCreepMode.FlyWithNeon,
                                 hideMode: HideBossCreepMode.PermanentHide,
 
-                                center: null,
-                                spawnBonus: false
+                                showShift: null,
+                                bossModeOff: false
                             ),
 
                             new PresetupDungeonBoss
                             (
                                 (int)this.fallShape,
-                                moveType: 1,
+                                actionType: 1,
 
-                                timing: new BossTimingSettings
+                                timingSettings: new BossTimingSettings
                                 {
                                     FallDurationFactor = 2f,
                                     FallWaveDelay = 0.6f,
                                     ShowPause = 3.8f,
                                     FallCommonDelay = 0f
                                 },
-                                lazer: new BossLazerSettings
+                                lazerSettings: new BossLazerSettings
                                 {
                                     MarkDuration = 0.65f
                                 },
                                 showMode: ShowBossCreepMode.ShowPermanentWithNeon,
                                 hideMode: HideBossCreepMode.Fall,
 
-                                center: fallShapeOffset,
-                                spawnBonus: true
+                                showShift: fallShapeOffset,
+                                bossModeOff: true
                             )
                         },
 
@@ -143,7 +143,7 @@ namespace Assets.Scripts.Scenes.MainScene.Gameplay.Presetup.PresetupLocationProv
         }
 
         /// <summary>
-        /// Empty on purpose for this class: moveType 2 and 1 used above have no scripts defined
+        /// Empty on purpose for this class: actionType 2 and 1 used above have no scripts defined
         /// here, so any actions for them come from outside this class.
         /// </summary>
         protected override Dictionary<int, List<BossLifeAction>> getBossActionTypes()

@@ -8,7 +8,7 @@ namespace Assets.Scripts.Scenes.MainScene.Gameplay.Presetup.PresetupLocationProv
     using Assets.Scripts.Scenes.MainScene.Gameplay.Spawn.PresetupSpawns;
 
     /// <summary>
-    /// Provider for a dungeon with one level: a phase-0 boss and a scripted phase-6 boss. The
+    /// Provider for a dungeon with one level: a view-0 boss and a scripted view-6 boss. The
     /// config values come in through the constructor so the same script can run at different
     /// pacing.
     /// </summary>
@@ -74,9 +74,9 @@ namespace Assets.Scripts.Scenes.MainScene.Gameplay.Presetup.PresetupLocationProv
                     EndDuration = this.endDurationFactor,
                 });
 
-            // Bosses are listed in order of phaseNumber. The dictionaries below use the same
-            // numbers as keys: 10 matches the second boss's viewNumber and 6 matches its
-            // phaseNumber.
+            // Bosses are listed in order of viewType. The dictionaries below use the same
+            // numbers as keys: 10 matches the second boss's actionType and 6 matches its
+            // viewType.
             return new PresetupDungeon
             {
                 DungeonStyle = PresetupDungeonStyle.SmallBoss,
@@ -90,21 +90,21 @@ namespace Assets.Scripts.Scenes.MainScene.Gameplay.Presetup.PresetupLocationProv
                         Bosses = new List<PresetupDungeonBoss>
                         {
                             new PresetupDungeonBoss(
-                                phaseNumber: 0,
-                                viewNumber: 2,
+                                viewType: 0,
+                                actionType: 2,
                                 timingSettings: new BossTimingSettings(),
                                 lazerSettings: new BossLazerSettings(),
-                                showCreepMode: ShowBossCreepMode.FlyWithNeon,
-                                hideCreepMode: HideBossCreepMode.PermanentHide),
+                                showMode: ShowBossCreepMode.FlyWithNeon,
+                                hideMode: HideBossCreepMode.PermanentHide),
                             new PresetupDungeonBoss(
-                                phaseNumber: 6,
-                                viewNumber: 10,
+                                viewType: 6,
+                                actionType: 10,
                                 timingSettings: new BossTimingSettings(){FallDurationFactor = 2f, FallWaveDelay = 0.6f, ShowPause = 3.4f},
                                 lazerSettings: new BossLazerSettings(){MarkDuration = 0.8f},
-                                showCreepMode: ShowBossCreepMode.ShowPermanentWithNeon,
-                                hideCreepMode: HideBossCreepMode.ExplodeAndFall,
-                                shiftIndex2: new Index2(0, -2),
-                                healReset: true)
+                                showMode: ShowBossCreepMode.ShowPermanentWithNeon,
+                                hideMode: HideBossCreepMode.ExplodeAndFall,
+                                showShift: new Index2(0, -2),
+                                bossModeOff: true)
                         },
                         TotalDuration = baseDungeonConfig.TotalDuration,
                         ChartsPeriodFactor = baseDungeonConfig.ChartsPeriodFactor,
@@ -124,7 +124,7 @@ namespace Assets.Scripts.Scenes.MainScene.Gameplay.Presetup.PresetupLocationProv
 
 
         /// <summary>
-        /// Key 10 is the viewNumber of the phase-6 boss. Moves and shots alternate. The four moves
+        /// Key 10 is the actionType of the view-6 boss. Moves and shots alternate. The four moves
         /// add up to (0,-2), so the boss ends one cycle offset from where it started. Lasers fire
         /// on columns 2 to 6, inside the shape's columns. In the third volley the second shot
         /// starts at .75, so the two lasers are staggered instead of firing together.
@@ -136,26 +136,26 @@ namespace Assets.Scripts.Scenes.MainScene.Gameplay.Presetup.PresetupLocationProv
                 {
                     10, new List<BossLifeAction>
                     {
-                        new BossMoveLifeAction(index2: new Index2(0, 2), duration: 0.5f),
+                        new BossMoveLifeAction(moveType: new Index2(0, 2), duration: 0.5f),
                         new BossShootLifeAction(new List<LineShoot>
                         {
                             new LineShoot(3, 0f, .75f, .5f),
                             new LineShoot(5, 0f, .75f, .5f),
                         }),
-                        new BossMoveLifeAction(index2: new Index2(-2, 0), duration: 0.5f),
+                        new BossMoveLifeAction(moveType: new Index2(-2, 0), duration: 0.5f),
                         new BossShootLifeAction(new List<LineShoot>
                         {
                             new LineShoot(2, 0f, .75f, .5f),
                             new LineShoot(4, 0f, .75f, .5f),
                             new LineShoot(6, 0f, .75f, .5f),
                         }),
-                        new BossMoveLifeAction(index2: new Index2(0, -2), duration: 0.5f),
+                        new BossMoveLifeAction(moveType: new Index2(0, -2), duration: 0.5f),
                         new BossShootLifeAction(new List<LineShoot>
                         {
                             new LineShoot(3, 0f, .75f, 1.75f),
                             new LineShoot(5, .75f, .75f, 1f),
                         }),
-                        new BossMoveLifeAction(index2: new Index2(2, -2), duration: 0.5f),
+                        new BossMoveLifeAction(moveType: new Index2(2, -2), duration: 0.5f),
                         new BossShootLifeAction(new List<LineShoot>
                         {
                             new LineShoot(2, 0f, .75f, 1.5f),
@@ -169,7 +169,7 @@ namespace Assets.Scripts.Scenes.MainScene.Gameplay.Presetup.PresetupLocationProv
 
 
         /// <summary>
-        /// Key 6 is the phaseNumber of the scripted boss. Each row has 10 cells, and 1 marks an
+        /// Key 6 is the viewType of the scripted boss. Each row has 10 cells, and 1 marks an
         /// occupied cell. The shape fills columns 2 to 6 across 4 rows, and the laser columns in
         /// the action list stay inside that range.
         /// </summary>

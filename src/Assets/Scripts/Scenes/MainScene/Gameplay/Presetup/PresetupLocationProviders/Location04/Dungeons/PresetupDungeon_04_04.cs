@@ -8,7 +8,7 @@ namespace Assets.Scripts.Scenes.MainScene.Gameplay.Presetup.PresetupLocationProv
     using Assets.Scripts.Scenes.MainScene.Gameplay.Spawn.PresetupSpawns;
 
     /// <summary>
-    /// Provider for a dungeon with one level and three bosses in phases 0, 7 and 14. The later two
+    /// Provider for a dungeon with one level and three bosses of views 0, 7 and 14. The later two
     /// have scripted moves, lasers and shapes.
     /// </summary>
     public class PresetupDungeon_04_04 : PresetupDungeonProvider
@@ -73,7 +73,7 @@ namespace Assets.Scripts.Scenes.MainScene.Gameplay.Presetup.PresetupLocationProv
                 });
 
             // Keys in the dictionaries below line up with the bosses: actions are keyed by
-            // viewNumber (11 and 12) and shapes by phaseNumber (7 and 14). Renumbering a boss
+            // actionType (11 and 12) and shapes by viewType (7 and 14). Renumbering a boss
             // without updating the matching keys separates it from its script or shape.
             return new PresetupDungeon
             {
@@ -88,29 +88,29 @@ namespace Assets.Scripts.Scenes.MainScene.Gameplay.Presetup.PresetupLocationProv
                         Bosses = new List<PresetupDungeonBoss>
                         {
                             new PresetupDungeonBoss(
-                                phaseNumber: 0,
-                                viewNumber: 2,
+                                viewType: 0,
+                                actionType: 2,
                                 timingSettings: new BossTimingSettings(),
                                 lazerSettings: new BossLazerSettings(),
-                                showCreepMode: ShowBossCreepMode.FlyWithNeon,
-                                hideCreepMode: HideBossCreepMode.PermanentHide),
+                                showMode: ShowBossCreepMode.FlyWithNeon,
+                                hideMode: HideBossCreepMode.PermanentHide),
                             new PresetupDungeonBoss(
-                                phaseNumber: 7,
-                                viewNumber: 11,
+                                viewType: 7,
+                                actionType: 11,
                                 timingSettings: new BossTimingSettings(){FallDurationFactor = 2f, FallWaveDelay = 0.6f, ShowPause = 3.4f},
                                 lazerSettings: new BossLazerSettings(){MarkDuration = 0.8f},
-                                showCreepMode: ShowBossCreepMode.ShowPermanentWithNeon,
-                                hideCreepMode: HideBossCreepMode.ExplodeAndFall,
-                                shiftIndex2: new Index2(0, -1),
-                                healReset: true),
+                                showMode: ShowBossCreepMode.ShowPermanentWithNeon,
+                                hideMode: HideBossCreepMode.ExplodeAndFall,
+                                showShift: new Index2(0, -1),
+                                bossModeOff: true),
                             new PresetupDungeonBoss(
-                                phaseNumber: 14,
-                                viewNumber: 12,
+                                viewType: 14,
+                                actionType: 12,
                                 timingSettings: new BossTimingSettings(){FallDurationFactor = 2f, FallWaveDelay = 0.6f, ShowPause = 5.5f},
                                 lazerSettings: new BossLazerSettings(){MarkDuration = 0.8f},
-                                showCreepMode: ShowBossCreepMode.ShowPermanentWithShrinkAndNeon,
-                                hideCreepMode: HideBossCreepMode.ExplodeAndFall,
-                                shiftIndex2: new Index2(0, -2))
+                                showMode: ShowBossCreepMode.ShowPermanentWithShrinkAndNeon,
+                                hideMode: HideBossCreepMode.ExplodeAndFall,
+                                showShift: new Index2(0, -2))
                         },
                         TotalDuration = baseDungeonConfig.TotalDuration,
                         ChartsPeriodFactor = baseDungeonConfig.ChartsPeriodFactor,
@@ -135,7 +135,7 @@ namespace Assets.Scripts.Scenes.MainScene.Gameplay.Presetup.PresetupLocationProv
         /// </summary>
         protected override Dictionary<int, List<BossLifeAction>> getBossActionTypes()
         {
-            // Viewnumber 11 (phase 7) opens with a shot before any move, unlike the other scripts.
+            // Action type 11 (view 7) opens with a shot before any move, unlike the other scripts.
             // Its moves add up to (-2,-1). The two shots in a row after the (-4,0) move fire the
             // centre column first and then columns 3 and 5, with no move between them.
             return new Dictionary<int, List<BossLifeAction>>
@@ -148,10 +148,10 @@ namespace Assets.Scripts.Scenes.MainScene.Gameplay.Presetup.PresetupLocationProv
                             new LineShoot(3, 0f, .75f, .5f),
                             new LineShoot(5, 0f, .75f, .5f),
                         }),
-                        new BossMoveLifeAction(index2: new Index2(0, 2), duration: 1.5f),
-                        new BossMoveLifeAction(index2: new Index2(0, -1), duration: 0.5f),
-                        new BossMoveLifeAction(index2: new Index2(2, 0), duration: 2f),
-                        new BossMoveLifeAction(index2: new Index2(-4, 0), duration: 1.5f),
+                        new BossMoveLifeAction(moveType: new Index2(0, 2), duration: 1.5f),
+                        new BossMoveLifeAction(moveType: new Index2(0, -1), duration: 0.5f),
+                        new BossMoveLifeAction(moveType: new Index2(2, 0), duration: 2f),
+                        new BossMoveLifeAction(moveType: new Index2(-4, 0), duration: 1.5f),
                         new BossShootLifeAction(new List<LineShoot>
                         {
                             new LineShoot(4, 0f, .75f, 1f),
@@ -161,7 +161,7 @@ namespace Assets.Scripts.Scenes.MainScene.Gameplay.Presetup.PresetupLocationProv
                             new LineShoot(3, 0f, .75f, 1f),
                             new LineShoot(5, 0f, .75f, 1f),
                         }),
-                        new BossMoveLifeAction(index2: new Index2(0, -2), duration: 2.3f),
+                        new BossMoveLifeAction(moveType: new Index2(0, -2), duration: 2.3f),
                         new BossShootLifeAction(new List<LineShoot>
                         {
                             new LineShoot(2, 0f, .75f, 1.5f),
@@ -172,15 +172,15 @@ namespace Assets.Scripts.Scenes.MainScene.Gameplay.Presetup.PresetupLocationProv
                 {
                     12, new List<BossLifeAction>
                     {
-                        new BossMoveLifeAction(index2: new Index2(0, -6), duration: 1f),
-                        new BossShrinkLifeAction(shrinkAccelerate: 1f),
-                        new BossMoveLifeAction(index2: new Index2(0, 1), duration: 1f),
+                        new BossMoveLifeAction(moveType: new Index2(0, -6), duration: 1f),
+                        new BossShrinkLifeAction(duration: 1f),
+                        new BossMoveLifeAction(moveType: new Index2(0, 1), duration: 1f),
                         new BossShootLifeAction(new List<LineShoot>
                         {
                             new LineShoot(3, 0f, .75f, 1f),
                             new LineShoot(5, 0f, .75f, 1f)
                         }),
-                        new BossMoveLifeAction(index2: new Index2(2, 0), duration: 1f),
+                        new BossMoveLifeAction(moveType: new Index2(2, 0), duration: 1f),
                         new BossShootLifeAction(new List<LineShoot>
                         {
                             new LineShoot(4, 0f, .75f, 1f),

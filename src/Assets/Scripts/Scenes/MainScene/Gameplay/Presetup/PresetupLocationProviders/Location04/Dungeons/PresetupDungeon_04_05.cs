@@ -174,7 +174,7 @@ namespace Assets.Scripts.Scenes.MainScene.Gameplay.Presetup.PresetupLocationProv
                         new BossMoveLifeAction(new Index2(0, 0), 5.5f),
 
                         new BossMoveLifeAction(new Index2(0, -3), 2f),
-                        new BossShrinkLifeAction(false, false, delayOnStart: 2f),
+                        new BossShrinkLifeAction(false, false, delay: 2f),
 
                         new BossMoveLifeAction(new Index2(0, 0), 2f),
 
