@@ -115,14 +115,10 @@ namespace UnityEngine
 			return true;
 		}
 
+		// Nothing is rendered here, so there is no image to encode.
 		public byte[] EncodeToJPG()
 		{
-			return EncodeToJPG(75);
-		}
-
-		public byte[] EncodeToJPG(int quality)
-		{
-			return JpegEncoder.Encode(m_Pixels, m_Width, m_Height, quality);
+			return new byte[0];
 		}
 
 		public void ReadPixels(Rect source, int destX, int destY)

@@ -1,4 +1,4 @@
-// Stands in for the Unity engine: UnityException.
+// Stands in for the Unity engine: UnityException, MissingReferenceException and MissingComponentException.
 using System;
 
 namespace UnityEngine
@@ -21,6 +21,13 @@ namespace UnityEngine
 	public class MissingReferenceException : Exception
 	{
 		public MissingReferenceException(string message) : base(message)
+		{
+		}
+	}
+
+	public class MissingComponentException : Exception
+	{
+		public MissingComponentException(string message) : base(message)
 		{
 		}
 	}

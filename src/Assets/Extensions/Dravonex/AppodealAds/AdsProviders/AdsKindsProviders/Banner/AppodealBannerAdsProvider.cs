@@ -64,7 +64,6 @@ namespace Assets.Extensions.Dravonex.AppodealAds.AdsProviders.AdsKindsProviders.
         {
             Appodeal.hide(BannerType);
             ViewState = AdsViewState.Hidden;
-            GlobalEventManager.Instance.Raise(new AdsEvent(AdsProviderType.Appodeal, AdsKind.Banner, AdsEventType.HideComplite));
             responseCallback(true);
             return null;
         }

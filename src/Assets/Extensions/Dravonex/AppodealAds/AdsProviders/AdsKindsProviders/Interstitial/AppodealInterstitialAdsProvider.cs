@@ -66,7 +66,6 @@ namespace Assets.Extensions.Dravonex.AppodealAds.AdsProviders.AdsKindsProviders.
         {
             shown = true;
             ViewState = AdsViewState.Showing;
-            GlobalEventManager.Instance.Raise(new AdsEvent(AdsProviderType.Appodeal, AdsKind.Interstitial, AdsEventType.ShowComplite));
         }
 
         /// <summary>

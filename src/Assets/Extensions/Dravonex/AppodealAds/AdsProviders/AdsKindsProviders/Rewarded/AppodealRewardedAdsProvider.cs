@@ -67,7 +67,6 @@ namespace Assets.Extensions.Dravonex.AppodealAds.AdsProviders.AdsKindsProviders.
         public void onRewardedVideoShown()
         {
             ViewState = AdsViewState.Showing;
-            GlobalEventManager.Instance.Raise(new AdsEvent(AdsProviderType.Appodeal, AdsKind.Rewarded, AdsEventType.ShowComplite));
         }
 
         public void onRewardedVideoFinished(int amount, string name)
