@@ -44,6 +44,15 @@ namespace GooglePlayGames
         }
 
         /// <summary>
+        /// Signs the player out and forgets the scores and progress held, as on a fresh device;
+        /// the next Instance is a new platform.
+        /// </summary>
+        public static void ResetAll()
+        {
+            instance = null;
+        }
+
+        /// <summary>
         /// Makes Play Games the platform behind UnityEngine.Social.
         /// </summary>
         public static PlayGamesPlatform Activate()

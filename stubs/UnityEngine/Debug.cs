@@ -16,7 +16,7 @@ namespace UnityEngine
 	{
 		public static bool isDebugBuild
 		{
-			get { return true; }
+			get { return EngineHost.IsDebugBuild; }
 		}
 
 		public static bool developerConsoleVisible { get; set; }

@@ -114,6 +114,9 @@ namespace UnityEngine
 			set { Input.mousePosition = value; }
 		}
 
+		// Debug.isDebugBuild (true after Reset).
+		public static bool IsDebugBuild { get; set; }
+
 		public static Touch[] Touches
 		{
 			get { return Input.touches; }
@@ -244,6 +247,7 @@ namespace UnityEngine
 			s_Pollers.Clear();
 			FrameStep = 1f / 60f;
 			QuitRequested = false;
+			IsDebugBuild = true;
 			Time.ResetAll();
 			Input.ResetAll();
 			Screen.ResetAll();

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Game.Tests.Core
 {
-    public class DebugControllerTests
+    public class DebugControllerTests : IDisposable
     {
         private class CapturingLogger : IDebugLogger
         {
@@ -26,11 +26,15 @@ namespace Game.Tests.Core
         {
         }
 
-        private static CapturingLogger register(LogType level)
+        public void Dispose()
         {
             DebugController.SetAllowedLogContexts(null);
             DebugController.SetAllowedWarningContexts(null);
             DebugController.SetAllowedErrorContexts(null);
+        }
+
+        private static CapturingLogger register(LogType level)
+        {
             var logger = new CapturingLogger();
             DebugController.RegisterLogger(level, logger);
             return logger;
