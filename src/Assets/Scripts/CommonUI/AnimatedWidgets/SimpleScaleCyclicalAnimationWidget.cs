@@ -12,7 +12,7 @@ namespace Assets.Scripts.CommonUI.AnimatedWidgets
     /// </summary>
     public class SimpleScaleCyclicalAnimationWidget : MonoBehaviour
     {
-        [SerializeField] private CyclicalAnimationWidgetStateType startState = CyclicalAnimationWidgetStateType.INACTIVE;
+        [SerializeField] private CyclicalAnimationWidgetStateType startState = CyclicalAnimationWidgetStateType.ACTIVE;
         [SerializeField] private float pulseScale = 1.1f;
         [SerializeField] private float halfPeriod = 0.4f;
 
