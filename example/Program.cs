@@ -31,7 +31,7 @@ namespace Example
 				repo = Path.GetDirectoryName(repo.TrimEnd(Path.DirectorySeparatorChar));
 
 			EngineHost.PersistentDataPath = args.Length > 0 ? args[0]
-				: Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "PixelCreeps");
+				: Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "CreepsGame");
 			EngineHost.ResourcesFolder = Path.Combine(repo, "src", "Assets", "Resources");
 			EngineHost.ScreenWidth = 400;
 			EngineHost.ScreenHeight = 640;
