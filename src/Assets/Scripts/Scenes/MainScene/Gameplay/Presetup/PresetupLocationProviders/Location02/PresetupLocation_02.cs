@@ -24,7 +24,7 @@ namespace Assets.Scripts.Scenes.MainScene.Gameplay.Presetup.PresetupLocationProv
                 new PresetupDungeon_02_Simple(10f, BossViewType02.Shape2, new Index2(0, 0), 34f, 0.5f, 1.5f, 1.2f, 1.5f, 1.2f),
                 new PresetupDungeon_02_Simple(10f, BossViewType02.Shape3, new Index2(0, 0), 36f, 0.5f, 1.5f, 1.2f, 1.5f, 1.2f),
                 new PresetupDungeon_02_Simple(10f, BossViewType02.Shape4, new Index2(0, 0), 38f, 0.5f, 1.5f, 1.2f, 1.5f, 1.2f),
-                new PresetupDungeon_02_05(20f, 40f, 0.5f, 1.5f, 1.2f, 1.5f, 1.2f),
+                new PresetupDungeon_02_05(27f, 40f, 0.5f, 1.5f, 1.2f, 1.5f, 1.2f),
                 new PresetupDungeon_02_Simple(10f, BossViewType02.Shape5, new Index2(0, 0), 40f, 0.5f, 1.4f, 1.1f, 1.4f, 1.1f),
                 new PresetupDungeon_02_Simple(10f, BossViewType02.Shape6, new Index2(0, 0), 42f, 0.5f, 1.4f, 1.1f, 1.4f, 1.1f),
                 new PresetupDungeon_02_Simple(10f, BossViewType02.Shape7, new Index2(0, 0), 44f, 0.5f, 1.4f, 1.1f, 1.4f, 1.1f),
