@@ -1,5 +1,5 @@
 // Stands in for the Google Play Games plugin's GooglePlayGames.PlayGamesLeaderboard: a leaderboard
-// whose scores PlayGamesPlatform fills from the ones reported in this run.
+// whose player's score PlayGamesPlatform fills from the ones reported in this run.
 using System;
 using UnityEngine.SocialPlatforms;
 
@@ -8,16 +8,8 @@ namespace GooglePlayGames
     public class PlayGamesLeaderboard : ILeaderboard
     {
         private IScore ownScore;
-        private IScore[] loadedScores = new IScore[0];
 
         internal PlayGamesLeaderboard()
-        {
-        }
-
-        /// <summary>
-        /// Only the signed-in player's score is held, so there is nobody else to filter out.
-        /// </summary>
-        public void SetUserFilter(string[] userIDs)
         {
         }
 
@@ -26,16 +18,9 @@ namespace GooglePlayGames
             PlayGamesPlatform.Instance.LoadScores(this, callback);
         }
 
-        public bool loading
-        {
-            get { return false; }
-        }
-
         public string id { get; set; }
 
         public UserScope userScope { get; set; }
-
-        public UnityEngine.SocialPlatforms.Range range { get; set; }
 
         public TimeScope timeScope { get; set; }
 
@@ -47,25 +32,9 @@ namespace GooglePlayGames
             get { return ownScore; }
         }
 
-        public uint maxRange
-        {
-            get { return (uint)loadedScores.Length; }
-        }
-
-        public IScore[] scores
-        {
-            get { return loadedScores; }
-        }
-
-        public string title
-        {
-            get { return id; }
-        }
-
-        internal void SetScores(IScore localUserScore, IScore[] scores)
+        internal void SetScores(IScore localUserScore)
         {
             ownScore = localUserScore;
-            loadedScores = scores;
         }
     }
 }

@@ -19,27 +19,9 @@ namespace GooglePlayGames
             PlayGamesPlatform.Instance.Authenticate(this, callback);
         }
 
-        public void LoadFriends(Action<bool> callback)
-        {
-            PlayGamesPlatform.Instance.LoadFriends(this, callback);
-        }
-
-        /// <summary>
-        /// The local player has no friends on the service.
-        /// </summary>
-        public IUserProfile[] friends
-        {
-            get { return new IUserProfile[0]; }
-        }
-
         public bool authenticated
         {
             get { return signedIn; }
-        }
-
-        public bool underage
-        {
-            get { return false; }
         }
 
         public string userName
@@ -50,16 +32,6 @@ namespace GooglePlayGames
         public string id
         {
             get { return signedIn ? "local_player" : string.Empty; }
-        }
-
-        public bool isFriend
-        {
-            get { return false; }
-        }
-
-        public UserState state
-        {
-            get { return UserState.Online; }
         }
 
         public Texture2D image

@@ -1,7 +1,7 @@
 // Stands in for the Google Play Games plugin's GooglePlayGames.PlayGamesPlatform, the social platform
 // that Social.Active hands on to. No sign-in service is reached: Authenticate signs in a local
-// player, the scores and achievement progress reported are kept in memory for the run and
-// answered back from there, and the Play Games screens are only written to the log.
+// player, the scores reported are kept in memory for the run and answered back from there, and
+// the Play Games screens are only written to the log.
 using System;
 using System.Collections.Generic;
 using GooglePlayGames.BasicApi;
@@ -22,11 +22,6 @@ namespace GooglePlayGames
         /// </summary>
         private readonly Dictionary<string, PlayGamesScore> bestScores = new Dictionary<string, PlayGamesScore>();
 
-        /// <summary>
-        /// The signed-in player's progress on each achievement, in percent, keyed by achievement id.
-        /// </summary>
-        private readonly Dictionary<string, double> achievementProgress = new Dictionary<string, double>();
-
         private PlayGamesPlatform()
         {
         }
@@ -44,7 +39,7 @@ namespace GooglePlayGames
         }
 
         /// <summary>
-        /// Signs the player out and forgets the scores and progress held, as on a fresh device;
+        /// Signs the player out and forgets the scores held, as on a fresh device;
         /// the next Instance is a new platform.
         /// </summary>
         public static void ResetAll()
@@ -74,21 +69,6 @@ namespace GooglePlayGames
             callback?.Invoke(true);
         }
 
-        public void LoadUsers(string[] userIDs, Action<IUserProfile[]> callback)
-        {
-            List<IUserProfile> users = new List<IUserProfile>();
-            if (player.authenticated && userIDs != null && Array.IndexOf(userIDs, player.id) >= 0)
-            {
-                users.Add(player);
-            }
-            callback?.Invoke(users.ToArray());
-        }
-
-        public void LoadFriends(ILocalUser user, Action<bool> callback)
-        {
-            callback?.Invoke(player.authenticated);
-        }
-
         public ILeaderboard CreateLeaderboard()
         {
             return new PlayGamesLeaderboard();
@@ -111,7 +91,7 @@ namespace GooglePlayGames
             PlayGamesScore best;
             if (!bestScores.TryGetValue(board, out best) || score > best.value)
             {
-                bestScores[board] = new PlayGamesScore(board, player.id, score, 1, DateTime.Now);
+                bestScores[board] = new PlayGamesScore(board, player.id, score, 1);
             }
             callback?.Invoke(true);
         }
@@ -124,7 +104,7 @@ namespace GooglePlayGames
 
         /// <summary>
         /// Fills the leaderboard with the signed-in player's score. Before any score is reported
-        /// the player's score reads 0 with no rank, and the list is empty.
+        /// the player's score reads 0 with no rank.
         /// </summary>
         public void LoadScores(ILeaderboard board, Action<bool> callback)
         {
@@ -137,14 +117,8 @@ namespace GooglePlayGames
 
             PlayGamesLeaderboard leaderboard = (PlayGamesLeaderboard)board;
             PlayGamesScore score = getLocalUserScore(board.id);
-            leaderboard.SetScores(score ?? new PlayGamesScore(board.id, player.id, 0, 0, DateTime.Now),
-                score != null ? new IScore[] { score } : new IScore[0]);
+            leaderboard.SetScores(score ?? new PlayGamesScore(board.id, player.id, 0, 0));
             callback?.Invoke(true);
-        }
-
-        public bool GetLoading(ILeaderboard board)
-        {
-            return false;
         }
 
         public void ShowLeaderboardUI()
@@ -163,54 +137,6 @@ namespace GooglePlayGames
 
             Logger.d("ShowLeaderboardUI: " + leaderboardId);
             callback?.Invoke(UIStatus.Valid);
-        }
-
-        /// <summary>
-        /// Keeps the progress when it is higher than the one held; 100 completes the
-        /// achievement.
-        /// </summary>
-        public void ReportProgress(string achievementID, double progress, Action<bool> callback)
-        {
-            if (!player.authenticated)
-            {
-                Logger.d("ReportProgress can only be called after authentication.");
-                callback?.Invoke(false);
-                return;
-            }
-
-            Logger.d(string.Format("ReportProgress: id={0}, progress={1}", achievementID, progress));
-            double held;
-            if (!achievementProgress.TryGetValue(achievementID, out held) || progress > held)
-            {
-                achievementProgress[achievementID] = progress;
-            }
-            callback?.Invoke(true);
-        }
-
-        public void LoadAchievements(Action<IAchievement[]> callback)
-        {
-            List<IAchievement> achievements = new List<IAchievement>();
-            foreach (KeyValuePair<string, double> progress in achievementProgress)
-            {
-                PlayGamesAchievement achievement = new PlayGamesAchievement();
-                achievement.id = progress.Key;
-                achievement.percentCompleted = progress.Value;
-                achievements.Add(achievement);
-            }
-            callback?.Invoke(achievements.ToArray());
-        }
-
-        /// <summary>
-        /// No achievement descriptions are held, so the list is empty.
-        /// </summary>
-        public void LoadAchievementDescriptions(Action<IAchievementDescription[]> callback)
-        {
-            callback?.Invoke(new IAchievementDescription[0]);
-        }
-
-        public IAchievement CreateAchievement()
-        {
-            return new PlayGamesAchievement();
         }
 
         public void ShowAchievementsUI()

@@ -9,15 +9,13 @@ namespace GooglePlayGames
     {
         private readonly string playerId;
         private readonly int scoreRank;
-        private readonly DateTime reportDate;
 
-        internal PlayGamesScore(string leaderboardId, string playerId, long value, int rank, DateTime date)
+        internal PlayGamesScore(string leaderboardId, string playerId, long value, int rank)
         {
             leaderboardID = leaderboardId;
             this.playerId = playerId;
             this.value = value;
             scoreRank = rank;
-            reportDate = date;
         }
 
         public void ReportScore(Action<bool> callback)
@@ -32,16 +30,6 @@ namespace GooglePlayGames
         public string userID
         {
             get { return playerId; }
-        }
-
-        public DateTime date
-        {
-            get { return reportDate; }
-        }
-
-        public string formattedValue
-        {
-            get { return value.ToString(); }
         }
 
         /// <summary>

@@ -17,12 +17,6 @@ public class UILabel : UIWidget
         set { mText = value ?? ""; }
     }
 
-    public int fontSize
-    {
-        get { return mFontSize; }
-        set { mFontSize = value; }
-    }
-
     /// <summary>
     /// Width of the longest line and height of all lines; zero for empty text. "ab\nc" at
     /// fontSize 16 prints 32 by 32.

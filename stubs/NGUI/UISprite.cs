@@ -1,18 +1,11 @@
-// Stands in for NGUI's UISprite (NGUI is an Asset Store package that is not here): holds the atlas,
-// sprite name and fill amount; nothing is drawn.
+// Stands in for NGUI's UISprite (NGUI is an Asset Store package that is not here): holds the sprite
+// name and fill amount; nothing is drawn.
 using UnityEngine;
 
 public class UISprite : UIWidget
 {
-    [SerializeField] private UIAtlas mAtlas;
     [SerializeField] private string mSpriteName;
     [SerializeField] private float mFillAmount = 1f;
-
-    public UIAtlas atlas
-    {
-        get { return mAtlas; }
-        set { mAtlas = value; }
-    }
 
     public string spriteName
     {

@@ -70,12 +70,6 @@ public class UIWidget : UIRect
         set { mDepth = value; }
     }
 
-    public Pivot pivot
-    {
-        get { return mPivot; }
-        set { mPivot = value; }
-    }
-
     /// <summary>
     /// Where the pivot sits inside the rectangle: x 0 left to 1 right, y 0 bottom to 1 top.
     /// </summary>

@@ -31,22 +31,9 @@ namespace UnityEngine
 			return Answer<ReturnType>();
 		}
 
-		public FieldType Get<FieldType>(string fieldName)
-		{
-			return Answer<FieldType>();
-		}
-
-		public void Set<FieldType>(string fieldName, FieldType val)
-		{
-		}
-
 		public FieldType GetStatic<FieldType>(string fieldName)
 		{
 			return Answer<FieldType>();
-		}
-
-		public void SetStatic<FieldType>(string fieldName, FieldType val)
-		{
 		}
 
 		static T Answer<T>()

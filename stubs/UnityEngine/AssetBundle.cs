@@ -40,31 +40,6 @@ namespace UnityEngine
 			return m_Assets.ToArray();
 		}
 
-		public T[] LoadAllAssets<T>() where T : Object
-		{
-			List<T> result = new List<T>();
-			foreach (Object asset in m_Assets)
-				if (asset is T)
-					result.Add((T)asset);
-			return result.ToArray();
-		}
-
-		public Object LoadAsset(string name)
-		{
-			foreach (Object asset in m_Assets)
-				if (asset.name == name)
-					return asset;
-			return null;
-		}
-
-		public T LoadAsset<T>(string name) where T : Object
-		{
-			foreach (Object asset in m_Assets)
-				if (asset.name == name && asset is T)
-					return (T)asset;
-			return null;
-		}
-
 		// With true the loaded assets are destroyed too; with false they stay alive.
 		public void Unload(bool unloadAllLoadedObjects)
 		{

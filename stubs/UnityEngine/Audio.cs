@@ -11,28 +11,15 @@ namespace UnityEngine
 		}
 
 		public int samples { get; private set; }
-		public int channels { get; private set; }
 		public int frequency { get; private set; }
-		public bool loadInBackground { get; set; }
 
 		public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
 		{
 			AudioClip clip = new AudioClip();
 			clip.name = name;
 			clip.samples = lengthSamples;
-			clip.channels = channels;
 			clip.frequency = frequency;
 			return clip;
-		}
-
-		public bool LoadAudioData()
-		{
-			return true;
-		}
-
-		public bool UnloadAudioData()
-		{
-			return true;
 		}
 	}
 
@@ -66,13 +53,7 @@ namespace UnityEngine
 		}
 
 		public bool loop { get; set; }
-		public bool mute { get; set; }
 		public bool playOnAwake { get; set; }
-		public bool ignoreListenerPause { get; set; }
-		public bool ignoreListenerVolume { get; set; }
-		public int priority { get; set; }
-		public float panStereo { get; set; }
-		public float spatialBlend { get; set; }
 
 		public bool isPlaying
 		{
@@ -121,20 +102,6 @@ namespace UnityEngine
 			Play();
 		}
 
-		public void PlayDelayed(float delay)
-		{
-			Play();
-			m_StartTime += delay;
-		}
-
-		public void PlayOneShot(AudioClip clip)
-		{
-		}
-
-		public void PlayOneShot(AudioClip clip, float volumeScale)
-		{
-		}
-
 		public void Stop()
 		{
 			m_Playing = false;
@@ -157,26 +124,9 @@ namespace UnityEngine
 			m_PausedAt = -1f;
 			m_Playing = true;
 		}
-
-		public static void PlayClipAtPoint(AudioClip clip, Vector3 position)
-		{
-		}
-
-		public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume)
-		{
-		}
 	}
 
 	public sealed class AudioListener : Behaviour
 	{
-		static float s_Volume = 1f;
-
-		public static float volume
-		{
-			get { return s_Volume; }
-			set { s_Volume = value; }
-		}
-
-		public static bool pause { get; set; }
 	}
 }

@@ -23,7 +23,6 @@ namespace UnityEngine
 
 		internal readonly MonoBehaviour m_Owner;
 		internal readonly IEnumerator m_Routine;
-		internal string m_MethodName;
 		internal bool m_Done;
 		internal WaitKind m_Kind;
 		internal float m_WakeTime;
@@ -201,53 +200,14 @@ namespace UnityEngine
 		}
 	}
 
-	public sealed class WaitUntil : CustomYieldInstruction
-	{
-		readonly Func<bool> m_Predicate;
-
-		public WaitUntil(Func<bool> predicate)
-		{
-			m_Predicate = predicate;
-		}
-
-		public override bool keepWaiting
-		{
-			get { return !m_Predicate(); }
-		}
-	}
-
-	public sealed class WaitWhile : CustomYieldInstruction
-	{
-		readonly Func<bool> m_Predicate;
-
-		public WaitWhile(Func<bool> predicate)
-		{
-			m_Predicate = predicate;
-		}
-
-		public override bool keepWaiting
-		{
-			get { return m_Predicate(); }
-		}
-	}
-
 	public class AsyncOperation : YieldInstruction
 	{
 		bool m_IsDone;
-		float m_Progress;
-		Action<AsyncOperation> m_Completed;
 
 		public bool isDone
 		{
 			get { return m_IsDone; }
 		}
-
-		public float progress
-		{
-			get { return m_IsDone ? 1f : m_Progress; }
-		}
-
-		public int priority { get; set; }
 
 		public bool allowSceneActivation { get; set; }
 
@@ -256,30 +216,9 @@ namespace UnityEngine
 			allowSceneActivation = true;
 		}
 
-		public event Action<AsyncOperation> completed
-		{
-			add
-			{
-				if (m_IsDone)
-					value(this);
-				else
-					m_Completed += value;
-			}
-			remove { m_Completed -= value; }
-		}
-
-		internal void SetProgress(float value)
-		{
-			m_Progress = value;
-		}
-
 		internal void SetDone()
 		{
-			if (m_IsDone)
-				return;
 			m_IsDone = true;
-			if (m_Completed != null)
-				m_Completed(this);
 		}
 	}
 }

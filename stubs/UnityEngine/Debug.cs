@@ -19,8 +19,6 @@ namespace UnityEngine
 			get { return EngineHost.IsDebugBuild; }
 		}
 
-		public static bool developerConsoleVisible { get; set; }
-
 		public static void Log(object message)
 		{
 			Write(LogType.Log, message);
@@ -29,11 +27,6 @@ namespace UnityEngine
 		public static void Log(object message, Object context)
 		{
 			Write(LogType.Log, message);
-		}
-
-		public static void LogFormat(string format, params object[] args)
-		{
-			Write(LogType.Log, string.Format(format, args));
 		}
 
 		public static void LogWarning(object message)
@@ -46,11 +39,6 @@ namespace UnityEngine
 			Write(LogType.Warning, message);
 		}
 
-		public static void LogWarningFormat(string format, params object[] args)
-		{
-			Write(LogType.Warning, string.Format(format, args));
-		}
-
 		public static void LogError(object message)
 		{
 			Write(LogType.Error, message);
@@ -61,66 +49,11 @@ namespace UnityEngine
 			Write(LogType.Error, message);
 		}
 
-		public static void LogErrorFormat(string format, params object[] args)
-		{
-			Write(LogType.Error, string.Format(format, args));
-		}
-
 		public static void LogException(Exception exception)
 		{
 			string text = exception.GetType().Name + ": " + exception.Message;
 			Console.Error.WriteLine(text + Environment.NewLine + exception.StackTrace);
 			Application.RaiseLog(text, exception.StackTrace ?? "", LogType.Exception);
-		}
-
-		public static void LogException(Exception exception, Object context)
-		{
-			LogException(exception);
-		}
-
-		public static void LogAssertion(object message)
-		{
-			Write(LogType.Assert, message);
-		}
-
-		public static void Assert(bool condition)
-		{
-			if (!condition)
-				Write(LogType.Assert, "Assertion failed");
-		}
-
-		public static void Assert(bool condition, object message)
-		{
-			if (!condition)
-				Write(LogType.Assert, message);
-		}
-
-		public static void DrawLine(Vector3 start, Vector3 end)
-		{
-		}
-
-		public static void DrawLine(Vector3 start, Vector3 end, Color color)
-		{
-		}
-
-		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration)
-		{
-		}
-
-		public static void DrawRay(Vector3 start, Vector3 dir)
-		{
-		}
-
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color)
-		{
-		}
-
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration)
-		{
-		}
-
-		public static void Break()
-		{
 		}
 
 		static void Write(LogType type, object message)

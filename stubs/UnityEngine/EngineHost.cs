@@ -10,14 +10,6 @@ namespace UnityEngine
 {
 	public static class EngineHost
 	{
-		sealed class InvokeEntry
-		{
-			public MonoBehaviour Owner;
-			public string Method;
-			public float Time;
-			public float RepeatRate;
-		}
-
 		sealed class DestroyEntry
 		{
 			public Object Target;
@@ -28,13 +20,10 @@ namespace UnityEngine
 		static readonly List<MonoBehaviour> s_Behaviours = new List<MonoBehaviour>();
 		static readonly List<ScriptableObject> s_ScriptableObjects = new List<ScriptableObject>();
 		static readonly List<Coroutine> s_Coroutines = new List<Coroutine>();
-		static readonly List<InvokeEntry> s_Invokes = new List<InvokeEntry>();
 		static readonly List<DestroyEntry> s_Destroys = new List<DestroyEntry>();
 		static readonly Dictionary<string, GameObject> s_Prefabs = new Dictionary<string, GameObject>();
-		static readonly List<string> s_SceneNames = new List<string>();
 		static readonly Dictionary<string, Action> s_SceneBuilders = new Dictionary<string, Action>();
 		static readonly List<Task> s_Requests = new List<Task>();
-		static readonly List<Func<bool>> s_Pollers = new List<Func<bool>>();
 
 		static EngineHost()
 		{
@@ -135,16 +124,12 @@ namespace UnityEngine
 		public static void RunFrame()
 		{
 			Time.frameCount++;
-			Time.unscaledDeltaTime = FrameStep;
 			Time.unscaledTime += FrameStep;
 			Time.realtimeSinceStartup += FrameStep;
 			Time.deltaTime = Math.Min(FrameStep, Time.maximumDeltaTime) * Time.timeScale;
 			Time.time += Time.deltaTime;
 			Input.NextFrame();
 			WaitForRequests();
-			foreach (Func<bool> poller in s_Pollers.ToArray())
-				if (poller())
-					s_Pollers.Remove(poller);
 
 			UnityEngine.SceneManagement.SceneManager.ProcessPendingLoads();
 			foreach (MonoBehaviour mb in s_Behaviours.ToArray())
@@ -156,10 +141,7 @@ namespace UnityEngine
 				while (Time.fixedTime + Time.fixedDeltaTime <= Time.time)
 				{
 					Time.fixedTime += Time.fixedDeltaTime;
-					Time.fixedUnscaledTime += Time.fixedDeltaTime;
-					Time.inFixedTimeStep = true;
 					CallAll("FixedUpdate");
-					Time.inFixedTimeStep = false;
 					foreach (Coroutine c in s_Coroutines.ToArray())
 						if (!c.m_Done && c.m_Kind == Coroutine.WaitKind.FixedUpdate)
 							c.Resume();
@@ -167,7 +149,6 @@ namespace UnityEngine
 			}
 
 			CallAll("Update");
-			RunInvokes();
 			foreach (Coroutine c in s_Coroutines.ToArray())
 				if (c.ReadyAfterUpdate())
 					c.Resume();
@@ -200,7 +181,6 @@ namespace UnityEngine
 		// OnApplicationPause(paused) to every live script; pausing also saves PlayerPrefs, as on a device.
 		public static void Pause(bool paused)
 		{
-			Application.isFocused = !paused;
 			foreach (MonoBehaviour mb in LiveBehaviours())
 			{
 				MethodInfo m = Messages.FindWithArgument(mb.GetType(), "OnApplicationPause", paused);
@@ -238,13 +218,10 @@ namespace UnityEngine
 			s_Behaviours.Clear();
 			s_ScriptableObjects.Clear();
 			s_Coroutines.Clear();
-			s_Invokes.Clear();
 			s_Destroys.Clear();
 			s_Prefabs.Clear();
-			s_SceneNames.Clear();
 			s_SceneBuilders.Clear();
 			s_Requests.Clear();
-			s_Pollers.Clear();
 			FrameStep = 1f / 60f;
 			QuitRequested = false;
 			IsDebugBuild = true;
@@ -279,12 +256,9 @@ namespace UnityEngine
 			s_Prefabs[NormalizePath(path)] = prefab;
 		}
 
-		// SceneManager.LoadScene(name) runs build after destroying the objects not kept across loads;
-		// build indexes follow the order of registration.
+		// SceneManager.LoadScene(name) runs build after destroying the objects not kept across loads.
 		public static void RegisterScene(string name, Action build)
 		{
-			if (!s_SceneNames.Contains(name))
-				s_SceneNames.Add(name);
 			s_SceneBuilders[name] = build;
 		}
 
@@ -297,16 +271,6 @@ namespace UnityEngine
 		{
 			GameObject prefab;
 			return s_Prefabs.TryGetValue(NormalizePath(path), out prefab) && !prefab.m_Destroyed ? prefab : null;
-		}
-
-		internal static IEnumerable<string> PrefabPaths()
-		{
-			return new List<string>(s_Prefabs.Keys);
-		}
-
-		internal static List<string> SceneNames()
-		{
-			return s_SceneNames;
 		}
 
 		internal static Action SceneBuilder(string name)
@@ -404,36 +368,6 @@ namespace UnityEngine
 			return list;
 		}
 
-		internal static void AddInvoke(MonoBehaviour owner, string method, float delay, float repeatRate)
-		{
-			s_Invokes.Add(new InvokeEntry { Owner = owner, Method = method, Time = Time.time + delay, RepeatRate = repeatRate });
-		}
-
-		internal static void CancelInvoke(MonoBehaviour owner, string method)
-		{
-			s_Invokes.RemoveAll(e => e.Owner == owner && (method == null || e.Method == method));
-		}
-
-		internal static bool IsInvoking(MonoBehaviour owner, string method)
-		{
-			return s_Invokes.Exists(e => e.Owner == owner && (method == null || e.Method == method));
-		}
-
-		static void RunInvokes()
-		{
-			foreach (InvokeEntry e in s_Invokes.ToArray())
-			{
-				if (!s_Invokes.Contains(e) || Time.time < e.Time)
-					continue;
-				if (e.RepeatRate > 0f)
-					e.Time += e.RepeatRate;
-				else
-					s_Invokes.Remove(e);
-				if (!e.Owner.m_Destroyed)
-					Messages.Call(e.Owner, e.Method);
-			}
-		}
-
 		internal static void ScheduleDestroy(Object target, float delay)
 		{
 			s_Destroys.Add(new DestroyEntry { Target = target, Time = Time.time + delay });
@@ -457,12 +391,6 @@ namespace UnityEngine
 		{
 			lock (s_Requests)
 				s_Requests.Add(request);
-		}
-
-		// Checked at the start of each frame until it answers true (finished).
-		internal static void AddPoller(Func<bool> poller)
-		{
-			s_Pollers.Add(poller);
 		}
 
 		static void WaitForRequests()

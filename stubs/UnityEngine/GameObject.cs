@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
-using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
@@ -39,12 +38,6 @@ namespace UnityEngine
 			EngineHost.Register(this);
 		}
 
-		public GameObject(string name, params Type[] components) : this(name)
-		{
-			foreach (Type t in components)
-				AddComponent(t);
-		}
-
 		public Transform transform
 		{
 			get { return m_Transform; }
@@ -61,21 +54,9 @@ namespace UnityEngine
 
 		public bool isStatic { get; set; }
 
-		public Scene scene
-		{
-			get { return UnityEngine.SceneManagement.SceneManager.GetSceneByHandle(m_SceneHandle); }
-		}
-
 		public bool activeSelf
 		{
 			get { return m_ActiveSelf; }
-		}
-
-		[Obsolete("GameObject.active is obsolete. Use GameObject.SetActive(), GameObject.activeSelf or GameObject.activeInHierarchy.")]
-		public bool active
-		{
-			get { return activeInHierarchy; }
-			set { SetActive(value); }
 		}
 
 		// Active itself and all its parents, ignoring whether the root is a template.
@@ -127,13 +108,6 @@ namespace UnityEngine
 			bool now = activeInHierarchy;
 			if (was != now)
 				ActivationChanged(now);
-		}
-
-		[Obsolete("gameObject.SetActiveRecursively() is obsolete. Use GameObject.SetActive(), which is now inherited by children.")]
-		public void SetActiveRecursively(bool state)
-		{
-			foreach (GameObject go in Hierarchy())
-				go.SetActive(state);
 		}
 
 		internal void ActivationChanged(bool nowActive)
@@ -194,12 +168,6 @@ namespace UnityEngine
 		{
 			if (componentType == typeof(Transform) || componentType.IsAbstract || !typeof(Component).IsAssignableFrom(componentType))
 				throw new ArgumentException("Can't add component of type " + componentType + " to " + name);
-			foreach (RequireComponent req in componentType.GetCustomAttributes(typeof(RequireComponent), true))
-			{
-				foreach (Type needed in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
-					if (needed != null && needed != typeof(Transform) && GetComponent(needed) == null)
-						AddComponent(needed);
-			}
 			Component c = (Component)Activator.CreateInstance(componentType, true);
 			c.m_GameObject = this;
 			m_Components.Add(c);
@@ -224,20 +192,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in m_Components)
-				if (!c.m_Destroyed && (c.GetType().Name == type || c.GetType().FullName == type))
-					return c;
-			return null;
-		}
-
-		public bool TryGetComponent<T>(out T component)
-		{
-			component = GetComponent<T>();
-			return component != null;
-		}
-
 		public T[] GetComponents<T>()
 		{
 			List<T> list = new List<T>();
@@ -253,37 +207,6 @@ namespace UnityEngine
 					results.Add((T)(object)c);
 		}
 
-		public Component[] GetComponents(Type type)
-		{
-			List<Component> list = new List<Component>();
-			foreach (Component c in m_Components)
-				if (!c.m_Destroyed && type.IsInstanceOfType(c))
-					list.Add(c);
-			return list.ToArray();
-		}
-
-		public T GetComponentInChildren<T>()
-		{
-			return GetComponentInChildren<T>(false);
-		}
-
-		public T GetComponentInChildren<T>(bool includeInactive)
-		{
-			T[] all = GetComponentsInChildren<T>(includeInactive);
-			return all.Length > 0 ? all[0] : default(T);
-		}
-
-		public Component GetComponentInChildren(Type type)
-		{
-			return GetComponentInChildren(type, false);
-		}
-
-		public Component GetComponentInChildren(Type type, bool includeInactive)
-		{
-			Component[] all = GetComponentsInChildren(type, includeInactive);
-			return all.Length > 0 ? all[0] : null;
-		}
-
 		public T[] GetComponentsInChildren<T>()
 		{
 			return GetComponentsInChildren<T>(false);
@@ -294,11 +217,6 @@ namespace UnityEngine
 			List<T> list = new List<T>();
 			GetComponentsInChildren(includeInactive, list);
 			return list.ToArray();
-		}
-
-		public void GetComponentsInChildren<T>(List<T> results)
-		{
-			GetComponentsInChildren(false, results);
 		}
 
 		public void GetComponentsInChildren<T>(bool includeInactive, List<T> results)
@@ -312,63 +230,6 @@ namespace UnityEngine
 					if (!c.m_Destroyed && c is T)
 						results.Add((T)(object)c);
 			}
-		}
-
-		public Component[] GetComponentsInChildren(Type type)
-		{
-			return GetComponentsInChildren(type, false);
-		}
-
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive)
-		{
-			List<Component> list = new List<Component>();
-			foreach (GameObject go in Hierarchy())
-			{
-				if (!includeInactive && !go.ActiveChain)
-					continue;
-				foreach (Component c in go.m_Components)
-					if (!c.m_Destroyed && type.IsInstanceOfType(c))
-						list.Add(c);
-			}
-			return list.ToArray();
-		}
-
-		public T GetComponentInParent<T>()
-		{
-			T[] all = GetComponentsInParent<T>(false);
-			return all.Length > 0 ? all[0] : default(T);
-		}
-
-		public Component GetComponentInParent(Type type)
-		{
-			for (Transform t = m_Transform; t != null; t = t.m_Parent)
-			{
-				if (!t.m_GameObject.ActiveChain)
-					continue;
-				Component c = t.m_GameObject.GetComponent(type);
-				if (c != null)
-					return c;
-			}
-			return null;
-		}
-
-		public T[] GetComponentsInParent<T>()
-		{
-			return GetComponentsInParent<T>(false);
-		}
-
-		public T[] GetComponentsInParent<T>(bool includeInactive)
-		{
-			List<T> list = new List<T>();
-			for (Transform t = m_Transform; t != null; t = t.m_Parent)
-			{
-				if (!includeInactive && !t.m_GameObject.ActiveChain)
-					continue;
-				foreach (Component c in t.m_GameObject.m_Components)
-					if (!c.m_Destroyed && c is T)
-						list.Add((T)(object)c);
-			}
-			return list.ToArray();
 		}
 
 		public void SendMessage(string methodName)
@@ -393,55 +254,6 @@ namespace UnityEngine
 			bool received = Deliver(methodName, value);
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
-		}
-
-		public void BroadcastMessage(string methodName)
-		{
-			BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver);
-		}
-
-		public void BroadcastMessage(string methodName, object parameter)
-		{
-			BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver);
-		}
-
-		public void BroadcastMessage(string methodName, SendMessageOptions options)
-		{
-			BroadcastMessage(methodName, null, options);
-		}
-
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-		{
-			bool received = false;
-			foreach (GameObject go in Hierarchy())
-				if (go.activeInHierarchy)
-					received |= go.Deliver(methodName, parameter);
-			if (!received && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
-		}
-
-		public void SendMessageUpwards(string methodName)
-		{
-			SendMessageUpwards(methodName, null, SendMessageOptions.RequireReceiver);
-		}
-
-		public void SendMessageUpwards(string methodName, object value)
-		{
-			SendMessageUpwards(methodName, value, SendMessageOptions.RequireReceiver);
-		}
-
-		public void SendMessageUpwards(string methodName, SendMessageOptions options)
-		{
-			SendMessageUpwards(methodName, null, options);
-		}
-
-		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
-		{
-			bool received = false;
-			for (Transform t = m_Transform; t != null; t = t.m_Parent)
-				received |= t.m_GameObject.Deliver(methodName, value);
-			if (!received && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("SendMessageUpwards " + methodName + " has no receiver!");
 		}
 
 		bool Deliver(string methodName, object value)
@@ -513,11 +325,6 @@ namespace UnityEngine
 				if (go.name == name && go.activeInHierarchy)
 					return go;
 			return null;
-		}
-
-		public static GameObject FindWithTag(string tag)
-		{
-			return FindGameObjectWithTag(tag);
 		}
 
 		public static GameObject FindGameObjectWithTag(string tag)

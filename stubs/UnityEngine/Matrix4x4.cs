@@ -12,14 +12,6 @@ namespace UnityEngine
 		public float m02, m12, m22, m32;
 		public float m03, m13, m23, m33;
 
-		public Matrix4x4(Vector4 column0, Vector4 column1, Vector4 column2, Vector4 column3)
-		{
-			m00 = column0.x; m10 = column0.y; m20 = column0.z; m30 = column0.w;
-			m01 = column1.x; m11 = column1.y; m21 = column1.z; m31 = column1.w;
-			m02 = column2.x; m12 = column2.y; m22 = column2.z; m32 = column2.w;
-			m03 = column3.x; m13 = column3.y; m23 = column3.z; m33 = column3.w;
-		}
-
 		public float this[int row, int column]
 		{
 			get { return this[row + column * 4]; }
@@ -96,39 +88,12 @@ namespace UnityEngine
 			return new Vector4(this[0, index], this[1, index], this[2, index], this[3, index]);
 		}
 
-		public Vector4 GetRow(int index)
-		{
-			return new Vector4(this[index, 0], this[index, 1], this[index, 2], this[index, 3]);
-		}
-
 		public void SetColumn(int index, Vector4 column)
 		{
 			this[0, index] = column.x;
 			this[1, index] = column.y;
 			this[2, index] = column.z;
 			this[3, index] = column.w;
-		}
-
-		public void SetRow(int index, Vector4 row)
-		{
-			this[index, 0] = row.x;
-			this[index, 1] = row.y;
-			this[index, 2] = row.z;
-			this[index, 3] = row.w;
-		}
-
-		public Vector3 MultiplyPoint(Vector3 point)
-		{
-			Vector3 res;
-			res.x = m00 * point.x + m01 * point.y + m02 * point.z + m03;
-			res.y = m10 * point.x + m11 * point.y + m12 * point.z + m13;
-			res.z = m20 * point.x + m21 * point.y + m22 * point.z + m23;
-			float w = m30 * point.x + m31 * point.y + m32 * point.z + m33;
-			w = 1f / w;
-			res.x *= w;
-			res.y *= w;
-			res.z *= w;
-			return res;
 		}
 
 		public Vector3 MultiplyPoint3x4(Vector3 point)
@@ -161,26 +126,6 @@ namespace UnityEngine
 					res[r, c] = sum;
 				}
 			return res;
-		}
-
-		public static Vector4 operator *(Matrix4x4 lhs, Vector4 vector)
-		{
-			Vector4 res;
-			res.x = lhs.m00 * vector.x + lhs.m01 * vector.y + lhs.m02 * vector.z + lhs.m03 * vector.w;
-			res.y = lhs.m10 * vector.x + lhs.m11 * vector.y + lhs.m12 * vector.z + lhs.m13 * vector.w;
-			res.z = lhs.m20 * vector.x + lhs.m21 * vector.y + lhs.m22 * vector.z + lhs.m23 * vector.w;
-			res.w = lhs.m30 * vector.x + lhs.m31 * vector.y + lhs.m32 * vector.z + lhs.m33 * vector.w;
-			return res;
-		}
-
-		public static bool operator ==(Matrix4x4 lhs, Matrix4x4 rhs)
-		{
-			return lhs.Equals(rhs);
-		}
-
-		public static bool operator !=(Matrix4x4 lhs, Matrix4x4 rhs)
-		{
-			return !lhs.Equals(rhs);
 		}
 
 		public static Matrix4x4 Translate(Vector3 vector)
@@ -224,14 +169,6 @@ namespace UnityEngine
 			this = TRS(pos, q, s);
 		}
 
-		public Vector3 lossyScale
-		{
-			get
-			{
-				return new Vector3(((Vector3)GetColumn(0)).magnitude, ((Vector3)GetColumn(1)).magnitude, ((Vector3)GetColumn(2)).magnitude);
-			}
-		}
-
 		// The rotation part, with the scale taken out of the columns.
 		public Quaternion rotation
 		{
@@ -266,23 +203,6 @@ namespace UnityEngine
 			}
 		}
 
-		public Matrix4x4 transpose
-		{
-			get
-			{
-				Matrix4x4 res = new Matrix4x4();
-				for (int r = 0; r < 4; r++)
-					for (int c = 0; c < 4; c++)
-						res[r, c] = this[c, r];
-				return res;
-			}
-		}
-
-		public static Matrix4x4 Transpose(Matrix4x4 m)
-		{
-			return m.transpose;
-		}
-
 		public float determinant
 		{
 			get
@@ -292,11 +212,6 @@ namespace UnityEngine
 					det += this[0, c] * Cofactor(0, c);
 				return det;
 			}
-		}
-
-		public bool isIdentity
-		{
-			get { return this == identity; }
 		}
 
 		public Matrix4x4 inverse
@@ -312,11 +227,6 @@ namespace UnityEngine
 						res[c, r] = Cofactor(r, c) / det;
 				return res;
 			}
-		}
-
-		public static Matrix4x4 Inverse(Matrix4x4 m)
-		{
-			return m.inverse;
 		}
 
 		float Cofactor(int row, int column)

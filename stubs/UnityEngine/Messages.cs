@@ -63,11 +63,6 @@ namespace UnityEngine
 			return m == null ? null : Invoke(target, m, null);
 		}
 
-		public static bool Has(object target, string name)
-		{
-			return Find(target.GetType(), name) != null;
-		}
-
 		// As in Unity, an exception in a script message is logged and the frame goes on.
 		public static object Invoke(object target, MethodInfo m, object[] args)
 		{

@@ -1,7 +1,6 @@
-// Stands in for the Unity engine: MonoBehaviour with its messages, coroutines and Invoke.
+// Stands in for the Unity engine: MonoBehaviour with its messages and coroutines.
 using System;
 using System.Collections;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -10,8 +9,6 @@ namespace UnityEngine
 		internal bool m_Awoken;
 		internal bool m_Started;
 		internal bool m_OnEnableCalled;
-
-		public bool useGUILayout { get; set; }
 
 		// Awake once, then OnEnable when enabled and active in the hierarchy.
 		internal void EngineActivate()
@@ -56,7 +53,6 @@ namespace UnityEngine
 		{
 			base.MarkDestroyed();
 			StopAllCoroutines();
-			CancelInvoke();
 			EngineHost.Unregister(this);
 		}
 
@@ -83,28 +79,6 @@ namespace UnityEngine
 			return c;
 		}
 
-		public Coroutine StartCoroutine(string methodName)
-		{
-			return StartCoroutine(methodName, null);
-		}
-
-		public Coroutine StartCoroutine(string methodName, object value)
-		{
-			MethodInfo m = Messages.FindWithArgument(GetType(), methodName, value);
-			if (m == null || !typeof(IEnumerator).IsAssignableFrom(m.ReturnType))
-			{
-				Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
-				return null;
-			}
-			IEnumerator routine = (IEnumerator)Messages.Invoke(this, m, m.GetParameters().Length == 1 ? new[] { value } : null);
-			if (routine == null)
-				return null;
-			Coroutine c = StartCoroutine(routine);
-			if (c != null)
-				c.m_MethodName = methodName;
-			return c;
-		}
-
 		public void StopCoroutine(IEnumerator routine)
 		{
 			foreach (Coroutine c in EngineHost.CoroutinesOf(this))
@@ -112,58 +86,10 @@ namespace UnityEngine
 					c.Stop();
 		}
 
-		public void StopCoroutine(Coroutine routine)
-		{
-			if (routine != null && routine.m_Owner == this)
-				routine.Stop();
-		}
-
-		public void StopCoroutine(string methodName)
-		{
-			foreach (Coroutine c in EngineHost.CoroutinesOf(this))
-				if (c.m_MethodName == methodName)
-					c.Stop();
-		}
-
 		public void StopAllCoroutines()
 		{
 			foreach (Coroutine c in EngineHost.CoroutinesOf(this))
 				c.Stop();
-		}
-
-		public void Invoke(string methodName, float time)
-		{
-			EngineHost.AddInvoke(this, methodName, time, -1f);
-		}
-
-		public void InvokeRepeating(string methodName, float time, float repeatRate)
-		{
-			EngineHost.AddInvoke(this, methodName, time, repeatRate);
-		}
-
-		public void CancelInvoke()
-		{
-			EngineHost.CancelInvoke(this, null);
-		}
-
-		public void CancelInvoke(string methodName)
-		{
-			EngineHost.CancelInvoke(this, methodName);
-		}
-
-		public bool IsInvoking()
-		{
-			return EngineHost.IsInvoking(this, null);
-		}
-
-		public bool IsInvoking(string methodName)
-		{
-			return EngineHost.IsInvoking(this, methodName);
-		}
-
-		public static void print(object message)
-		{
-			Debug.Log(message);
 		}
 	}
 }

@@ -14,23 +14,6 @@ namespace UnityEngine
 			m_Direction = direction.normalized;
 		}
 
-		public Vector3 origin
-		{
-			get { return m_Origin; }
-			set { m_Origin = value; }
-		}
-
-		public Vector3 direction
-		{
-			get { return m_Direction; }
-			set { m_Direction = value.normalized; }
-		}
-
-		public Vector3 GetPoint(float distance)
-		{
-			return m_Origin + m_Direction * distance;
-		}
-
 		public override string ToString()
 		{
 			return string.Format("Origin: {0}, Dir: {1}", m_Origin, m_Direction);
@@ -40,28 +23,10 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider { get; set; }
-		public Vector3 point { get; set; }
-		public Vector3 normal { get; set; }
-		public float distance { get; set; }
-
-		public Transform transform
-		{
-			get { return collider == null ? null : collider.transform; }
-		}
 	}
 
 	public class Collider : Component
 	{
-		bool m_Enabled = true;
-
-		public bool enabled
-		{
-			get { return m_Enabled; }
-			set { m_Enabled = value; }
-		}
-
-		public bool isTrigger { get; set; }
-
 		public virtual Bounds bounds
 		{
 			get { return new Bounds(transform.position, Vector3.zero); }
@@ -103,21 +68,8 @@ namespace UnityEngine
 
 	public class Physics
 	{
-		public const int DefaultRaycastLayers = -5;
-		public const int AllLayers = -1;
-
 		// No physics scene here: nothing is hit.
-		public static RaycastHit[] RaycastAll(Ray ray)
-		{
-			return new RaycastHit[0];
-		}
-
 		public static RaycastHit[] RaycastAll(Ray ray, float maxDistance)
-		{
-			return new RaycastHit[0];
-		}
-
-		public static RaycastHit[] RaycastAll(Ray ray, float maxDistance, int layerMask)
 		{
 			return new RaycastHit[0];
 		}

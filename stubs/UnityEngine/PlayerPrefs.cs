@@ -6,13 +6,6 @@ using Newtonsoft.Json.Linq;
 
 namespace UnityEngine
 {
-	public class PlayerPrefsException : System.Exception
-	{
-		public PlayerPrefsException(string error) : base(error)
-		{
-		}
-	}
-
 	// Read from the file on first use; written by Save(), when the application pauses and when it quits.
 	public class PlayerPrefs
 	{
@@ -59,41 +52,9 @@ namespace UnityEngine
 			s_Values = null;
 		}
 
-		public static void SetInt(string key, int value)
-		{
-			Values[key] = value;
-		}
-
-		public static void SetFloat(string key, float value)
-		{
-			Values[key] = value;
-		}
-
 		public static void SetString(string key, string value)
 		{
 			Values[key] = value ?? "";
-		}
-
-		public static int GetInt(string key, int defaultValue)
-		{
-			object value;
-			return Values.TryGetValue(key, out value) && value is int ? (int)value : defaultValue;
-		}
-
-		public static int GetInt(string key)
-		{
-			return GetInt(key, 0);
-		}
-
-		public static float GetFloat(string key, float defaultValue)
-		{
-			object value;
-			return Values.TryGetValue(key, out value) && value is float ? (float)value : defaultValue;
-		}
-
-		public static float GetFloat(string key)
-		{
-			return GetFloat(key, 0f);
 		}
 
 		public static string GetString(string key, string defaultValue)
@@ -110,16 +71,6 @@ namespace UnityEngine
 		public static bool HasKey(string key)
 		{
 			return Values.ContainsKey(key);
-		}
-
-		public static void DeleteKey(string key)
-		{
-			Values.Remove(key);
-		}
-
-		public static void DeleteAll()
-		{
-			Values.Clear();
 		}
 
 		public static void Save()

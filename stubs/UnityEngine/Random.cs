@@ -10,16 +10,6 @@ namespace UnityEngine
 			s_Random = new System.Random(seed);
 		}
 
-		public static int seed
-		{
-			set { InitState(value); }
-		}
-
-		public static float value
-		{
-			get { return (float)s_Random.NextDouble(); }
-		}
-
 		// Both ends included.
 		public static float Range(float min, float max)
 		{
@@ -32,42 +22,6 @@ namespace UnityEngine
 			if (max <= min)
 				return min;
 			return s_Random.Next(min, max);
-		}
-
-		public static Vector2 insideUnitCircle
-		{
-			get
-			{
-				float angle = Range(0f, Mathf.PI * 2f);
-				float radius = Mathf.Sqrt(value);
-				return new Vector2(Mathf.Cos(angle) * radius, Mathf.Sin(angle) * radius);
-			}
-		}
-
-		public static Vector3 onUnitSphere
-		{
-			get
-			{
-				float z = Range(-1f, 1f);
-				float angle = Range(0f, Mathf.PI * 2f);
-				float r = Mathf.Sqrt(1f - z * z);
-				return new Vector3(r * Mathf.Cos(angle), r * Mathf.Sin(angle), z);
-			}
-		}
-
-		public static Vector3 insideUnitSphere
-		{
-			get { return onUnitSphere * Mathf.Pow(value, 1f / 3f); }
-		}
-
-		public static Quaternion rotation
-		{
-			get { return Quaternion.Euler(Range(0f, 360f), Range(0f, 360f), Range(0f, 360f)); }
-		}
-
-		public static Color ColorHSV()
-		{
-			return Color.HSVToRGB(value, value, value);
 		}
 	}
 }

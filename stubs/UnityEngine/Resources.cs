@@ -10,13 +10,8 @@ namespace UnityEngine
 	{
 		readonly byte[] m_Bytes;
 
-		public TextAsset() : this("")
+		public TextAsset() : this(new byte[0])
 		{
-		}
-
-		public TextAsset(string text)
-		{
-			m_Bytes = Encoding.UTF8.GetBytes(text ?? "");
 		}
 
 		internal TextAsset(byte[] bytes)
@@ -37,16 +32,6 @@ namespace UnityEngine
 		public override string ToString()
 		{
 			return text;
-		}
-	}
-
-	public class ResourceRequest : AsyncOperation
-	{
-		internal Object m_Asset;
-
-		public Object asset
-		{
-			get { return m_Asset; }
 		}
 	}
 
@@ -123,76 +108,6 @@ namespace UnityEngine
 					if (File.Exists(basePath + ext))
 						return new TextAsset(File.ReadAllBytes(basePath + ext)) { name = name };
 			return null;
-		}
-
-		public static T[] LoadAll<T>(string path) where T : Object
-		{
-			Object[] all = LoadAll(path, typeof(T));
-			T[] result = new T[all.Length];
-			for (int i = 0; i < all.Length; i++)
-				result[i] = (T)all[i];
-			return result;
-		}
-
-		public static Object[] LoadAll(string path)
-		{
-			return LoadAll(path, typeof(Object));
-		}
-
-		// Every asset of the type in the folder (and its subfolders).
-		public static Object[] LoadAll(string path, Type systemTypeInstance)
-		{
-			path = (path ?? "").Replace('\\', '/').Trim('/');
-			List<Object> result = new List<Object>();
-			HashSet<string> seen = new HashSet<string>();
-			foreach (string prefabPath in EngineHost.PrefabPaths())
-				if (path.Length == 0 || prefabPath.StartsWith(path + "/"))
-				{
-					Object o = Load(prefabPath, systemTypeInstance);
-					if (o != null)
-						result.Add(o);
-				}
-			string folder = EngineHost.ResourcesFolder;
-			string dir = string.IsNullOrEmpty(folder) ? null : Path.Combine(folder, path);
-			if (dir != null && Directory.Exists(dir))
-			{
-				foreach (string file in Directory.GetFiles(dir, "*", SearchOption.AllDirectories))
-				{
-					string rel = Path.GetRelativePath(folder, file).Replace('\\', '/');
-					if (rel.EndsWith(".asset.json"))
-						rel = rel.Substring(0, rel.Length - ".asset.json".Length);
-					else
-						rel = rel.Substring(0, rel.Length - Path.GetExtension(rel).Length);
-					if (!seen.Add(rel))
-						continue;
-					Object o = Load(rel, systemTypeInstance);
-					if (o != null)
-						result.Add(o);
-				}
-			}
-			return result.ToArray();
-		}
-
-		public static ResourceRequest LoadAsync(string path)
-		{
-			return LoadAsync(path, typeof(Object));
-		}
-
-		public static ResourceRequest LoadAsync<T>(string path) where T : Object
-		{
-			return LoadAsync(path, typeof(T));
-		}
-
-		public static ResourceRequest LoadAsync(string path, Type type)
-		{
-			ResourceRequest request = new ResourceRequest();
-			request.m_Asset = Load(path, type);
-			request.SetDone();
-			return request;
-		}
-
-		public static void UnloadAsset(Object assetToUnload)
-		{
 		}
 
 		public static AsyncOperation UnloadUnusedAssets()

@@ -4,77 +4,27 @@ using UnityEngine.SocialPlatforms;
 
 namespace UnityEngine.SocialPlatforms
 {
-	public enum UserState
-	{
-		Online = 0,
-		OnlineAndAway = 1,
-		OnlineAndBusy = 2,
-		Offline = 3,
-		Playing = 4
-	}
-
 	public enum UserScope
 	{
-		Global = 0,
-		FriendsOnly = 1
+		Global = 0
 	}
 
 	public enum TimeScope
 	{
-		Today = 0,
-		Week = 1,
 		AllTime = 2
-	}
-
-	public struct Range
-	{
-		public int from;
-		public int count;
-
-		public Range(int fromValue, int valueCount)
-		{
-			from = fromValue;
-			count = valueCount;
-		}
 	}
 
 	public interface IUserProfile
 	{
 		string userName { get; }
 		string id { get; }
-		bool isFriend { get; }
-		UserState state { get; }
 		Texture2D image { get; }
 	}
 
 	public interface ILocalUser : IUserProfile
 	{
 		void Authenticate(Action<bool> callback);
-		void LoadFriends(Action<bool> callback);
-		IUserProfile[] friends { get; }
 		bool authenticated { get; }
-		bool underage { get; }
-	}
-
-	public interface IAchievementDescription
-	{
-		string id { get; set; }
-		string title { get; }
-		Texture2D image { get; }
-		string achievedDescription { get; }
-		string unachievedDescription { get; }
-		bool hidden { get; }
-		int points { get; }
-	}
-
-	public interface IAchievement
-	{
-		void ReportProgress(Action<bool> callback);
-		string id { get; set; }
-		double percentCompleted { get; set; }
-		bool completed { get; }
-		bool hidden { get; }
-		DateTime lastReportedDate { get; }
 	}
 
 	public interface IScore
@@ -82,44 +32,25 @@ namespace UnityEngine.SocialPlatforms
 		void ReportScore(Action<bool> callback);
 		string leaderboardID { get; set; }
 		long value { get; set; }
-		DateTime date { get; }
-		string formattedValue { get; }
 		string userID { get; }
 		int rank { get; }
 	}
 
 	public interface ILeaderboard
 	{
-		void SetUserFilter(string[] userIDs);
 		void LoadScores(Action<bool> callback);
-		bool loading { get; }
 		string id { get; set; }
 		UserScope userScope { get; set; }
-		Range range { get; set; }
 		TimeScope timeScope { get; set; }
 		IScore localUserScore { get; }
-		uint maxRange { get; }
-		IScore[] scores { get; }
-		string title { get; }
 	}
 
 	public interface ISocialPlatform
 	{
 		ILocalUser localUser { get; }
-		void LoadUsers(string[] userIDs, Action<IUserProfile[]> callback);
-		void ReportProgress(string achievementID, double progress, Action<bool> callback);
-		void LoadAchievementDescriptions(Action<IAchievementDescription[]> callback);
-		void LoadAchievements(Action<IAchievement[]> callback);
-		IAchievement CreateAchievement();
 		void ReportScore(long score, string board, Action<bool> callback);
-		void LoadScores(string leaderboardID, Action<IScore[]> callback);
-		ILeaderboard CreateLeaderboard();
 		void ShowAchievementsUI();
 		void ShowLeaderboardUI();
-		void Authenticate(ILocalUser user, Action<bool> callback);
-		void LoadFriends(ILocalUser user, Action<bool> callback);
-		void LoadScores(ILeaderboard board, Action<bool> callback);
-		bool GetLoading(ILeaderboard board);
 	}
 }
 
@@ -136,62 +67,12 @@ namespace UnityEngine
 			get { return Active == null ? null : Active.localUser; }
 		}
 
-		public static void LoadUsers(string[] userIDs, Action<IUserProfile[]> callback)
-		{
-			if (Active != null)
-				Active.LoadUsers(userIDs, callback);
-			else if (callback != null)
-				callback(new IUserProfile[0]);
-		}
-
-		public static void ReportProgress(string achievementID, double progress, Action<bool> callback)
-		{
-			if (Active != null)
-				Active.ReportProgress(achievementID, progress, callback);
-			else if (callback != null)
-				callback(false);
-		}
-
-		public static void LoadAchievementDescriptions(Action<IAchievementDescription[]> callback)
-		{
-			if (Active != null)
-				Active.LoadAchievementDescriptions(callback);
-			else if (callback != null)
-				callback(new IAchievementDescription[0]);
-		}
-
-		public static void LoadAchievements(Action<IAchievement[]> callback)
-		{
-			if (Active != null)
-				Active.LoadAchievements(callback);
-			else if (callback != null)
-				callback(new IAchievement[0]);
-		}
-
 		public static void ReportScore(long score, string board, Action<bool> callback)
 		{
 			if (Active != null)
 				Active.ReportScore(score, board, callback);
 			else if (callback != null)
 				callback(false);
-		}
-
-		public static void LoadScores(string leaderboardID, Action<IScore[]> callback)
-		{
-			if (Active != null)
-				Active.LoadScores(leaderboardID, callback);
-			else if (callback != null)
-				callback(new IScore[0]);
-		}
-
-		public static ILeaderboard CreateLeaderboard()
-		{
-			return Active == null ? null : Active.CreateLeaderboard();
-		}
-
-		public static IAchievement CreateAchievement()
-		{
-			return Active == null ? null : Active.CreateAchievement();
 		}
 
 		public static void ShowAchievementsUI()

@@ -8,19 +8,11 @@ namespace UnityEngine
 		public static float time { get; internal set; }
 		public static float deltaTime { get; internal set; }
 		public static float unscaledTime { get; internal set; }
-		public static float unscaledDeltaTime { get; internal set; }
 		public static float fixedTime { get; internal set; }
-		public static float fixedUnscaledTime { get; internal set; }
 		public static float fixedDeltaTime { get; set; }
 		public static float maximumDeltaTime { get; set; }
 		public static int frameCount { get; internal set; }
 		public static float realtimeSinceStartup { get; internal set; }
-		public static float timeSinceLevelLoad { get { return time - LevelLoadTime; } }
-		public static float smoothDeltaTime { get { return deltaTime; } }
-		public static bool inFixedTimeStep { get; internal set; }
-		public static int captureFramerate { get; set; }
-
-		internal static float LevelLoadTime;
 
 		public static float timeScale
 		{
@@ -39,13 +31,11 @@ namespace UnityEngine
 		internal static void ResetAll()
 		{
 			s_TimeScale = 1f;
-			time = deltaTime = unscaledTime = unscaledDeltaTime = fixedTime = fixedUnscaledTime = 0f;
+			time = deltaTime = unscaledTime = fixedTime = 0f;
 			realtimeSinceStartup = 0f;
 			fixedDeltaTime = 0.02f;
 			maximumDeltaTime = 0.3333333f;
 			frameCount = 0;
-			LevelLoadTime = 0f;
-			inFixedTimeStep = false;
 		}
 
 		static Time()

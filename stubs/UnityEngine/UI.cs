@@ -7,53 +7,16 @@ namespace UnityEngine.EventSystems
 {
 	public abstract class UIBehaviour : MonoBehaviour
 	{
-		public virtual bool IsActive()
-		{
-			return isActiveAndEnabled;
-		}
 	}
 }
 
 namespace UnityEngine.UI
 {
-	public class Selectable : UIBehaviour
-	{
-		[SerializeField]
-		bool m_Interactable = true;
-
-		public bool interactable
-		{
-			get { return m_Interactable; }
-			set { m_Interactable = value; }
-		}
-
-		public virtual bool IsInteractable()
-		{
-			return m_Interactable;
-		}
-	}
-
-	public class Button : Selectable
+	public class Button : UIBehaviour
 	{
 		[Serializable]
 		public class ButtonClickedEvent : UnityEvent
 		{
-		}
-
-		[SerializeField]
-		ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
-
-		public ButtonClickedEvent onClick
-		{
-			get { return m_OnClick; }
-			set { m_OnClick = value; }
-		}
-
-		// What a tap on an active, interactable button does.
-		public virtual void OnSubmit()
-		{
-			if (IsActive() && IsInteractable())
-				m_OnClick.Invoke();
 		}
 	}
 }

@@ -1,26 +1,11 @@
-// Stands in for the Unity engine: UnityException, MissingReferenceException and MissingComponentException.
+// Stands in for the Unity engine: UnityException and MissingComponentException.
 using System;
 
 namespace UnityEngine
 {
 	public class UnityException : Exception
 	{
-		public UnityException()
-		{
-		}
-
 		public UnityException(string message) : base(message)
-		{
-		}
-
-		public UnityException(string message, Exception innerException) : base(message, innerException)
-		{
-		}
-	}
-
-	public class MissingReferenceException : Exception
-	{
-		public MissingReferenceException(string message) : base(message)
 		{
 		}
 	}

@@ -240,7 +240,7 @@ namespace Game.Tests.Gameplay
         /// Gives every script under the object a bare child for each unset widget or game object
         /// it references, and an empty list for each unset list.
         /// </summary>
-        private static void fillViews(GameObject go)
+        internal static void fillViews(GameObject go)
         {
             foreach (var component in go.GetComponentsInChildren<MonoBehaviour>(true))
             {

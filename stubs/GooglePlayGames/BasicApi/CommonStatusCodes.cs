@@ -6,8 +6,5 @@ namespace GooglePlayGames.BasicApi
     /// </summary>
     public enum CommonStatusCodes
     {
-        Success = 0,
-        SignInRequired = 1,
-        InternalError = 2,
     }
 }

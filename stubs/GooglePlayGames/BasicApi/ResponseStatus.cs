@@ -6,8 +6,5 @@ namespace GooglePlayGames.BasicApi
     /// </summary>
     public enum ResponseStatus
     {
-        Success = 1,
-        InternalError = -1,
-        NotAuthorized = -2,
     }
 }

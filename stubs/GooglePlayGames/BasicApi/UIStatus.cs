@@ -7,7 +7,6 @@ namespace GooglePlayGames.BasicApi
     public enum UIStatus
     {
         Valid = 1,
-        InternalError = -1,
         NotAuthorized = -2,
     }
 }

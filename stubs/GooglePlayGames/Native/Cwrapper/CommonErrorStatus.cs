@@ -8,8 +8,6 @@ namespace GooglePlayGames.Native.Cwrapper
         /// </summary>
         internal enum ResponseStatus
         {
-            VALID = 1,
-            ERROR_INTERNAL = -1,
             ERROR_NOT_AUTHORIZED = -2,
         }
     }

@@ -40,7 +40,7 @@ namespace Assets.Scripts.Scenes.MainScene.Gameplay.Barier
                 skinType = value;
                 // Setting the skin swaps both the standing sprite and the animation prefix so they
                 // stay matched.
-                spriteAnimation.GetComponent<UISprite>().name =
+                spriteAnimation.GetComponent<UISprite>().spriteName =
                     SkinTypeHelper.GetSkinSpriteName(value, SkinMode.Stand);
                 spriteAnimation.namePrefix =
                     SkinTypeHelper.GetSkinAnimationPrefix(value, SkinMode.Stand);
