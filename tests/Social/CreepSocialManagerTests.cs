@@ -87,6 +87,7 @@ namespace Game.Tests.Social
             Assert.True(EngineHost.RunUntil(() => log.Contains(" [Play Games Plugin] ShowLeaderboardUI: " + LevelLeaderboard), 120));
             Assert.True(UnityEngine.Social.localUser.authenticated);
             Assert.True(CreepsOverlieSingleton.Instance.RequestWaiter.activeSelf);
+            Assert.True(EngineHost.RunUntil(() => !CreepsOverlieSingleton.Instance.RequestWaiter.activeSelf, 120));
         }
 
         [Fact]

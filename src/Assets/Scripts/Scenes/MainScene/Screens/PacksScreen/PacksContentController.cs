@@ -251,7 +251,8 @@ namespace Assets.Scripts.Scenes.MainScene.Screens.PacksScreen
 			packsCarousel.OnChangeSelectedPack += onChangeSelectedPack;
 			packsCarousel.OnScrollEnd += onPackScrollEnd;
 
-			skinsCarousel.Init(packType);
+			// A skin of no pack (the default one) shows the pack the carousel starts on.
+			skinsCarousel.Init(packType != SkinPackType.Undefined ? packType : packsCarousel.PackType);
 			skinsCarousel.OnScrollStart += onSkinScrollStart;
 			skinsCarousel.OnChangeSelectedSkin += onChangeSelectedSkin;
 			skinsCarousel.OnScrollEnd += onSkinScrollEnd;
