@@ -14,23 +14,16 @@ namespace Assets.Extensions.Dravonex.AppodealAds.AdsProviders.AdsKindsProviders.
     /// The Appodeal banner, at the placement the settings give. A show completes when the banner
     /// is shown; a hide is done at once, as the SDK reports nothing for it.
     /// </summary>
-    public class AppodealBannerAdsProvider : IAdsBannerProvider, IBannerAdListener
+    public class AppodealBannerAdsProvider : AppodealAdsKindProvider, IAdsBannerProvider, IBannerAdListener
     {
-        public AppodealBannerAdsProvider(IAppodealSettings settings)
+        public AppodealBannerAdsProvider(IAppodealSettings settings) : base(settings)
         {
-            Settings = settings;
         }
-
-        public IAppodealSettings Settings { get; protected set; }
-
-        public AdsAvailabilityState AvailabilityState { get; protected set; }
-
-        public AdsViewState ViewState { get; protected set; }
 
         /// <summary>
         /// The same placement AppodealProvider started the SDK with.
         /// </summary>
-        private int BannerType
+        protected override int AdType
         {
             get
             {
@@ -40,21 +33,15 @@ namespace Assets.Extensions.Dravonex.AppodealAds.AdsProviders.AdsKindsProviders.
             }
         }
 
-        /// <summary>
-        /// AppodealProvider has started the SDK already, so a banner may have loaded before this
-        /// listener was set; the SDK is asked for it.
-        /// </summary>
-        public void Initialize()
+        protected override void setListener()
         {
             AppodealCallbackResolver.Instance.BannerAdListener = this;
-            AvailabilityState = Appodeal.isLoaded(BannerType) ? AdsAvailabilityState.Loaded : AdsAvailabilityState.Loading;
-            ViewState = AdsViewState.Hidden;
         }
 
         public ISyncOperation ShowBanner(Action<bool> responseCallback)
         {
             return new AppodealShowScenarioItem(AdsKind.Banner, AdsEventType.ShowComplite,
-                    () => Appodeal.show(BannerType),
+                    () => Appodeal.show(AdType),
                     () => true,
                     responseCallback
                 ).PlayAndReturnSelf();
@@ -62,7 +49,7 @@ namespace Assets.Extensions.Dravonex.AppodealAds.AdsProviders.AdsKindsProviders.
 
         public ISyncOperation HideBanner(Action<bool> responseCallback)
         {
-            Appodeal.hide(BannerType);
+            Appodeal.hide(AdType);
             ViewState = AdsViewState.Hidden;
             responseCallback(true);
             return null;
@@ -70,15 +57,12 @@ namespace Assets.Extensions.Dravonex.AppodealAds.AdsProviders.AdsKindsProviders.
 
         public void onBannerLoaded()
         {
-            AvailabilityState = AdsAvailabilityState.Loaded;
+            onLoaded();
         }
 
-        /// <summary>
-        /// The SDK goes on caching by itself, so the kind stays loading.
-        /// </summary>
         public void onBannerFailedToLoad()
         {
-            AvailabilityState = AdsAvailabilityState.Loading;
+            onFailedToLoad();
         }
 
         public void onBannerShown()
