@@ -1,5 +1,9 @@
 using System;
+using System.Collections.Generic;
+using Assets.Scripts.Common.Skins;
 using Assets.Scripts.CommonImpl.Audio;
+using Assets.Scripts.Scenes.MainScene.Creeps;
+using Assets.Scripts.Scenes.MainScene.Gameplay;
 using Assets.Scripts.Scenes.MainScene.Gameplay.Presetup.Model;
 using Assets.Scripts.Scenes.MainScene.Screens;
 using Assets.Scripts.Scenes.MainScene.Screens.GameOverScreen;
@@ -37,6 +41,17 @@ namespace Game.Tests.Game
         [Fact]
         public void TheGameScreenStartsPlayAfterItsShowAndHidingItStopsPlay()
         {
+            // A new player's default skin belongs to no pack; the screen sets the style itself.
+            Assert.Equal(SkinType.Default, GameplayScene.Player.CurrentSkin);
+            BackgroundStyleSingletone.Instance.CurrentStyle = null;
+            var thrown = new List<string>();
+            Application.LogCallback onLog = (condition, stackTrace, type) =>
+            {
+                if (type == LogType.Exception)
+                    thrown.Add(condition);
+            };
+            Application.logMessageReceived += onLog;
+
             scene.Screens.ShowScreen(ScreenType.Game, new GameScreenContext(true));
             EngineHost.RunFrame();
             Assert.True(game.gameObject.activeSelf);
@@ -44,7 +59,12 @@ namespace Game.Tests.Game
             Assert.NotNull(CreepsMusicAudio.Instance.GetTrack(CreepsMusicAudio.GameThemeClipName));
 
             Assert.True(EngineHost.RunUntil(() => !game.IsPaused, 120));
-            EngineHost.RunFrame();
+            Creep creep = null;
+            Assert.True(GameplayScene.PlayUntil(() => (creep = scene.Gameplay.TakenCreeps.Find(c => CreepTypeUtils.IsDangerousCreepType(c.CreepType))) != null, 5f));
+            var y = creep.transform.position.y;
+            Assert.True(GameplayScene.PlayUntil(() => creep.transform.position.y < y - 10f, 4f));
+            Application.logMessageReceived -= onLog;
+            Assert.Empty(thrown);
 
             scene.Screens.ShowScreen(ScreenType.Levels);
             EngineHost.RunFrames(30);

@@ -94,6 +94,7 @@ namespace Assets.Scripts.Common.Skins
             { SkinPackType.Console, BackgroundStyleType.BG06 },
             { SkinPackType.Plumber, BackgroundStyleType.BG06 },
             { SkinPackType.Space, BackgroundStyleType.BG07 },
+            { SkinPackType.Undefined, BackgroundStyleType.BG01 },
         };
 
         /// <summary>
