@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using Assets.DravonexFramework.Scripts.Core.Configuration;
 using Assets.DravonexFramework.Scripts.Core.IoC;
+using Assets.PriteLor.Scripts.Core.Configuration;
 using Assets.Scripts.Common.Skins;
 using Assets.Scripts.CommonImpl.Audio;
 using Assets.Scripts.CommonImpl.Configuration;
@@ -53,6 +55,19 @@ namespace Game.Tests.Persistence
             restart();
 
             Assert.Equal(saved, JsonConvert.SerializeObject(CreepPlayerManager.Instance.CurrentPlayer));
+        }
+
+        [Fact]
+        public void AnUnreadableSavedPlayerLoadsAsANewOne()
+        {
+            CreepPlayerManager.Instance.CurrentPlayer.Coins = 640;
+            CreepPlayerManager.Instance.SaveCurrentPlayer();
+            var playerData = ConfigManager.LoadConfig<List<string>>(CreepPlayerManager.PlayerDataPathsType)[0];
+            PlayerPrefs.SetString(Path.ChangeExtension(playerData, ".player"), "not a player");
+            PlayerPrefs.Save();
+            restart();
+
+            Assert.Equal(500, CreepPlayerManager.Instance.CurrentPlayer.Coins);
         }
 
         [Fact]

@@ -53,5 +53,28 @@ namespace Game.Tests.Persistence
             Assert.True(merged.Rated);
             Assert.Single(events);
         }
+
+        [Fact]
+        public void EachRelaunchSignsBackIntoTheSavedProfileAsItIs()
+        {
+            start();
+            var player = CreepPlayerManager.Instance.CurrentPlayer;
+            Singleton<CreepSocialManager>.Instance.Authorize(false);
+            Assert.True(EngineHost.RunUntil(() => events.Count == 1, 120));
+            player.Sound = false;
+            player.Music = false;
+            EngineHost.Quit();
+
+            for (int i = 0; i < 2; i++)
+            {
+                start();
+                var devicePlayer = CreepPlayerManager.Instance.CurrentPlayer;
+                Singleton<CreepSocialManager>.Instance.Authorize(false);
+                Assert.True(EngineHost.RunUntil(() => CreepPlayerManager.Instance.CurrentPlayer != devicePlayer, 120));
+                Assert.False(CreepPlayerManager.Instance.CurrentPlayer.Sound);
+                Assert.False(CreepPlayerManager.Instance.CurrentPlayer.Music);
+                EngineHost.Quit();
+            }
+        }
     }
 }

@@ -11,7 +11,8 @@ namespace Assets.DravonexFramework.Scripts.Core.Players
     /// <summary>
     /// Holds the profiles saved on this device and the current one. The current player is loaded
     /// on first use from the default profile, saved when the application pauses or quits, and
-    /// replaced by the profile of a social account that signs in, after the two are merged.
+    /// replaced by the profile of a social account that signs in, merged with it unless the current
+    /// one is untouched.
     /// </summary>
     public abstract class PlayerManager<TManager, TPlayer, TPlayerData> : Singleton<TManager>, ILogContext
         where TManager : PlayerManager<TManager, TPlayer, TPlayerData>
@@ -118,7 +119,8 @@ namespace Assets.DravonexFramework.Scripts.Core.Players
         /// <summary>
         /// An account seen for the first time gets its own profile that continues the current
         /// player. An account with a saved profile takes it over, if IsYou confirms it, merged
-        /// with the current player; a linked profile left behind is folded into it and removed.
+        /// with the current player unless that one is untouched; a linked profile left behind is
+        /// folded into it and removed.
         /// An account that is not confirmed is signed out.
         /// </summary>
         private IEnumerator changeUser(SocialPlatformType platformType)
@@ -152,7 +154,8 @@ namespace Assets.DravonexFramework.Scripts.Core.Players
 
             var players = new[] { player, current };
             var mergedIndex = 0;
-            yield return StartCoroutine(MergePlayers(players, index => mergedIndex = index));
+            if (!current.IsEmpty)
+                yield return StartCoroutine(MergePlayers(players, index => mergedIndex = index));
 
             if (!currentPlayerData.IsDefault)
             {

@@ -19,10 +19,20 @@ namespace Assets.PriteLor.Scripts.Core.Configuration.Storage
             ConfigStorageHelper.WritePrefsText(configInfo, JsonConvert.SerializeObject(data));
         }
 
+        /// <summary>
+        /// Null for a missing entry or for text Json.NET can't read.
+        /// </summary>
         public object LoadConfig(ConfigInfo configInfo)
         {
             var text = ConfigStorageHelper.ReadPrefsText(configInfo);
-            return text != null ? JsonConvert.DeserializeObject(text, configInfo.ObjectType) : null;
+            try
+            {
+                return text != null ? JsonConvert.DeserializeObject(text, configInfo.ObjectType) : null;
+            }
+            catch (JsonException)
+            {
+                return null;
+            }
         }
     }
 }
