@@ -136,8 +136,11 @@ namespace UnityEngine
 				if (!mb.m_Started && mb.m_Awoken && mb.isActiveAndEnabled)
 					mb.EngineStart();
 
+			// Inside the fixed steps Time.deltaTime is the fixed step, as in Unity.
 			if (Time.fixedDeltaTime > 0f)
 			{
+				float frameDelta = Time.deltaTime;
+				Time.deltaTime = Time.fixedDeltaTime;
 				while (Time.fixedTime + Time.fixedDeltaTime <= Time.time)
 				{
 					Time.fixedTime += Time.fixedDeltaTime;
@@ -146,6 +149,7 @@ namespace UnityEngine
 						if (!c.m_Done && c.m_Kind == Coroutine.WaitKind.FixedUpdate)
 							c.Resume();
 				}
+				Time.deltaTime = frameDelta;
 			}
 
 			CallAll("Update");

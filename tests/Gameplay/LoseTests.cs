@@ -16,8 +16,8 @@ using static Game.Tests.Game.MainSceneObjects;
 namespace Game.Tests.Gameplay
 {
     /// <summary>
-    /// A rewarded ad is ready. The first dangerous creeps of dungeon (0,0) reach the barrier 4.2 s
-    /// in, before the revive cooldown (5 s); the first-run lesson's reach it about 6 s in.
+    /// A rewarded ad is ready. The first dangerous creeps of dungeon (1,0) reach the barrier about
+    /// 4.8 s in, before the revive cooldown (5 s); the first-run lesson's reach it about 6.4 s in.
     /// </summary>
     public class LoseTests : IDisposable
     {
@@ -69,7 +69,7 @@ namespace Game.Tests.Gameplay
         public void ALossBeforeTheReviveCooldownEndsTheSessionOnTheGameOverScreen()
         {
             UnityEngine.Random.InitState(3);
-            scene.StartSession(new DungeonPosition(0, 0));
+            scene.StartSession(new DungeonPosition(1, 0));
 
             Assert.True(GameplayScene.PlayUntil(() => gameOver.ScreenContext != null, 8f));
 

@@ -1,5 +1,6 @@
 using System;
 using Assets.Scripts.Scenes.MainScene.Gameplay.Presetup.Model;
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests.Gameplay
@@ -32,6 +33,19 @@ namespace Game.Tests.Gameplay
             Assert.Equal(scene.Game.SessionData.Stars, GameplayScene.Player.GetDungeonStars(new DungeonPosition(0, 0)));
             Assert.Equal(new DungeonPosition(0, 1), GameplayScene.Player.LastDungeonPosition);
             Assert.True(scene.Game.IsPaused);
+        }
+
+        [Fact]
+        public void TheLevelClockCountsEachFixedStepOfGameTime()
+        {
+            scene.StartSession(new DungeonPosition(0, 0));
+            GameplayScene.Player.GodMode = true;
+            var fixedTime = Time.fixedTime;
+            EngineHost.RunFrames(300);
+
+            var steps = Mathf.RoundToInt((Time.fixedTime - fixedTime) / Time.fixedDeltaTime);
+            Assert.Equal(250, steps);
+            Assert.Equal(steps * Time.fixedDeltaTime, scene.Game.SessionData.NormalDuration, 3);
         }
 
         [Fact]
