@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Assets.DravonexFramework.Scripts.Core.Singletons;
 using Assets.DravonexFramework.Scripts.Core.SocialPlatforms;
 using Assets.Scripts.Scenes.MainScene.Gameplay.Presetup.Model;
+using DravonexFramework;
 using Game.Tests.Monetization;
 using GooglePlayGames;
 using UnityEngine;
@@ -10,7 +11,7 @@ using GameScene = Assets.Scripts.Scenes.Game;
 
 namespace Game.Tests.Social
 {
-    public class CreepSocialManagerTests
+    public class CreepSocialManagerTests : IDebugLogger
     {
         // CreepGooglePlaySocialSettings' Score leaderboard.
         private const string LevelLeaderboard = "YOUR_SCORE_LEADERBOARD_ID";
@@ -22,6 +23,15 @@ namespace Game.Tests.Social
             AdsTests.Start();
             PlayGamesPlatform.ResetAll();
             Application.logMessageReceived += (condition, stackTrace, type) => log.Add(condition);
+            DebugController.RegisterLogger(LogType.Log, this);
+        }
+
+        /// <summary>
+        /// The framework's log, which the game writes its request results to.
+        /// </summary>
+        public void Log(LogType logType, string message, UnityEngine.Object context)
+        {
+            log.Add(message);
         }
 
         private static long boardScore()
@@ -38,12 +48,16 @@ namespace Game.Tests.Social
         [Fact]
         public void AuthorizeSignsInAndPushesTheLastDungeonPositionCode()
         {
+            // Another device of the same account reached only dungeon 1.
+            PlayGamesPlatform.Instance.localUser.Authenticate(ok => { });
+            PlayGamesPlatform.Instance.ReportScore(1, LevelLeaderboard, ok => { });
             Singleton<GameScene>.Instance.Player.LastDungeonPosition = new DungeonPosition(0, 3);
 
             Singleton<CreepSocialManager>.Instance.Authorize(false);
 
             Assert.True(EngineHost.RunUntil(() => boardScore() == 3, 120));
             Assert.Equal("local_player", Singleton<CreepSocialManager>.Instance.GetCurrentUser(SocialPlatformType.GooglePlay).ID);
+            Assert.True(EngineHost.RunUntil(() => log.Contains("updateScore[GooglePlay] is succeeded"), 60));
         }
 
         [Fact]

@@ -9,7 +9,7 @@ using Assets.DravonexFramework.Scripts.Core.SocialPlatforms.Features.Leaderboard
 namespace Assets.Extensions.Dravonex.AndroidNative.AndroidNativeSocial.SocialProviders.Features.Leaderboards.Requests
 {
     /// <summary>
-    /// Sends a score to Google Play and only logs the result.
+    /// Sends a score to Google Play, logs the result and completes with it.
     /// </summary>
     public class GPSocialUpdateScoreRequest :
         SocialUpdateScoreRequest<GPSocialLeaderboardProvider, GooglePlaySocialPlatformProvider, IGooglePlaySocialSettings>
@@ -26,12 +26,11 @@ namespace Assets.Extensions.Dravonex.AndroidNative.AndroidNativeSocial.SocialPro
 
 		    DebugController.Log("#gp.sc GPSocialUpdateScoreRequest.Constructor() - request");
 
-            // No Complete call follows on the authorized path, so the request never finishes
-            // through this code.
             UnityEngine.Social.ReportScore(value, leaderboardID, 
                 success => { DebugController.Log(string.Format(
                     "#gp.sc GPSocialUpdateScoreRequest.Constructor(leaderboardID = {0}, value = {1}) - response: {2}", 
-                    leaderboardID, value, success)); }
+                    leaderboardID, value, success));
+                    Complete(success); }
                 );
         }
     }
