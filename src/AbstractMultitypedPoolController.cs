@@ -181,7 +181,6 @@ public abstract class AbstractMultitypedPoolController<TSlot, TKey> : MonoBehavi
         }
         slotsPools.Clear();
         slotsPools = null;
-        prefabs.Clear();
         prefabs = null;
     }
     
