@@ -177,6 +177,8 @@ namespace Game.Tests.VarServer
                 byte[] text = Encoding.UTF8.GetBytes("our other game");
                 zip.PutNextEntry(new ZipEntry("banner.txt"));
                 zip.Write(text, 0, text.Length);
+                zip.PutNextEntry(new ZipEntry("art/banner.txt"));
+                zip.Write(text, 0, text.Length);
             }
             Assert.NotNull(PlatformSettings.Instance.Configuration);
 
@@ -190,6 +192,7 @@ namespace Game.Tests.VarServer
             Assert.True(EngineHost.RunUntil(() => { Thread.Sleep(10); return updater.Executed; }, 500));
             string bundle = Path.Combine(Application.persistentDataPath, "ads", "promo");
             Assert.Equal("our other game", File.ReadAllText(Path.Combine(bundle, "banner.txt")));
+            Assert.Equal("our other game", File.ReadAllText(Path.Combine(bundle, "art", "banner.txt")));
             Assert.Equal("{\"promo\":\"c1\"}", File.ReadAllText(Path.Combine(Application.persistentDataPath, "ads", "Checksum.json")));
         }
 

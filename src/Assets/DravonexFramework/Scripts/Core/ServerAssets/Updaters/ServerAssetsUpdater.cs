@@ -87,6 +87,7 @@ namespace Assets.DravonexFramework.Scripts.Core.ServerAssets.Updaters
                 }
                 // Records only the bundles that were fully unpacked, so an interrupted pass is
                 // resumed on the next update.
+                Directory.CreateDirectory(checkSumFileInfo.DirectoryName);
                 File.WriteAllText(checkSumFileInfo.FullName, MiniJSON.Serialize(clientChecksum), System.Text.Encoding.UTF8);
             }
             finally
@@ -204,6 +205,7 @@ namespace Assets.DravonexFramework.Scripts.Core.ServerAssets.Updaters
                             continue;
                         }
 
+                        Directory.CreateDirectory(Path.GetDirectoryName(entryPath));
                         using (var fs = File.Create(entryPath))
                         {
                             while (true)
