@@ -14,6 +14,7 @@ using Assets.Scripts.Common.ServerVarSingletones.GameConfigs;
 using Assets.Scripts.CommonImpl.AOP;
 using Assets.Scripts.CommonImpl.Audio;
 using DravonexFramework;
+using Game.Tests.Core;
 using Game.Tests.Persistence;
 using GameServer;
 using Newtonsoft.Json;
@@ -112,7 +113,7 @@ namespace Game.Tests.Boot
             Assert.Equal("local_player", Singleton<CreepSocialManager>.Instance.GetCurrentUser(SocialPlatformType.GooglePlay).ID);
 
             // Quitting saves; a restart of the engine then reads the player from disk.
-            EngineHost.Quit();
+            AppProcess.Quit();
             var player = JsonConvert.SerializeObject(CreepPlayerManager.Instance.CurrentPlayer);
             EngineHost.Reset();
             var playerData = ConfigManager.LoadConfig<List<string>>(CreepPlayerManager.PlayerDataPathsType)[0];

@@ -7,6 +7,7 @@ using Assets.PriteLor.Scripts.Core.Configuration;
 using Assets.Scripts.Common.Skins;
 using Assets.Scripts.CommonImpl.Audio;
 using Assets.Scripts.CommonImpl.Configuration;
+using Game.Tests.Core;
 using Newtonsoft.Json;
 using UnityEngine;
 using Xunit;
@@ -82,7 +83,7 @@ namespace Game.Tests.Persistence
             Assert.False(player.FirstApplicationSession);
 
             player.Coins = 100;
-            EngineHost.Quit();
+            AppProcess.Quit();
             restart();
 
             Assert.Equal(100, CreepPlayerManager.Instance.CurrentPlayer.Coins);

@@ -4,6 +4,7 @@ using System.IO;
 using Assets.DravonexFramework.Scripts.Core.Singletons;
 using Assets.Scripts.Common.Models.Skins;
 using Assets.Scripts.Common.Skins;
+using Game.Tests.Core;
 using Game.Tests.Monetization;
 using GooglePlayGames;
 using UnityEngine;
@@ -63,7 +64,7 @@ namespace Game.Tests.Persistence
             Assert.True(EngineHost.RunUntil(() => events.Count == 1, 120));
             player.Sound = false;
             player.Music = false;
-            EngineHost.Quit();
+            AppProcess.Quit();
 
             for (int i = 0; i < 2; i++)
             {
@@ -73,7 +74,7 @@ namespace Game.Tests.Persistence
                 Assert.True(EngineHost.RunUntil(() => CreepPlayerManager.Instance.CurrentPlayer != devicePlayer, 120));
                 Assert.False(CreepPlayerManager.Instance.CurrentPlayer.Sound);
                 Assert.False(CreepPlayerManager.Instance.CurrentPlayer.Music);
-                EngineHost.Quit();
+                AppProcess.Quit();
             }
         }
     }

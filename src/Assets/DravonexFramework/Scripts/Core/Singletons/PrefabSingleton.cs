@@ -88,9 +88,9 @@ namespace Assets.DravonexFramework.Scripts.Core.Singletons
             }
         }
 
-        private void OnDestroy()
+        private void OnApplicationQuit()
         {
-            // Set by the destruction of any instance of this type.
+            // Set when the application begins quitting.
             applicationIsQuitting = true;
         }
     }
