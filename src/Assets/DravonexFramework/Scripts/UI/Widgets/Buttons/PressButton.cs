@@ -34,7 +34,7 @@ namespace Assets.DravonexFramework.Scripts.UI.Widgets.Buttons
 
                 m_OnPress.Invoke();
                 // Set after the invoke; a press while disabled or inactive never starts repeating.
-                pressed = true;
+                pressed = enabled && gameObject.activeInHierarchy;
             }
             else
             {
@@ -42,12 +42,17 @@ namespace Assets.DravonexFramework.Scripts.UI.Widgets.Buttons
             }
         }
 
+        private void OnDisable()
+        {
+            pressed = false;
+        }
+
         private void Update()
         {
             if (pressed)
             {
-                // Repeating pauses while disabled or inactive but resumes if re-enabled before
-                // release.
+                // Repeating ends when disabled or deactivated; a new press is needed after
+                // re-enabling.
                 if (!enabled || !gameObject.activeInHierarchy)
                 {
                     return;
