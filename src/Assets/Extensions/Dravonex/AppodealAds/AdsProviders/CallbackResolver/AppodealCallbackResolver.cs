@@ -167,10 +167,17 @@ namespace Assets.Extensions.Dravonex.AppodealAds.AdsProviders.CallbackResolver
                 {
                     foreach (var appodealCallback in appodealCallbacks)
                     {
-                        сallbackHandlers[appodealCallback.CallbackType].Invoke(appodealCallback.Args);
+                        try
+                        {
+                            сallbackHandlers[appodealCallback.CallbackType].Invoke(appodealCallback.Args);
+                        }
+                        catch (Exception e)
+                        {
+                            Debug.LogException(e);
+                        }
                     }
-                    // Clear runs only after the loop. If a handler throws, the whole batch stays
-                    // queued for the next Update, including entries already delivered.
+                    // Clear runs only after the loop. A handler that throws is logged and the rest
+                    // of the batch is still delivered, so no entry is replayed on the next Update.
                     appodealCallbacks.Clear();
                 }
             }
