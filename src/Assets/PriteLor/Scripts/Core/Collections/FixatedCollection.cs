@@ -75,12 +75,19 @@ namespace Assets.PriteLor.Scripts.Core.Collections
         }
 
         /// <summary>
-        /// Uses the list's reference hash while Equals compares contents, so equal collections may
-        /// hash differently.
+        /// Combines the element hashes without regard to order, so equal collections hash alike.
         /// </summary>
         public override int GetHashCode()
         {
-            return Items.GetHashCode();
+            int hash = 0;
+            foreach (T item in Items)
+            {
+                unchecked
+                {
+                    hash += item == null ? 0 : item.GetHashCode();
+                }
+            }
+            return hash;
         }
 
 
