@@ -74,7 +74,7 @@ namespace Assets.PriteLor.Scripts.Core.ServerAssets
         /// </summary>
         private IEnumerator waitUpdate(ServerAssetsUpdater updater)
         {
-            while (!updater.UpdatingTried && thread.ThreadState.HasFlag(ThreadState.Running))
+            while (!updater.UpdatingTried && thread.IsAlive)
                 yield return null;
             DebugController.Log(GetType(), string.Format("updater.UpdatingTried, try Execute"));
             updater.Execute();
