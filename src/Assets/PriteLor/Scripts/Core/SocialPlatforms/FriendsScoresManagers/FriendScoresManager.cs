@@ -83,10 +83,10 @@ namespace Assets.PriteLor.Scripts.Core.SocialPlatforms.FriendsScoresManagers
         public void UpdateClosestFriend(long minScore)
         {
             closestFriend = null;
-            int index = 0;
+            int index = -1;
             if (AllScores != null)
             {
-                // Stays -1 after the loop if no score reaches minScore, and stays 0 when nothing
+                // Stays -1 after the loop if no score reaches minScore, as it does when nothing
                 // is loaded.
                 index = AllScores.Count - 1;
                 for (; index >= 0; index--)
