@@ -17,6 +17,11 @@ namespace Assets.Scripts.Common.ArgoHandler
             Singleton<ArgoApp>.Instance.ApplicationPause += onApplicationPause;
         }
 
+        private void OnDestroy()
+        {
+            Singleton<ArgoApp>.Instance.ApplicationPause -= onApplicationPause;
+        }
+
         private void onApplicationPause(bool pauseState)
         {
             // With listenPauseState false, the listeners fire when the app resumes.
