@@ -201,5 +201,17 @@ namespace Game.Tests.Monetization
             Assert.True(EngineHost.RunUntil(() => CreepAdsManager.Instance.ShowedBannerProvider == AdsProviderType.Appodeal, 60));
             Assert.Equal(new[] { "Show True", "Hide True", "Show True" }, banners);
         }
+
+        [Fact]
+        public void EachBannerRequestAnswersOnceAndARepeatedOneAtOnce()
+        {
+            var answers = new List<string>();
+            CreepAdsManager.Instance.ShowBannerAds(success => answers.Add("first " + success));
+            CreepAdsManager.Instance.ShowBannerAds(success => answers.Add("repeat " + success));
+
+            Assert.True(EngineHost.RunUntil(() => CreepAdsManager.Instance.ShowedBannerProvider == AdsProviderType.Appodeal, 60));
+            EngineHost.RunFrames(10);
+            Assert.Equal(new[] { "repeat True", "first True" }, answers);
+        }
     }
 }

@@ -43,13 +43,13 @@ namespace Assets.Scripts.CommonImpl.Ads.AdsRequests {
                     // Проверяем, является ли текущий запрос в очереди последним
                     var lastQueueRequest = requestsQueue.Last();
 
-                    // When the head is the newest request, clearing finishes every older one with
-                    // success only if its type matches, then the newest is put back and run.
-                    // Otherwise the whole queue is cleared, including the newest, so later
-                    // requests start from an empty queue.
+                    // When the head is the newest request, it is taken out before clearing, then
+                    // put back and run. Otherwise every older request is finished, with success
+                    // only if its type matches, and the newest is kept for the next update.
                     if (requestsQueue.Peek() == lastQueueRequest) {
                         // Если текущий запрос является последним в очереди,
                         // то необходимо удалить все запросы предшествующие ему.
+                        requestsQueue.Dequeue();
                         clearRequestsQueue(lastQueueRequest.Type);
 
                         // Clearing empties the queue, so the newest request must be enqueued again
@@ -61,7 +61,9 @@ namespace Assets.Scripts.CommonImpl.Ads.AdsRequests {
                     } else {
                         // Если текущий запрос не последний в очереди,
                         // то завершаем все ожидающие запросы.
+                        requestsQueue = new Queue<AdsRequest>(requestsQueue.Take(requestsQueue.Count - 1));
                         clearRequestsQueue(lastQueueRequest.Type);
+                        requestsQueue.Enqueue(lastQueueRequest);
                     }
                 } else if (requestsQueue.Peek().State == AdsRequestState.Complete) {
                     // Когда запрос будет завершен, он будет удален из очереди.
@@ -84,7 +86,8 @@ namespace Assets.Scripts.CommonImpl.Ads.AdsRequests {
             // стоящих в очереди один за другим.
             if (lastRequestType == request.Type) {
                 // Only a type different from the previously accepted one is queued, so a show
-                // after a show is dropped even after the first has finished.
+                // after a show is finished at once with success, even after the first has finished.
+                request.StopIfNotProcessing(true);
                 return;
             }
 
