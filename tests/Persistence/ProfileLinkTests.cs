@@ -44,6 +44,7 @@ namespace Game.Tests.Persistence
             start();
             var devicePlayer = CreepPlayerManager.Instance.CurrentPlayer;
             devicePlayer.Rated = true;
+            devicePlayer.Coins = 900;
             Assert.DoesNotContain(SkinType.Mario, devicePlayer.UnlockedSkins);
 
             Singleton<CreepSocialManager>.Instance.Authorize(false);
@@ -52,6 +53,7 @@ namespace Game.Tests.Persistence
             var merged = CreepPlayerManager.Instance.CurrentPlayer;
             Assert.Contains(SkinType.Mario, merged.UnlockedSkins);
             Assert.True(merged.Rated);
+            Assert.Equal(900, merged.Coins);
             Assert.Single(events);
         }
 

@@ -613,6 +613,9 @@ namespace Assets.Scripts.CommonImpl.Players
             if (other.TotalSet > TotalSet)
                 TotalSet = other.TotalSet;
 
+            if (other.Coins > Coins)
+                Coins = other.Coins;
+
             // Coins here, DailyMissionDateTime and TotalSet keep the larger value and are not
             // summed. Gatcha, Roulette and WeekAward are not merged at all.
             AwardStorage.Append(other.AwardStorage);
