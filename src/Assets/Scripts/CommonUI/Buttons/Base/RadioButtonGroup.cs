@@ -41,10 +41,11 @@ namespace Assets.Scripts.CommonUI.Buttons.Base
                 // This hook runs for every attempt, including invalid indices and unchanged ones.
                 onBeforeTryChange(value);
 
-                // An out-of-range index or the current index is ignored, and onChange does not
+                // An out-of-range index is ignored, and for the current index onChange does not
                 // fire. The index starts at -1, so nothing is selected until the first valid set.
-                if (ListHelper.IsValidIndex(buttons, value) && selectedIndex != value)
+                if (ListHelper.IsValidIndex(buttons, value))
                 {
+                    var changed = selectedIndex != value;
                     selectedIndex = value;
 
                     // Each button is assigned a state, so exactly one ends up on. This also
@@ -54,7 +55,7 @@ namespace Assets.Scripts.CommonUI.Buttons.Base
                         buttons[i].State = i == selectedIndex;
                     }
 
-                    onChange();
+                    if (changed) onChange();
                 }
             }
         }
