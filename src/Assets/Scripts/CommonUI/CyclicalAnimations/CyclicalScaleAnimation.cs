@@ -26,7 +26,7 @@ namespace Assets.Scripts.CommonUI.CyclicalAnimations
         [SerializeField] private EaseType easeTypeOut = EaseType.Linear;
         [SerializeField] private EaseType easeTypeStop = EaseType.Linear;
 
-        protected virtual SyncScenario generateStartAnimScenario()
+        protected override SyncScenario generateStartAnimScenario()
         {
             return new SyncScenario(
                 new ScaleTween(content, outScale, startDuration, easeTypeStart,
@@ -44,7 +44,7 @@ namespace Assets.Scripts.CommonUI.CyclicalAnimations
                 );
         }
 
-        protected virtual SyncScenario generateStopAnimScenario()
+        protected override SyncScenario generateStopAnimScenario()
         {
             return new SyncScenario(
                 new ScaleTween(content, normalScale, stopDuration, easeTypeStop, TweenEndValueType.To, null)
