@@ -68,7 +68,8 @@ namespace Assets.Scripts.Scenes.MainScene.Gameplay.Creeps.Util
 
         void Update()
         {
-            // Keyboard triggers fire on any instance in any build while it is active.
+            // Keyboard triggers fire on any active instance, in the editor only.
+#if UNITY_EDITOR
             if (Input.GetKeyDown(KeyCode.Space))
             {
                 ShowLazerShootWithMark();
@@ -78,6 +79,7 @@ namespace Assets.Scripts.Scenes.MainScene.Gameplay.Creeps.Util
             {
                 ShowLazerMark();
             }
+#endif
         }
 
         private SyncScenario lazerScenario;
