@@ -26,7 +26,10 @@ namespace Assets.Scripts.Scenes.MainScene.Screens.LevelsScreen {
 
 		protected override void onSlotCreate(DungeonWidget slot) {
 			// Reuses an existing drag component so a slot never ends up with two.
-			UIDragScrollView uiDragScrollView = slot.GetComponent<UIDragScrollView>() ?? slot.gameObject.AddComponent<UIDragScrollView>();
+			UIDragScrollView uiDragScrollView = slot.GetComponent<UIDragScrollView>();
+			if (uiDragScrollView == null) {
+				uiDragScrollView = slot.gameObject.AddComponent<UIDragScrollView>();
+			}
 			uiDragScrollView.scrollView = scrollView;
 		}
 	}
