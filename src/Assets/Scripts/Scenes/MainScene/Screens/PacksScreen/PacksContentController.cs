@@ -73,8 +73,9 @@ namespace Assets.Scripts.Scenes.MainScene.Screens.PacksScreen
 		{
 			selectedPackName.text = pack != null ? SkinTypeHelper.GetPackName(pack.PackType) : string.Empty;
 			selectedPackNameShadow.text = pack != null ? SkinTypeHelper.GetPackName(pack.PackType) : string.Empty;
-			// pack is dereferenced here even though the lines above allow for null.
-			skinsCarousel.Init(pack.PackType);
+			// The skins carousel is refilled only when a pack is selected.
+			if (pack != null)
+				skinsCarousel.Init(pack.PackType);
 			// Index 2 is the default skin position when a pack is chosen.
 			skinsCarousel.MoveToIndex(2);
 		}
