@@ -155,6 +155,7 @@ public class BarierController :MonoBehaviour
 
     public void Reset(BarierState barierState)
     {
+        BarierState = barierState;
         foreach (var barierBlock in barierBlocks)
         {
             barierBlock.Reset();

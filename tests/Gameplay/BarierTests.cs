@@ -33,6 +33,10 @@ namespace Game.Tests.Gameplay
             Assert.True(GameplayScene.PlayUntil(() => scene.Game.SessionData.Score == 5, 9f));
             Assert.False(scene.Game.IsPaused);
             Assert.False(scene.Barier.Destroyed);
+
+            // The next session starts with the barrier back on the left.
+            scene.StartSession(new DungeonPosition(0, 0));
+            Assert.Equal(BarierState.Left, scene.Barier.BarierState);
         }
 
         [Fact]
