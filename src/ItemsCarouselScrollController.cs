@@ -163,6 +163,10 @@ public abstract class ItemsCarouselScrollController<T> : ItemsScrollController<T
     /// </summary>
     public override void SetCurrent(int index, bool animated)
     {
+        if (index != currentIndex)
+        {
+            setNewScenarioForCurrentItem(normalScale, scaleOutTime, scaleOutFunction.SimulateFunction);
+        }
         currentIndex = index;
 
         if (animated)
@@ -179,6 +183,10 @@ public abstract class ItemsCarouselScrollController<T> : ItemsScrollController<T
     /// </summary>
     public override void Scroll(int index)
     {
+        if (index != currentIndex)
+        {
+            setNewScenarioForCurrentItem(normalScale, scaleOutTime, scaleOutFunction.SimulateFunction);
+        }
         currentIndex = index;
         CenterOnChild.CenterOn(CurrentItem.gameObject);
     }

@@ -89,7 +89,6 @@ public abstract class ItemsScrollController<T> : MonoBehaviour where T : MonoBeh
     {
         // right subtracts one from the index. The result is clamped, so at either end nothing
         // moves past it, though Scroll is still called.
-        currentIndex = Mathf.Clamp(currentIndex + (right ? -1 : 1), 0, items.Count - 1);
-        Scroll(currentIndex);
+        Scroll(Mathf.Clamp(currentIndex + (right ? -1 : 1), 0, items.Count - 1));
     }
 }
