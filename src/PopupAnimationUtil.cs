@@ -159,14 +159,13 @@ public class PopupAnimationUtil
 
 	public static Coroutine processMoveDownShowAnimation(GameObject popup, UIPanel fade, UIPanel content, bool instantHideFade = false, bool processFade = true)
 	{
-		// processFade is not passed through here, so the fade tween always runs on this path.
-		return processMoveDownShowAnimationWithShodow(popup, fade, content, null, instantHideFade);
+		return processMoveDownShowAnimationWithShodow(popup, fade, content, null, instantHideFade, processFade);
 	}
 
 	public static Coroutine processMoveDownShowAnimationWithShodow(GameObject popup, UIPanel fade, UIPanel content, GameObject shadow, bool instantHideFade = false, bool processFade = true)
 	{
 		return Singleton<SyncCode>.Instance.StartCoroutine(
-			processMoveDownShowAnimationCoroutineWithShodow(popup, fade, content, shadow, instantHideFade)
+			processMoveDownShowAnimationCoroutineWithShodow(popup, fade, content, shadow, instantHideFade, processFade)
 		);
 	}
 
