@@ -140,7 +140,7 @@ public class PopupManager : PrefabSingleton<PopupManager, PopupManager.PopupMana
 
 	private IEnumerator closePopupCoroutine(string popupType, Callback callback)
 	{
-		if (popupType != null && Popups.ContainsKey(popupType))
+		if (popupType != null && Popups.ContainsKey(popupType) && ActivePopups.Contains(popupType))
 		{
 			// The type leaves the active list at once, so IsPopupActive returns false while the
 			// close animation is still running.
