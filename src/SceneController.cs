@@ -31,7 +31,8 @@ public abstract class SceneController<TContext> : MonoBehaviour, ISceneControlle
     
     public IEnumerator ChangeState(SceneState newState)
     {
-        yield return SyncCode.Instance.StartCoroutine(OnBeforeSceneStateChange(newState)); 
+        IEnumerator beforeChange = OnBeforeSceneStateChange(newState);
+        yield return beforeChange != null ? SyncCode.Instance.StartCoroutine(beforeChange) : null; 
         state = newState;
         yield return SyncCode.Instance.StartCoroutine(OnAfterSceneStateChange());
     }
