@@ -27,8 +27,8 @@ public class Subscene
     private List<ISubsceneLifecycle> lifecycleControllers = new List<ISubsceneLifecycle>();
 
     /// <summary>
-    /// The parameterless path marks the subscene as local. Lifecycle controllers are collected only
-    /// if Controllers is already filled when this runs.
+    /// The parameterless path marks the subscene as local. If Controllers is not yet filled when this
+    /// runs, lifecycle controllers are collected when a hook first runs.
     /// </summary>
     public Subscene()
     {
@@ -55,7 +55,7 @@ public class Subscene
     /// </summary>
     public virtual IEnumerator onBeforeShow()
     {
-        foreach (ISubsceneLifecycle lifecycleController in lifecycleControllers)
+        foreach (ISubsceneLifecycle lifecycleController in getLifecycleControllers())
         {
             yield return SyncCode.Instance.StartCoroutine(lifecycleController.onBeforeShow());
         }
@@ -63,7 +63,7 @@ public class Subscene
 
     public virtual IEnumerator onAfterShow()
     {
-        foreach (ISubsceneLifecycle lifecycleController in lifecycleControllers)
+        foreach (ISubsceneLifecycle lifecycleController in getLifecycleControllers())
         {
             yield return SyncCode.Instance.StartCoroutine(lifecycleController.onAfterShow());
         }
@@ -71,7 +71,7 @@ public class Subscene
 
     public virtual IEnumerator onBeforeHide()
     {
-        foreach (ISubsceneLifecycle lifecycleController in lifecycleControllers)
+        foreach (ISubsceneLifecycle lifecycleController in getLifecycleControllers())
         {
             yield return SyncCode.Instance.StartCoroutine(lifecycleController.onBeforeHide());
         }
@@ -79,7 +79,7 @@ public class Subscene
 
     public virtual IEnumerator onAfterHide()
     {
-        foreach (ISubsceneLifecycle lifecycleController in lifecycleControllers)
+        foreach (ISubsceneLifecycle lifecycleController in getLifecycleControllers())
         {
             yield return SyncCode.Instance.StartCoroutine(lifecycleController.onAfterHide());
         }
@@ -108,5 +108,14 @@ public class Subscene
         {
             lifecycleControllers = InterfaceUtils.GetInterfaces<ISubsceneLifecycle>(Controllers, false);
         }
+    }
+
+    private List<ISubsceneLifecycle> getLifecycleControllers()
+    {
+        if ((lifecycleControllers == null || lifecycleControllers.Count == 0) && Controllers != null && Controllers.Count > 0)
+        {
+            lifecycleControllers = InterfaceUtils.GetInterfaces<ISubsceneLifecycle>(Controllers, false);
+        }
+        return lifecycleControllers ?? new List<ISubsceneLifecycle>();
     }
 }
