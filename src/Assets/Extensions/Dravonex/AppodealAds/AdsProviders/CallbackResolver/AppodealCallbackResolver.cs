@@ -21,7 +21,7 @@ namespace Assets.Extensions.Dravonex.AppodealAds.AdsProviders.CallbackResolver
         /// Built in Init. Update indexes it directly, so every callback type enqueued below needs
         /// an entry here or a KeyNotFoundException is thrown.
         /// </summary>
-        private Dictionary<AppodealCallbackType, Action<object[]>> сallbackHandlers;
+        private Dictionary<AppodealCallbackType, Action<object[]>> callbackHandlers;
         /// <summary>
         /// Pending events in arrival order. Producer threads and Update both touch this list, so
         /// every read and write must hold appodealCallbacksLock.
@@ -45,7 +45,7 @@ namespace Assets.Extensions.Dravonex.AppodealAds.AdsProviders.CallbackResolver
             // was assigned.
             AppodealListener = null;
             // Each handler calls the general listener first and then the kind-specific one.
-            сallbackHandlers = new Dictionary<AppodealCallbackType, Action<object[]>>
+            callbackHandlers = new Dictionary<AppodealCallbackType, Action<object[]>>
             {
                     { AppodealCallbackType.OnInterstitialLoaded, args =>
                         {
@@ -169,7 +169,7 @@ namespace Assets.Extensions.Dravonex.AppodealAds.AdsProviders.CallbackResolver
                     {
                         try
                         {
-                            сallbackHandlers[appodealCallback.CallbackType].Invoke(appodealCallback.Args);
+                            callbackHandlers[appodealCallback.CallbackType].Invoke(appodealCallback.Args);
                         }
                         catch (Exception e)
                         {

@@ -25,10 +25,10 @@ namespace Assets.Scripts.Scenes.MainScene.Screens.GatchaScreen
     /// </summary>
     public class GatchaScreenContext
     {
-        public GatchaScreenContext(ScreenType backScreenType, Action сallback)
+        public GatchaScreenContext(ScreenType backScreenType, Action callback)
         {
             BackScreenType = backScreenType;
-            ClosePopupCallback = сallback;
+            ClosePopupCallback = callback;
         }
 
         public ScreenType BackScreenType { get; protected set; }

@@ -8,9 +8,9 @@ namespace Assets.Scripts.Scenes.MainScene.Screens.PauseScreen
 	/// </summary>
 	public class PauseScreenContext
 	{
-		public PauseScreenContext(Action сallback)
+		public PauseScreenContext(Action callback)
 		{
-			ClosePopupCallback = сallback;
+			ClosePopupCallback = callback;
 		}
 
 		public Action ClosePopupCallback

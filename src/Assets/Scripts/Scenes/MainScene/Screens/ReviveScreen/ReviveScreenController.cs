@@ -20,9 +20,9 @@ namespace Assets.Scripts.Scenes.MainScene.Screens.ReviveScreen
         /// <summary>
         /// The callback runs when the revive screen closes without game over.
         /// </summary>
-        public ReviveScreenContext(Action сallback)
+        public ReviveScreenContext(Action callback)
         {
-            ClosePopupCallback = сallback;
+            ClosePopupCallback = callback;
             GameOver = false;
         }
 

@@ -8,9 +8,9 @@ namespace Assets.Scripts.Scenes.MainScene.Screens.SettingsScreen
     /// </summary>
     public class SettingsScreenContext
     {
-        public SettingsScreenContext(Action сallback)
+        public SettingsScreenContext(Action callback)
         {
-            this.ClosePopupCallback = сallback;
+            this.ClosePopupCallback = callback;
         }
 
         public Action ClosePopupCallback { get; protected set; }

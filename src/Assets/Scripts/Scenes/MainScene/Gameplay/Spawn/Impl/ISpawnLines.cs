@@ -11,7 +11,7 @@ namespace Assets.Scripts.Scenes.MainScene.Gameplay.Spawn.Impl
         /// out and takes back in ReleaseLineIndex.
         /// </summary>
         int TakeLineIndex(BarierState barierState, CreepInteractType creepInteractType, ICollection<int> lockedLines, ICollection<int> priorityLines);
-        int TakeLineIndex(BarierState barierState, UserAction userAction, CreepType сreepType, ICollection<int> lockedLines, ICollection<int> priorityLines);
+        int TakeLineIndex(BarierState barierState, UserAction userAction, CreepType creepType, ICollection<int> lockedLines, ICollection<int> priorityLines);
         void ReleaseLineIndex(int index);
         void ReleaseAllLineIndexes();
     }

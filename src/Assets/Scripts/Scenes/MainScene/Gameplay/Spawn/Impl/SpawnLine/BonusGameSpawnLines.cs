@@ -28,7 +28,7 @@ namespace Assets.Scripts.Scenes.MainScene.Gameplay.Spawn.Impl.SpawnLine
 			return takeLineIndex ();
 		}
 
-		public int TakeLineIndex(BarierState barierState, UserAction userAction, CreepType сreepType, ICollection<int> lockedLines, ICollection<int> priorityLines)
+		public int TakeLineIndex(BarierState barierState, UserAction userAction, CreepType creepType, ICollection<int> lockedLines, ICollection<int> priorityLines)
 		{
 			return takeLineIndex ();
 		}

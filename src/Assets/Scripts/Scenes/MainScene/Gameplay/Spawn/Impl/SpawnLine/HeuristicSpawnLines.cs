@@ -79,14 +79,14 @@ namespace Assets.Scripts.Scenes.MainScene.Gameplay.Spawn.Impl.SpawnLine
 		/// A friendly creep is hit when the player does nothing; a dangerous one is hit on a tap.
 		/// Any other type gives Undefined.
 		/// </summary>
-		public static CreepInteractType GetCreepInteractType(UserAction userAction, CreepType сreepType)
+		public static CreepInteractType GetCreepInteractType(UserAction userAction, CreepType creepType)
 		{
-			if (CreepTypeUtils.IsFriendlyCreepType(сreepType))
+			if (CreepTypeUtils.IsFriendlyCreepType(creepType))
 			{
 				if (UserAction.None == userAction) return CreepInteractType.Hit;
 				if (UserAction.Tap == userAction)  return CreepInteractType.Pass;
 			}
-			else if (CreepTypeUtils.IsDangerousCreepType(сreepType))
+			else if (CreepTypeUtils.IsDangerousCreepType(creepType))
 			{
 				if (UserAction.None == userAction) return CreepInteractType.Pass;
 				if (UserAction.Tap == userAction)  return CreepInteractType.Hit;
@@ -109,13 +109,13 @@ namespace Assets.Scripts.Scenes.MainScene.Gameplay.Spawn.Impl.SpawnLine
 		/// <summary>
 		/// Returns -1 for creep types that are neither friendly nor dangerous.
 		/// </summary>
-		public int TakeLineIndex(BarierState barierState, UserAction userAction, CreepType сreepType, ICollection<int> lockedLines, ICollection<int> priorityLines)
+		public int TakeLineIndex(BarierState barierState, UserAction userAction, CreepType creepType, ICollection<int> lockedLines, ICollection<int> priorityLines)
 		{
-			CreepInteractType creepInteractType = GetCreepInteractType(userAction, сreepType);
+			CreepInteractType creepInteractType = GetCreepInteractType(userAction, creepType);
 
 			if (CreepInteractType.Undefined == creepInteractType)
 			{
-				global::DravonexFramework.DebugController.LogError(string.Format("Warning! SpawnLines.TakeLineIndex(barierState={0}, userAction={1}, сreepType={2}) - unsupported creep type kind", barierState.ToString(), userAction.ToString(), сreepType.ToString()));
+				global::DravonexFramework.DebugController.LogError(string.Format("Warning! SpawnLines.TakeLineIndex(barierState={0}, userAction={1}, сreepType={2}) - unsupported creep type kind", barierState.ToString(), userAction.ToString(), creepType.ToString()));
 				return -1;
 			}
 
