@@ -144,10 +144,7 @@ public class PopupManager : PrefabSingleton<PopupManager, PopupManager.PopupMana
 		{
 			// The type leaves the active list at once, so IsPopupActive returns false while the
 			// close animation is still running.
-			if (ActivePopups.Contains(popupType))
-			{
-				ActivePopups.Remove(popupType);
-			}
+			ActivePopups.Remove(popupType);
 
 			PrefabSingleton<HintManager, HintManager.HintManagerPrefabPath>.Instance.HideHint();
 

@@ -112,10 +112,10 @@ public class Subscene
 
     private List<ISubsceneLifecycle> getLifecycleControllers()
     {
-        if ((lifecycleControllers == null || lifecycleControllers.Count == 0) && Controllers != null && Controllers.Count > 0)
+        if (lifecycleControllers.Count == 0 && Controllers != null && Controllers.Count > 0)
         {
             lifecycleControllers = InterfaceUtils.GetInterfaces<ISubsceneLifecycle>(Controllers, false);
         }
-        return lifecycleControllers ?? new List<ISubsceneLifecycle>();
+        return lifecycleControllers;
     }
 }

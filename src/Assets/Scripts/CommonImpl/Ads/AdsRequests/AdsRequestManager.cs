@@ -43,19 +43,10 @@ namespace Assets.Scripts.CommonImpl.Ads.AdsRequests {
                     // Проверяем, является ли текущий запрос в очереди последним
                     var lastQueueRequest = requestsQueue.Last();
 
-                    // When the head is the newest request, it is taken out before clearing, then
-                    // put back and run. Otherwise every older request is finished, with success
-                    // only if its type matches, and the newest is kept for the next update.
+                    // The head is the newest request only when no older one is left, and then it
+                    // is run. Otherwise every older request is finished, with success only if its
+                    // type matches, and the newest is kept for the next update.
                     if (requestsQueue.Peek() == lastQueueRequest) {
-                        // Если текущий запрос является последним в очереди,
-                        // то необходимо удалить все запросы предшествующие ему.
-                        requestsQueue.Dequeue();
-                        clearRequestsQueue(lastQueueRequest.Type);
-
-                        // Clearing empties the queue, so the newest request must be enqueued again
-                        // before Process is called on the head.
-                        requestsQueue.Enqueue(lastQueueRequest);
-
                         // Запускаем первый в очереди рекламный запрос на обработку
                         requestsQueue.Peek().Process();
                     } else {

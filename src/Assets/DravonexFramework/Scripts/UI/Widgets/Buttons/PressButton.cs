@@ -44,6 +44,8 @@ namespace Assets.DravonexFramework.Scripts.UI.Widgets.Buttons
 
         private void OnDisable()
         {
+            // Repeating ends when disabled or deactivated; a new press is needed after
+            // re-enabling.
             pressed = false;
         }
 
@@ -51,13 +53,6 @@ namespace Assets.DravonexFramework.Scripts.UI.Widgets.Buttons
         {
             if (pressed)
             {
-                // Repeating ends when disabled or deactivated; a new press is needed after
-                // re-enabling.
-                if (!enabled || !gameObject.activeInHierarchy)
-                {
-                    return;
-                }
-
                 m_OnPress.Invoke();
             }
         }
