@@ -115,7 +115,7 @@ namespace Assets.Scripts.Scenes.MainScene.Gameplay.Spawn.Impl.SpawnLine
 
 			if (CreepInteractType.Undefined == creepInteractType)
 			{
-				global::DravonexFramework.DebugController.LogError(string.Format("Warning! SpawnLines.TakeLineIndex(barierState={0}, userAction={1}, сreepType={2}) - unsupported creep type kind", barierState.ToString(), userAction.ToString(), creepType.ToString()));
+				global::DravonexFramework.DebugController.LogError(string.Format("Warning! SpawnLines.TakeLineIndex(barierState={0}, userAction={1}, creepType={2}) - unsupported creep type kind", barierState.ToString(), userAction.ToString(), creepType.ToString()));
 				return -1;
 			}
 
