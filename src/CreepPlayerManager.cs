@@ -87,16 +87,14 @@ public class CreepPlayerManager : PlayerManager<CreepPlayerManager, Player, Play
 
     protected override PlayerMetaData GetDefaultPlayerData()
     {
-        // Only the first entry is examined, because the loop breaks after it. If the first entry
-        // is not default, a new default entry is created and added, but it is not saved here.
+        // If no entry is default, a new default entry is created and added, but it is not saved
+        // here.
         foreach (PlayerMetaData playerData in PlayerDatas)
         {
             if (playerData.IsDefault)
             {
                 return playerData;
             }
-
-            break;
         }
 
         DebugController.Log("create new Default PlayerData");

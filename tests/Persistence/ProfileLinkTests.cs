@@ -79,5 +79,22 @@ namespace Game.Tests.Persistence
                 AppProcess.Quit();
             }
         }
+
+        [Fact]
+        public void ADevicePlayerSavedAfterALinkedProfileComesBackOnTheNextLaunch()
+        {
+            start();
+            Assert.Equal(500, CreepPlayerManager.Instance.CurrentPlayer.Coins);
+            Singleton<CreepSocialManager>.Instance.Authorize(false);
+            Assert.True(EngineHost.RunUntil(() => events.Count == 1, 120));
+            AppProcess.Quit();
+
+            start();
+            CreepPlayerManager.Instance.CurrentPlayer.Coins = 900;
+            AppProcess.Quit();
+
+            start();
+            Assert.Equal(900, CreepPlayerManager.Instance.CurrentPlayer.Coins);
+        }
     }
 }

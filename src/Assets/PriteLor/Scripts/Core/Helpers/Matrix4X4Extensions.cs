@@ -51,10 +51,9 @@ namespace Assets.PriteLor.Scripts.Core.Helpers
 		}
 		
 		/// <summary>
-		/// The matrix is passed by value, so SetTRS only changes the local copy and the caller's
-		/// matrix stays as it was.
+		/// The matrix is passed by reference, so SetTRS changes the caller's matrix.
 		/// </summary>
-		public static void SetByTransform(this Matrix4x4 matrix, Transform transform)
+		public static void SetByTransform(this ref Matrix4x4 matrix, Transform transform)
 		{
 			matrix.SetTRS(transform.localPosition, transform.localRotation, transform.localScale);
 		}
